@@ -4,7 +4,6 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Reflection;
-using ServerComLibrary;
 
 namespace NORDATRO
 {
@@ -772,6 +771,11 @@ namespace NORDATRO
             // "0161:0". A channel number of 10 or more is written out in full, so keys stay
             // unique.
             return string.Format("{0:0000}:{1:0}", sznCom, CHNo);
+        }
+
+        public static string GetDicKey(UInt32 sznCom, UInt32 CHNo)
+        {
+            return GetDicKey((UInt16)sznCom, (int)CHNo);
         }
         #endregion//関数
     }

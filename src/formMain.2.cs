@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using ShinkoTechChart106;
 
 namespace NORDATRO
 {

@@ -3,7 +3,6 @@ using System.IO.Ports;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Drawing;
-using TenKeyLibrary;
 using NORDATRO.Properties;
 
 namespace NORDATRO
@@ -25,7 +24,7 @@ namespace NORDATRO
             switch (Nodenum)
             {
                 //モニター画面
-                case (int)ENodeKIND._Monitor:
+                case (int)NodeName._Monitor:
                     if (dataGridView1.Enabled != true)
                     {
                         dataGridView1.Enabled = true;
@@ -40,13 +39,13 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)ENodeKIND._Monitor);
+                            SetDataGirdViewTextCellReadOnly((int)NodeName._Monitor);
                         }
                     }
                     break;
                 // Unlike the other pages, this case does not force Enabled on when offline. An
                 // offline grid that was disabled stays disabled.
-                case (int)ENodeKIND.SelectUunten:
+                case (int)NodeName._Unten:
                     //状態がONLINEなら
                     if (_task.OnlineStat == OnlineStatus._Online)
                     {
@@ -55,11 +54,11 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)ENodeKIND.SelectUunten);
+                            SetDataGirdViewTextCellReadOnly((int)NodeName._Unten);
                         }
                     }
                     break;
-                case (int)ENodeKIND.SelectControl:
+                case (int)NodeName._Control:
                     if (dataGridView1.Enabled != true)
                     {
                         dataGridView1.Enabled = true;
@@ -71,44 +70,11 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)ENodeKIND.SelectControl);
+                            SetDataGirdViewTextCellReadOnly((int)NodeName._Control);
                         }
                     }
                     break;
-                case (int)ENodeKIND.SelectAlarm:
-                    if (dataGridView1.Enabled != true)
-                    {
-                        dataGridView1.Enabled = true;
-                    }
-                    //状態がONLINEなら
-                    if (_task.OnlineStat == OnlineStatus._Online)
-                    {
-                        if (dataGridView1.ReadOnly == true)
-                        {
-                            dataGridView1.Enabled = true;
-                            dataGridView1.ReadOnly = false;
-                            //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)ENodeKIND.SelectAlarm);
-                        }
-                    }
-                    break;
-                case (int)ENodeKIND.SelectInputSampl:
-                    if (dataGridView1.Enabled != true)
-                    {
-                        dataGridView1.Enabled = true;
-                    }
-                    if (_task.OnlineStat == OnlineStatus._Online)
-                    {
-                        if (dataGridView1.ReadOnly == true)
-                        {
-                            dataGridView1.Enabled = true;
-                            dataGridView1.ReadOnly = false;
-                            //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)ENodeKIND.SelectInputSampl);
-                        }
-                    }
-                    break;
-                case (int)ENodeKIND.SelectOutput:
+                case (int)NodeName._Alarm:
                     if (dataGridView1.Enabled != true)
                     {
                         dataGridView1.Enabled = true;
@@ -121,11 +87,27 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)ENodeKIND.SelectOutput);
+                            SetDataGirdViewTextCellReadOnly((int)NodeName._Alarm);
                         }
                     }
                     break;
-                case (int)ENodeKIND.SelectUnitCH1234:
+                case (int)NodeName._Input:
+                    if (dataGridView1.Enabled != true)
+                    {
+                        dataGridView1.Enabled = true;
+                    }
+                    if (_task.OnlineStat == OnlineStatus._Online)
+                    {
+                        if (dataGridView1.ReadOnly == true)
+                        {
+                            dataGridView1.Enabled = true;
+                            dataGridView1.ReadOnly = false;
+                            //テキストセルにreadonly設定
+                            SetDataGirdViewTextCellReadOnly((int)NodeName._Input);
+                        }
+                    }
+                    break;
+                case (int)NodeName._Output:
                     if (dataGridView1.Enabled != true)
                     {
                         dataGridView1.Enabled = true;
@@ -138,11 +120,11 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)ENodeKIND.SelectUnitCH1234);
+                            SetDataGirdViewTextCellReadOnly((int)NodeName._Output);
                         }
                     }
                     break;
-                case (int)ENodeKIND.SelectOptionKmk:
+                case (int)NodeName._DetailSet:
                     if (dataGridView1.Enabled != true)
                     {
                         dataGridView1.Enabled = true;
@@ -155,11 +137,11 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)ENodeKIND.SelectOptionKmk);
+                            SetDataGirdViewTextCellReadOnly((int)NodeName._DetailSet);
                         }
                     }
                     break;
-                case (int)ENodeKIND.SelectCH1234:
+                case (int)NodeName._Option:
                     if (dataGridView1.Enabled != true)
                     {
                         dataGridView1.Enabled = true;
@@ -172,13 +154,30 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)ENodeKIND.SelectCH1234);
+                            SetDataGirdViewTextCellReadOnly((int)NodeName._Option);
+                        }
+                    }
+                    break;
+                case (int)NodeName._BasicSet:
+                    if (dataGridView1.Enabled != true)
+                    {
+                        dataGridView1.Enabled = true;
+                    }
+                    //状態がONLINEなら
+                    if (_task.OnlineStat == OnlineStatus._Online)
+                    {
+                        if (dataGridView1.ReadOnly == true)
+                        {
+                            dataGridView1.Enabled = true;
+                            dataGridView1.ReadOnly = false;
+                            //テキストセルにreadonly設定
+                            SetDataGirdViewTextCellReadOnly((int)NodeName._BasicSet);
                         }
                     }
                     break;
 
                 #region QTC1(拡張)
-                case (int)ENodeKIND.SelectKakuchou:
+                case (int)NodeName._Kakuchou:
                     if (dataGridView1.Enabled != true)
                     {
                         dataGridView1.Enabled = true;
@@ -191,20 +190,20 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)ENodeKIND.SelectKakuchou);
+                            SetDataGirdViewTextCellReadOnly((int)NodeName._Kakuchou);
                         }
                     }
                     break;
                 #endregion
                 #region QTC1(エラー一覧)
                 // The error list page leaves both Enabled and ReadOnly untouched.
-                case (int)ENodeKIND.SelectErrorList:
+                case (int)NodeName._ErrorHistory:
                     break;
                 #endregion
                 // The about page stays read-only in both states. The online branch sets ReadOnly
                 // to true, not false, and the offline branch only re-asserts Enabled and ReadOnly
                 // when the grid is already enabled.
-                case (int)ENodeKIND.SelectQTCProAbout:
+                case (int)NodeName._ProductAbout:
                     //状態がONLINEなら
                     if (_task.OnlineStat == OnlineStatus._Online)
                     {
@@ -215,7 +214,7 @@ namespace NORDATRO
                             // here.
                             dataGridView1.ReadOnly = true;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)ENodeKIND.SelectQTCProAbout);
+                            SetDataGirdViewTextCellReadOnly((int)NodeName._ProductAbout);
                         }
                     }
                     else
@@ -312,10 +311,10 @@ namespace NORDATRO
                         _task.DispUpdateReq_CH2or4_TorD = false;
                         switch (_task.SelectedNodeNo)
                         {
-                            case (int)ENodeKIND.SelectUnitCH1234:
-                            case (int)ENodeKIND.SelectInputSampl:
-                            case (int)ENodeKIND.SelectUunten:
-                            case (int)ENodeKIND.SelectKakuchou:
+                            case (int)NodeName._DetailSet:
+                            case (int)NodeName._Input:
+                            case (int)NodeName._Unten:
+                            case (int)NodeName._Kakuchou:
                                 Datagridview1_koushin(_task.SelectedNodeNo);//2021/04/15
                                 break;
                         }
@@ -327,40 +326,40 @@ namespace NORDATRO
 
                     switch (_task.SelectedNodeNo)
                     {
-                        case (int)ENodeKIND._Monitor:
+                        case (int)NodeName._Monitor:
                             CheckCellEnableMonitor();
                             break;
-                        case (int)ENodeKIND.SelectUunten:
+                        case (int)NodeName._Unten:
                             CheckCellEnableUnten();
                             break;
-                        case (int)ENodeKIND.SelectUnitCH1234:
+                        case (int)NodeName._DetailSet:
                             CheckCellEnableCH24();
                             break;
-                        case (int)ENodeKIND.SelectInputSampl:
+                        case (int)NodeName._Input:
                             CheckCellEnableInputSample();
                             break;
-                        case (int)ENodeKIND.SelectOptionKmk:
+                        case (int)NodeName._Option:
                             CheckCellEnableOptionKmk();
                             break;
                         // This page has no per-cell enable rule.
-                        case (int)ENodeKIND.SelectCH1234:
+                        case (int)NodeName._BasicSet:
                             break;
-                        case (int)ENodeKIND.SelectAlarm:
+                        case (int)NodeName._Alarm:
                             CheckCellEnableAlarm((short)_task.SelectedNodeNo);
                             break;
-                        case (int)ENodeKIND.SelectOutput:
+                        case (int)NodeName._Output:
                             CheckCellEnableOutput();
                             break;
-                        case (int)ENodeKIND.SelectControl:
+                        case (int)NodeName._Control:
                             CheckCellEnableControl();
                             break;
-                        case (int)ENodeKIND.SelectKakuchou:
+                        case (int)NodeName._Kakuchou:
                             CheckCellEnableKakuchou();
                             break;
-                        case (int)ENodeKIND.SelectQTCProAbout:
+                        case (int)NodeName._ProductAbout:
                             CheckCellEnableQTCProAbout();
                             break;
-                        case (int)ENodeKIND.SelectErrorList:
+                        case (int)NodeName._ErrorHistory:
                             CheckCellEnableErrorHistory();
                             break;
                         default:
@@ -370,7 +369,7 @@ namespace NORDATRO
                     //2021/11/01 通信エラー対策
                     if (tabControl1.SelectedIndex == 0)
                     {
-                        if (_task.SelectedNodeNo == (int)ENodeKIND.SelectKakuchou)
+                        if (_task.SelectedNodeNo == (int)NodeName._Kakuchou)
                         {
                             if (_task.UpdateSIFModuleNoFlg == true)
                             {
@@ -432,12 +431,12 @@ namespace NORDATRO
 
 
                 } //更新要求がある時
-                else if (_task.SelectedNodeNo == (int)ENodeKIND._Monitor ||
-                    _task.SelectedNodeNo == (int)ENodeKIND.SelectUunten ||
-                    _task.SelectedNodeNo == (int)ENodeKIND.SelectKakuchou ||
-                    _task.SelectedNodeNo == (int)ENodeKIND.SelectErrorList ||
-                    _task.SelectedNodeNo == (int)ENodeKIND.SelectQTCProAbout //2016/09/29 QTC PROバージョン情報
-                    || _task.SelectedNodeNo == (int)ENodeKIND.SelectKakuchou //2021/11/01 オフラインでもバリデート
+                else if (_task.SelectedNodeNo == (int)NodeName._Monitor ||
+                    _task.SelectedNodeNo == (int)NodeName._Unten ||
+                    _task.SelectedNodeNo == (int)NodeName._Kakuchou ||
+                    _task.SelectedNodeNo == (int)NodeName._ErrorHistory ||
+                    _task.SelectedNodeNo == (int)NodeName._ProductAbout //2016/09/29 QTC PROバージョン情報
+                    || _task.SelectedNodeNo == (int)NodeName._Kakuchou //2021/11/01 オフラインでもバリデート
                     )
                 {
                     //更新条件なしで更新
@@ -452,7 +451,7 @@ namespace NORDATRO
                     if (tabControl1.SelectedIndex == 0)
                     {
                         //2021/11/01 通信エラー対策
-                        if (_task.SelectedNodeNo == (int)ENodeKIND.SelectKakuchou)
+                        if (_task.SelectedNodeNo == (int)NodeName._Kakuchou)
                         {
                             if (_task.UpdateSIFModuleNoFlg == true)
                             {
@@ -481,39 +480,39 @@ namespace NORDATRO
 
                         switch (_task.SelectedNodeNo)
                         {
-                            case (int)ENodeKIND._Monitor:
+                            case (int)NodeName._Monitor:
                                 CheckCellEnableMonitor();
                                 break;
-                            case (int)ENodeKIND.SelectUunten:
+                            case (int)NodeName._Unten:
                                 CheckCellEnableUnten();
                                 break;
-                            case (int)ENodeKIND.SelectQTCProAbout: //2016/09/29 QTC PROバージョン情報
+                            case (int)NodeName._ProductAbout: //2016/09/29 QTC PROバージョン情報
                                 CheckCellEnableQTCProAbout();
                                 break;
-                            case (int)ENodeKIND.SelectKakuchou:
+                            case (int)NodeName._Kakuchou:
                                 CheckCellEnableKakuchou();
                                 break;
-                            case (int)ENodeKIND.SelectErrorList:
+                            case (int)NodeName._ErrorHistory:
                                 CheckCellEnableErrorHistory();
                                 break;
                             // These pages cannot reach this switch through this branch, so these
                             // cases do nothing.
-                            case (int)ENodeKIND.SelectInputSampl:
+                            case (int)NodeName._Input:
                                 break;
-                            case (int)ENodeKIND.SelectOptionKmk:
+                            case (int)NodeName._Option:
                                 break;
-                            case (int)ENodeKIND.SelectCH1234:
+                            case (int)NodeName._BasicSet:
                                 break;
                         }
                     }
                 }
-                else if (_task.SelectedNodeNo == (int)ENodeKIND.SelectControl ||
-                         _task.SelectedNodeNo == (int)ENodeKIND.SelectAlarm ||
-                         _task.SelectedNodeNo == (int)ENodeKIND.SelectInputSampl ||
-                         _task.SelectedNodeNo == (int)ENodeKIND.SelectOutput ||
-                         _task.SelectedNodeNo == (int)ENodeKIND.SelectCH1234 ||
-                         _task.SelectedNodeNo == (int)ENodeKIND.SelectOptionKmk ||
-                         _task.SelectedNodeNo == (int)ENodeKIND.SelectUnitCH1234)
+                else if (_task.SelectedNodeNo == (int)NodeName._Control ||
+                         _task.SelectedNodeNo == (int)NodeName._Alarm ||
+                         _task.SelectedNodeNo == (int)NodeName._Input ||
+                         _task.SelectedNodeNo == (int)NodeName._Output ||
+                         _task.SelectedNodeNo == (int)NodeName._BasicSet ||
+                         _task.SelectedNodeNo == (int)NodeName._Option ||
+                         _task.SelectedNodeNo == (int)NodeName._DetailSet)
                 {
                     //更新ゾーンで更新
                     if (_task.UpdateDatagridViewReq == true)
@@ -536,10 +535,10 @@ namespace NORDATRO
                         // another tab is selected.
                         switch (_task.SelectedNodeNo)
                         {
-                            case (int)ENodeKIND.SelectUnitCH1234:
+                            case (int)NodeName._DetailSet:
                                 CheckCellEnableCH24();
                                 break;
-                            case (int)ENodeKIND.SelectInputSampl:
+                            case (int)NodeName._Input:
                                 //2018/07/26
                                 for (j = 0; j < 4; j++)
                                 {
@@ -548,18 +547,18 @@ namespace NORDATRO
 
                                 CheckCellEnableInputSample();
                                 break;
-                            case (int)ENodeKIND.SelectOptionKmk:
+                            case (int)NodeName._Option:
                                 CheckCellEnableOptionKmk();
                                 break;
-                            case (int)ENodeKIND.SelectCH1234:
+                            case (int)NodeName._BasicSet:
                                 break;
-                            case (int)ENodeKIND.SelectAlarm:
+                            case (int)NodeName._Alarm:
                                 CheckCellEnableAlarm((short)_task.SelectedNodeNo);
                                 break;
-                            case (int)ENodeKIND.SelectOutput:
+                            case (int)NodeName._Output:
                                 CheckCellEnableOutput();
                                 break;
-                            case (int)ENodeKIND.SelectControl:
+                            case (int)NodeName._Control:
                                 CheckCellEnableControl();
                                 break;
                         }
@@ -571,10 +570,10 @@ namespace NORDATRO
                         {
                             switch (_task.SelectedNodeNo)
                             {
-                                case (int)ENodeKIND.SelectUnitCH1234:
+                                case (int)NodeName._DetailSet:
                                     CheckCellEnableCH24();
                                     break;
-                                case (int)ENodeKIND.SelectInputSampl:
+                                case (int)NodeName._Input:
                                     //2018/07/26
                                     for (j = 0; j < 4; j++)
                                     {
@@ -583,18 +582,18 @@ namespace NORDATRO
 
                                     CheckCellEnableInputSample();
                                     break;
-                                case (int)ENodeKIND.SelectOptionKmk:
+                                case (int)NodeName._Option:
                                     CheckCellEnableOptionKmk();
                                     break;
-                                case (int)ENodeKIND.SelectCH1234:
+                                case (int)NodeName._BasicSet:
                                     break;
-                                case (int)ENodeKIND.SelectAlarm:
+                                case (int)NodeName._Alarm:
                                     CheckCellEnableAlarm((short)_task.SelectedNodeNo);
                                     break;
-                                case (int)ENodeKIND.SelectOutput:
+                                case (int)NodeName._Output:
                                     CheckCellEnableOutput();
                                     break;
-                                case (int)ENodeKIND.SelectControl:
+                                case (int)NodeName._Control:
                                     CheckCellEnableControl();
                                     break;
                             }

@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO.Ports;
-using ShinkoUtil;
-using ShinkoComm;
 
 namespace NORDATRO
 {

@@ -657,12 +657,12 @@ namespace NORDATRO
             // download.
             switch (_task.Sendcomm.ConnectChk(999))
             { 
-                case (int)OnlineStatus._OnlineNone:
+                case 0://通信不可
                     MessageBox.Show(Resources.msg043, Resources.msg000, MessageBoxButtons.OK);
                     return;
                 // If the link is offline, a COM port left open is closed. The flag is reset with
                 // it so that the next connect reopens the port.
-                case (int)OnlineStatus._Offline:
+                case 1://機種不一致
                     MessageBox.Show(Resources.msg160, Resources.msg000, MessageBoxButtons.OK);
                     if (_task.QTCCom != null)
                     {
@@ -673,9 +673,9 @@ namespace NORDATRO
                         }
                     }
                     return;
-                case (int)OnlineStatus._Online:
+                case 2://接続
                     break;
-                // Any status not listed is handled like _OnlineNone.
+                // Any status not listed is handled like no reply (0).
                 default:
                     MessageBox.Show(Resources.msg043, Resources.msg000, MessageBoxButtons.OK);
                     return;
@@ -699,10 +699,10 @@ namespace NORDATRO
             // step if either is changed.
             switch (_task.Sendcomm.ConnectChk(999))
             { 
-                case (int)OnlineStatus._OnlineNone:
+                case 0://通信不可
                     MessageBox.Show(Resources.msg043, Resources.msg000, MessageBoxButtons.OK);
                     return;
-                case (int)OnlineStatus._Offline:
+                case 1://機種不一致
                     MessageBox.Show(Resources.msg160, Resources.msg000, MessageBoxButtons.OK);
                     if (_task.QTCCom != null)
                     {
@@ -713,7 +713,7 @@ namespace NORDATRO
                         }
                     }
                     return;
-                case (int)OnlineStatus._Online:
+                case 2://接続
                     break;
                 default:
                     MessageBox.Show(Resources.msg043, Resources.msg000, MessageBoxButtons.OK);

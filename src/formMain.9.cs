@@ -304,6 +304,7 @@ namespace NORDATRO
 
         private void VersionInformationVToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            versionInformationVToolStripMenuItem1_Click(sender, e);
         }
         private void dataClearRToolStripMenuItem_Click(object sender, EventArgs e)
         {

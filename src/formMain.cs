@@ -4,16 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Shinko;
-using Shinko.Communication;
-using Shinko.Utility.DateTime;
-using Shinko.typetyoushi;
-using Shinko.Communication.List;
-using Shinko.Communication.OCKCLibrary.TemperatureController;
-using Shinko.Communication.OCKCLibrary.TemperatureController.CommandRD;
-using Shinko.Communication.OCKCLibrary.TemperatureController.CommandRS;
-using Shinko.Communication.OCKCLibrary.TemperatureController.CommandWD;
-using Shinko.Communication.OCKCLibrary.TemperatureController.CommandWS;
 using System.Net.Sockets;
 
 

@@ -2,15 +2,13 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.IO.Ports;
-using ShinkoCom;
-using TenKeyLibrary;
 
 namespace NORDATRO
 {
     public partial class formMain : System.Windows.Forms.Form
     {
         // 描くモニター値項目：データグリッドビュー「DataGridView1」 
-        public void Datagridview1_UpdateData(short Nodenum)				//#0815
+        public void Datagridview1_UpdateData(int Nodenum)				//#0815
         {
             // Any exception thrown while filling the grid is swallowed, so a bad cell index or a
             // failed read leaves the grid part-filled with no message. Rows written before the

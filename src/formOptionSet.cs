@@ -916,12 +916,12 @@ namespace NORDATRO
             int nEvent = 0;
             int nHaisen = 0;
 
-            if (HeaterNo.Checked == true) nHeater = (int)OutputHeaterA.NoOPT;
-            else if (Heater20ASingle.Checked == true) nHeater = (int)OutputHeaterA.HeaterAlarm20ASingle;
-            else if (Heater100ASingle.Checked == true) nHeater = (int)OutputHeaterA.HeaterAlarm100ASingle;
-            else if (Heater20A3Phase.Checked == true) nHeater = (int)OutputHeaterA.HeaterAlarm20ASingle;
-            else if (Heater100A3Phase.Checked == true) nHeater = (int)OutputHeaterA.HeaterAlarm100ASingle;
-            else nHeater = (int)OutputHeaterA.NoOPT;
+            if (HeaterNo.Checked == true) nHeater = (int)HEATERTYPE._None;
+            else if (Heater20ASingle.Checked == true) nHeater = (int)HEATERTYPE._1Phase20A;
+            else if (Heater100ASingle.Checked == true) nHeater = (int)HEATERTYPE._1Phase100A;
+            else if (Heater20A3Phase.Checked == true) nHeater = (int)HEATERTYPE._1Phase20A;
+            else if (Heater100A3Phase.Checked == true) nHeater = (int)HEATERTYPE._1Phase100A;
+            else nHeater = (int)HEATERTYPE._None;
 
             if (ComYes.Checked == true) nCom = (int)CommunnicationF.YES;
             else nCom = (int)CommunnicationF.NO;
@@ -933,24 +933,24 @@ namespace NORDATRO
             if (WiringTypeConnector.Checked == true) nHaisen = 1;
             else nHaisen = 0;
 
-            if (Ch1InputA.Checked == true) SetData_Input[CH1Index] = (int)InputMode.salINA;         //Ch1
-            else if (Ch1InputV.Checked == true) SetData_Input[CH1Index] = (int)InputMode.salINV;
-            else SetData_Input[CH1Index] = (int)InputMode.salINM;
+            if (Ch1InputA.Checked == true) SetData_Input[CH1Index] = (int)INPUTTYPE._A;         //Ch1
+            else if (Ch1InputV.Checked == true) SetData_Input[CH1Index] = (int)INPUTTYPE._V;
+            else SetData_Input[CH1Index] = (int)INPUTTYPE._M;
 
-            if (Ch2InputA.Checked == true) SetData_Input[CH2Index] = (int)InputMode.salINA;         //Ch2
-            else if (Ch2InputV.Checked == true) SetData_Input[CH2Index] = (int)InputMode.salINV;
-            else SetData_Input[CH2Index] = (int)InputMode.salINM;
+            if (Ch2InputA.Checked == true) SetData_Input[CH2Index] = (int)INPUTTYPE._A;         //Ch2
+            else if (Ch2InputV.Checked == true) SetData_Input[CH2Index] = (int)INPUTTYPE._V;
+            else SetData_Input[CH2Index] = (int)INPUTTYPE._M;
 
             //モデルによるインプットカウント
             if (ModelSelectCmb.SelectedIndex == 0)
             {
-                if (Ch3InputA.Checked == true) SetData_Input[CH3Index] = (int)InputMode.salINA;     //Ch3
-                else if (Ch3InputV.Checked == true) SetData_Input[CH3Index] = (int)InputMode.salINV;
-                else SetData_Input[CH3Index] = (int)InputMode.salINM;
+                if (Ch3InputA.Checked == true) SetData_Input[CH3Index] = (int)INPUTTYPE._A;     //Ch3
+                else if (Ch3InputV.Checked == true) SetData_Input[CH3Index] = (int)INPUTTYPE._V;
+                else SetData_Input[CH3Index] = (int)INPUTTYPE._M;
 
-                if (Ch4InputA.Checked == true) SetData_Input[CH4Index] = (int)InputMode.salINA;     //Ch4
-                else if (Ch4InputV.Checked == true) SetData_Input[CH4Index] = (int)InputMode.salINV;
-                else SetData_Input[CH4Index] = (int)InputMode.salINM;
+                if (Ch4InputA.Checked == true) SetData_Input[CH4Index] = (int)INPUTTYPE._A;     //Ch4
+                else if (Ch4InputV.Checked == true) SetData_Input[CH4Index] = (int)INPUTTYPE._V;
+                else SetData_Input[CH4Index] = (int)INPUTTYPE._M;
             }
 
             //SetOutputType                                                                         //outputType set

@@ -1,0 +1,278 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace NORDATRO
+{
+    /// <summary>
+    /// PLC communication (SIF) window. Each LoadProc reads the SIF items from the controller while
+    /// online (ThreadRead with SIFReadFlg set) and shows them, one row per item with a value per
+    /// channel. Closing only hides the window, as formError does.
+    /// </summary>
+    public partial class formSIF : Form
+    {
+        #region プロパティ
+        /// <summary>
+        /// This must be set to true before Close will really close the form. Otherwise closing only
+        /// hides it.
+        /// </summary>
+        public bool EndFlag
+        {
+            set { _bEndFlag = value; }
+        }
+        #endregion
+
+        #region メンバー変数
+        private TaskMgr _task = null;
+        private bool _bEndFlag = false;
+        // SIF読み出しスレッド（実行中のみ）
+        private ThreadRead _readThread = null;
+        // 読み出し完了（ワーカースレッドから設定、タイマーで処理）
+        private volatile bool _bReadEnd = false;
+        // 読み出し前の値（変化の確認用）
+        private List<short> _lstValueBefore = null;
+        #endregion
+
+        #region コンストラクタ
+        public formSIF(TaskMgr task)
+        {
+            InitializeComponent();
+            InitLang_formSIF();
+            _task = task;
+        }
+        #endregion
+
+        #region 初期表示設定
+        private void InitLang_formSIF()
+        {
+            this.Text = Properties.Resources.SIF_000_formSIF;
+            btnClose.Text = Properties.Resources.formError_01;
+        }
+        #endregion
+
+        #region ロード処理
+        /// <summary>
+        /// The columns are made once: closing hides the form, so Load runs only once.
+        /// </summary>
+        private void formSIF_Load(object sender, EventArgs e)
+        {
+            InitializeDgv(dataGridView1);
+            CreateDataForDgv();
+        }
+        #endregion
+
+        #region データグリッドの作成
+        /// <summary>
+        /// データグリッド初期化（項目名列 + CH1～CH4列）
+        /// </summary>
+        /// <param name="dgvNo"></param>
+        private void InitializeDgv(DataGridView dgvNo)
+        {
+            string[] header = new string[] { Properties.Resources.Main_036_kmk,
+                                             Properties.Resources.Main_037_CH1,
+                                             Properties.Resources.Main_038_CH2,
+                                             Properties.Resources.Main_039_CH3,
+                                             Properties.Resources.Main_040_CH4 };
+            DataGridViewColumn column;
+            DataGridViewCell cell;
+
+            for (int i = 0; i < header.Length; i++)
+            {
+                column = new DataGridViewColumn();
+                cell = new DataGridViewTextBoxCell();
+                column.HeaderText = header[i];
+                column.Name = "column" + i;
+                column.Width = (i == 0) ? 280 : 90;
+                column.SortMode = DataGridViewColumnSortMode.NotSortable;
+                cell.Style.Alignment = (i == 0) ? DataGridViewContentAlignment.MiddleLeft : DataGridViewContentAlignment.MiddleRight;
+                column.CellTemplate = cell;
+                column.ReadOnly = true;
+                dgvNo.Columns.Add(column);
+            }
+
+            dgvNo.DefaultCellStyle.BackColor = System.Drawing.Color.White;
+            dgvNo.DefaultCellStyle.ForeColor = System.Drawing.SystemColors.ControlText;
+        }
+
+        /// <summary>
+        /// SIF項目の一覧（項目番号・先頭CH・最終CH）
+        /// </summary>
+        /// <remarks>
+        /// The list entries are expanded as everywhere else: DataNo 0 is one item (on channel
+        /// hundredsDigit, or none for 0); hundredsDigit 0 with DataNo N is N consecutive items
+        /// without channel; otherwise DataNo/4 consecutive items on channels 1 to 4.
+        /// </remarks>
+        private List<int[]> GetSIFItems()
+        {
+            List<ComRWInf> lstItems = _task.GetItemList(EListType._SIF, 0);
+            List<int[]> lstKmk = new List<int[]>();
+            int Com;
+            int nH;
+            int DataNo;
+
+            for (int ii = 0; ii < lstItems.Count; ii++)
+            {
+                Com = lstItems[ii].nCom;
+                nH = lstItems[ii].hundredsDigit;
+                DataNo = lstItems[ii].DataNo;
+
+                if (DataNo == 0)
+                {
+                    lstKmk.Add(new int[] { Com, nH, nH });
+                }
+                else if (nH == 0)
+                {
+                    for (int jj = 0; jj < DataNo; jj++)
+                    {
+                        lstKmk.Add(new int[] { Com + jj, 0, 0 });
+                    }
+                }
+                else
+                {
+                    for (int jj = 0; jj < DataNo / 4; jj++)
+                    {
+                        lstKmk.Add(new int[] { Com + jj, 1, 4 });
+                    }
+                }
+            }
+            return lstKmk;
+        }
+
+        /// <summary>
+        /// データグリッドにSIF項目を設定
+        /// </summary>
+        /// <remarks>
+        /// One row per item; a value without channel is shown in the CH1 column. The name is the
+        /// resource "Com_" plus the item number in four digits, as in formError.
+        /// </remarks>
+        private void CreateDataForDgv()
+        {
+            DataGridView dgvNo = this.dataGridView1;
+            System.Resources.ResourceManager resources = Properties.Resources.ResourceManager;
+            int row = 0;
+
+            if (dgvNo.Columns.Count == 0) return;
+
+            dgvNo.Rows.Clear();
+            foreach (int[] kmk in GetSIFItems())
+            {
+                dgvNo.Rows.Add(new DataGridViewRow());
+                dgvNo[0, row].Value = resources.GetString("Com_" + kmk[0].ToString("0000"));
+                for (int ch = kmk[1]; ch <= kmk[2]; ch++)
+                {
+                    int col = (ch == 0) ? 1 : ch;
+                    dgvNo[col, row].Value = _task.MakeText(col, kmk[0], ch);
+                }
+                row++;
+            }
+        }
+
+        /// <summary>
+        /// 現在のSIF項目の値（DataRD）
+        /// </summary>
+        private List<short> GetSIFValues()
+        {
+            List<short> lstValue = new List<short>();
+            foreach (int[] kmk in GetSIFItems())
+            {
+                for (int ch = kmk[1]; ch <= kmk[2]; ch++)
+                {
+                    lstValue.Add(_task.DataRD[Common.GetDicKey((ushort)kmk[0], ch)]);
+                }
+            }
+            return lstValue;
+        }
+        #endregion
+
+        #region 読み出し
+        /// <summary>
+        /// Starts the read of the SIF items. ThreadRead skips its flag-register decoding because
+        /// SIFReadFlg is set (the list does not hold those registers).
+        /// </summary>
+        private void ReadStart()
+        {
+            _bReadEnd = false;
+            _lstValueBefore = GetSIFValues();
+            _readThread = new ThreadRead(_task);
+            _readThread.SIFReadFlg = true;
+            _readThread.LoadingDisp = true;
+            _readThread.SetParameter(_task.OCK.ConnectNo, _task.GetItemList(EListType._SIF, 0));
+            _readThread.OnComplete += new EventHandler(_readThread_OnComplete);
+            _readThread.ReadStart();
+        }
+
+        /// <summary>
+        /// Runs on the read thread, so it only raises the flag; the timer does the rest.
+        /// </summary>
+        private void _readThread_OnComplete(object sender, EventArgs e)
+        {
+            _bReadEnd = true;
+        }
+
+        /// <summary>
+        /// 読み出し完了処理（UIスレッド）
+        /// </summary>
+        private void ReadEndProc()
+        {
+            if (_readThread == null || !_bReadEnd) return;
+
+            _bReadEnd = false;
+            _readThread.OnComplete -= _readThread_OnComplete;
+            // When a value has changed (the SIF module count, for instance), the main window redraws
+            // the expansion group on this flag.
+            List<short> lstValueAfter = GetSIFValues();
+            for (int i = 0; i < lstValueAfter.Count; i++)
+            {
+                if (lstValueAfter[i] != _lstValueBefore[i])
+                {
+                    _task.UpdateSIFModuleNoFlg = true;
+                    break;
+                }
+            }
+            _readThread = null;
+            CreateDataForDgv();
+        }
+        #endregion
+
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            // The timer is stopped while the form is hidden. LoadProc starts it again.
+            tmRefresh.Stop();
+            this.Hide();
+        }
+
+        /// <summary>
+        /// Checks every 1000 ms whether the read has ended.
+        /// </summary>
+        private void tmRefresh_Tick(object sender, EventArgs e)
+        {
+            ReadEndProc();
+        }
+
+        //Form終了不可処理
+        private void formSIF_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            tmRefresh.Stop();
+            if (_bEndFlag) return;
+            // The close is cancelled and the form hidden, so the same instance can be shown again.
+            e.Cancel = true;
+            this.Hide();
+        }
+
+        /// <summary>
+        /// Called on every menu click: shows the values held now and, while online, reads them
+        /// again from the controller (unless a read is still running).
+        /// </summary>
+        public void LoadProc()
+        {
+            ReadEndProc();
+            CreateDataForDgv();
+            if (_task.OnlineStat == OnlineStatus._Online && _readThread == null)
+            {
+                ReadStart();
+            }
+            tmRefresh.Start();
+        }
+    }
+}
