@@ -146,12 +146,13 @@ namespace NORDATRO
             new[] {   2,   2, 0, U_NONE, 0, 65535, 4, 0 },           // オプション情報（4：4CH）
             new[] {   3,   3, 0, U_NONE, 0, 9999, 0, 1 },
             new[] {   4,   9, 1, U_NONE, 0, 9999, 0, 1 },
-            new[] {  10,  10, 1, U_TEMP, -1999, 9999, 0, 1 },        // SV
+            new[] {  10,  10, 1, U_TEMP, -1999, 9999, 100, 1 },      // SV
             new[] {  11,  12, 1, U_NONE, 0, 1, 0, 1 },               // イベント入力／出力状態
-            new[] {  13,  14, 1, U_NONE, 0, 9999, 0, 1 },
+            new[] {  13,  14, 1, U_NONE, 0, 1, 0, 1 },               // 運転
             new[] {  15,  15, 0, U_NONE, 0, 1, 0, 1 },               // バーンアウト
-            new[] {  16,  19, 1, U_NONE, 0, 9999, 0, 1 },
-            new[] {  20,  23, 1, U_NONE, 0, 1, 0, 1 },               // 運転
+            new[] {  16,  16, 1, U_NONE, 0, 1, 0, 1 },               // 運転
+            new[] {  17,  20, 1, U_NONE, 0, 12, 0, 1 },              // 警報種類
+            new[] {  21,  23, 1, U_NONE, 0, 9999, 0, 1 },
             new[] {  24,  24, 1, U_NONE, 0, 1, 0, 1 },               // 加熱冷却
             new[] {  25,  30, 1, U_NONE, 0, 9999, 0, 1 },
             new[] {  31,  31, 1, U_NONE, 0, 2, 0, 1 },               // 拡張
@@ -159,7 +160,8 @@ namespace NORDATRO
             new[] {  35,  35, 1, U_NONE, 0, 1, 0, 1 },
             new[] {  36,  36, 1, U_NONE, 0, 4, 0, 1 },
             new[] {  37,  37, 1, U_NONE, 0, 1, 0, 1 },
-            new[] {  38,  41, 1, U_NONE, 0, 9999, 0, 1 },
+            new[] {  38,  40, 1, U_NONE, 0, 9999, 0, 1 },
+            new[] {  41,  41, 1, U_NONE, 0, 1, 0, 1 },               // 運転
             new[] {  42,  42, 1, U_NONE, 0, 14, 0, 1 },              // 入力種類
             new[] {  43,  43, 1, U_NONE, 0, 1, 0, 1 },               // 単位 ℃/℉
             new[] {  44,  44, 1, U_TEMP, -1999, 9999, -200, 1 },     // スケーリング下限
@@ -173,8 +175,7 @@ namespace NORDATRO
             new[] {  53,  53, 1, U_NONE, 0, 9999, 0, 1 },
             new[] {  54,  54, 1, U_NONE, 0, 4, 4, 1 },               // PID種別
             new[] {  55,  68, 1, U_NONE, 0, 9999, 0, 1 },
-            new[] {  69,  72, 1, U_NONE, 0, 12, 0, 1 },              // 警報種類
-            new[] {  73,  85, 1, U_NONE, 0, 9999, 0, 1 },
+            new[] {  69,  85, 1, U_NONE, 0, 9999, 0, 1 },
             new[] {  86,  86, 1, U_NONE, 1, 9999, 1, 1 },
             new[] {  87,  89, 1, U_NONE, 0, 9999, 0, 1 },
             new[] {  90,  92, 0, U_NONE, 0, 9999, 0, 1 },
@@ -183,7 +184,7 @@ namespace NORDATRO
             new[] {  95,  99, 1, U_NONE, 0, 1, 0, 1 },
             new[] { 100, 100, 1, U_TEMP, -1999, 9999, 25, 0 },       // PV
             new[] { 101, 101, 1, U_PCT, 0, 1000, 0, 0 },             // MV
-            new[] { 102, 102, 1, U_TEMP, -1999, 9999, 0, 0 },        // 実行SV
+            new[] { 102, 102, 1, U_TEMP, -1999, 9999, 100, 0 },      // 実行SV
             new[] { 103, 104, 1, U_NONE, 0, 65535, 0, 0 },           // 状態フラグ1・2
             new[] { 105, 107, 1, U_NONE, 0, 9999, 0, 0 },            // エラー履歴
             new[] { 108, 108, 1, U_TEMP, -1999, 9999, 25, 0 },
@@ -213,11 +214,11 @@ namespace NORDATRO
             new ushort[] { 42, 43, 44, 45, 46, 47, 48 },
             new ushort[] { 148, 150 },
             new ushort[] { 15 },
-            new ushort[] { 105, 106, 107, 108, 109, 110, 111, 112, 113, 114, 115, 116, 117, 118, 119, 120, 121, 122, 123, 124 },
+            new ushort[] { 105, 106, 107, 109, 110, 111, 112, 113, 114, 115, 116, 117, 118, 119, 120, 121, 122, 123, 124, 125 },
             new ushort[] { 137, 135, 136, 146, 138, 139, 140, 141, 142, 144, 143, 145 },
-            new ushort[] { 20, 21, 22, 23 },
+            new ushort[] { 13, 14, 16, 41 },
             new ushort[] { 50, 51, 52, 53, 54, 55, 56, 57, 58, 59, 60, 61, 62, 63, 64, 65, 66, 67, 68 },
-            new ushort[] { 69, 70, 71, 72, 73, 74, 75, 76, 77, 78, 79, 80, 81, 82, 83, 84, 85, 86 },
+            new ushort[] { 17, 18, 19, 20, 73, 74, 75, 76, 77, 78, 79, 80, 81, 82, 83, 84, 85, 86 },
             new ushort[] { 24, 25, 26, 27, 28, 29, 30 },
             new ushort[] { 31, 32, 33, 34, 35, 36, 37, 38, 39, 40 },
             new ushort[] { 49, 152, 153, 87, 93, 88, 89, 94, 95, 96, 97, 98, 99, 147, 1, 3 },
@@ -228,9 +229,9 @@ namespace NORDATRO
         {
             { 11, "EventInStatus_" }, { 12, "EventOutStatus_" }, { 42, "InputM_" }, { 43, "Tani_" }, { 46, "Samp_" },
             { 135, "OutputType_" }, { 136, "InputTypeMAV_" }, { 138, "ComOptionYN_" }, { 139, "HaisenType_" },
-            { 140, "HeaterType_" }, { 141, "EventOption_" }, { 20, "OutOnOff_" }, { 21, "AT_" }, { 22, "EventOut_" },
-            { 23, "AutoManu_" }, { 54, "PIDType_" }, { 69, "keihou_" }, { 70, "keihou_" }, { 71, "keihou_" },
-            { 72, "keihou_" }, { 24, "HeatCool_" }, { 31, "Expansion_" }, { 35, "TempUpRendo_" }, { 36, "ChMaster_" },
+            { 140, "HeaterType_" }, { 141, "EventOption_" }, { 13, "OutOnOff_" }, { 14, "AT_" }, { 16, "EventOut_" },
+            { 41, "AutoManu_" }, { 54, "PIDType_" }, { 17, "keihou_" }, { 18, "keihou_" }, { 19, "keihou_" },
+            { 20, "keihou_" }, { 24, "HeatCool_" }, { 31, "Expansion_" }, { 35, "TempUpRendo_" }, { 36, "ChMaster_" },
             { 37, "TempUpYesNo_" }, { 93, "ATMode_" }, { 94, "keihou_0set_" }, { 95, "keihou_0set_" },
             { 96, "keihou_0set_" }, { 97, "keihou_0set_" }, { 98, "IDTenPosition_" }, { 99, "PowerOff_" },
             { 147, "ChYesNo_" }, { 1, "OutCH_" }, { 3, "Memori_" },
@@ -764,7 +765,7 @@ namespace NORDATRO
         /// </summary>
         public void ATEndCheck(int ch)
         {
-            bool bAT = Mon1_StateFlag[ch].BitONCheck(BIT.B6);
+            bool bAT = Mon1_StateFlag[ch].BitONCheck(BIT.B1);
             if (_atRunning[ch] && !bAT)
             {
                 foreach (ComRWInf item in GetItemList(EListType._PID))
@@ -781,7 +782,7 @@ namespace NORDATRO
         /// </summary>
         public void ControlAllowed_ProhibitedStatusChagedInEventInputMode_Check(int ch)
         {
-            bool bAllowed = Mon1_StateFlag[ch].BitONCheck(BIT.B7);
+            bool bAllowed = Mon1_StateFlag[ch].BitONCheck(BIT.B3);
             if (_controlAllowed[ch] != bAllowed) SubDispUpdateReq = true;
             _controlAllowed[ch] = bAllowed;
         }

@@ -153,45 +153,7 @@ namespace NORDATRO
                     {
                         // ComErrorNo indexes the next free slot and only moves forward on a
                         // failure; it is never reset or bounds-checked here.
-                        _task.ComErrorLst.KmkIndex[_task.ComErrorNo] = Com;
-                        _task.ComErrorLst.CHIndex[_task.ComErrorNo] = nH;
-                        _task.ComErrorLst.ErrorIndex[_task.ComErrorNo] = erst;
-                        // An _ATStat reply is mapped to a reason code by item number; items not
-                        // listed keep whatever reason code is already in that slot.
-                        if (erst == Ecst._ATStat)
-                        {
-                            switch (Com)
-                            {
-                                case 5:
-                                    _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 1; // OffSET 設定が不可のため
-                                    break;
-                                case 56:
-                                    _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 2; // Time Proportion 設定が不可のため
-                                    break;
-                                case 59:
-                                    _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 3; // Current Limiter 設定が不可のため
-                                    break;
-                                case 62:
-                                    _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 4; // Emission 設定が不可のため
-                                    break;
-                                case 72:
-                                    _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 5; // Sensor Format 設定が不可のため
-                                    break;
-                                case 89:
-                                    _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 6; // PV Temp Unit Format 設定が不可のため
-                                    break;
-                                case 7:
-                                    _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 7; // Output-2 Assign 設定が不可のため
-                                    break;
-                                default:
-                                    break;
-                            }
-                        }
-                        else
-                        {
-                            _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 0;
-                        }
-                        _task.ComErrorNo++;
+                        RecordError(_task, Com, nH, erst);
                     }
                     // The flag stays set from the first failure so the messages and the restore in
                     // SendComplete see it.
@@ -210,36 +172,7 @@ namespace NORDATRO
 
                 if (_bLoadingDisp)  frmLoad.CloseScreen();
 
-                // The message shown depends on the error type: msg150 whenever any item was
-                // rejected, msg144 for a communication error alone.
-                if (_task.ComunicationError[nEqNo])
-                {
-                    _task.DownloadloadComunicationError = true;
-                    _task.FormErrorUpdateReq = true;
-                    if (_task.Download_WriteError == true)
-                        {
-                            _task.FormErrorUpdateReq = true;
-                            string mtxt
-                                  = String.Format(Properties.Resources.msg150);// 一部のデータ設定が不可のため
-                            MessageBox.Show(mtxt, Properties.Resources.msg000, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                        }
-                        else
-                        {
-                            string mtxt
-                                 = String.Format(Properties.Resources.msg144);// Communication error at data transfer.
-                            MessageBox.Show(mtxt, Properties.Resources.msg000, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                        }
-                }
-                else
-                {
-                    if (_task.Download_WriteError == true)
-                    {
-                            _task.FormErrorUpdateReq = true;
-                            string mtxt
-                                 = String.Format(Properties.Resources.msg150);  // 一部のデータ設定が不可のため
-                            MessageBox.Show(mtxt, Properties.Resources.msg000, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    }
-                }
+                ShowResult(_task, nEqNo);
              
             }
 
@@ -264,6 +197,90 @@ namespace NORDATRO
                 _task.Download_WriteError = false;
             }
            
+        }
+
+
+        /// <summary>
+        /// 設定不可・通信エラーの項目を通信エラーリストに登録する（ThreadWriteOneItemと共通）
+        /// </summary>
+        internal static void RecordError(TaskMgr _task, ushort Com, ushort nH, Ecst erst)
+        {
+            _task.ComErrorLst.KmkIndex[_task.ComErrorNo] = Com;
+            _task.ComErrorLst.CHIndex[_task.ComErrorNo] = nH;
+            _task.ComErrorLst.ErrorIndex[_task.ComErrorNo] = erst;
+            // An _ATStat reply is mapped to a reason code by item number; items not
+            // listed keep whatever reason code is already in that slot.
+            if (erst == Ecst._ATStat)
+            {
+                switch (Com)
+                {
+                    case 5:
+                        _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 1; // OffSET 設定が不可のため
+                        break;
+                    case 56:
+                        _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 2; // Time Proportion 設定が不可のため
+                        break;
+                    case 59:
+                        _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 3; // Current Limiter 設定が不可のため
+                        break;
+                    case 62:
+                        _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 4; // Emission 設定が不可のため
+                        break;
+                    case 72:
+                        _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 5; // Sensor Format 設定が不可のため
+                        break;
+                    case 89:
+                        _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 6; // PV Temp Unit Format 設定が不可のため
+                        break;
+                    case 7:
+                        _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 7; // Output-2 Assign 設定が不可のため
+                        break;
+                    default:
+                        break;
+                }
+            }
+            else
+            {
+                _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 0;
+            }
+            _task.ComErrorNo++;
+        }
+
+        /// <summary>
+        /// 書込み結果のメッセージ表示（ThreadWriteOneItemと共通）
+        /// </summary>
+        internal static void ShowResult(TaskMgr _task, int nEqNo)
+        {
+            // The message shown depends on the error type: msg150 whenever any item was
+            // rejected, msg144 for a communication error alone.
+            if (_task.ComunicationError[nEqNo])
+            {
+                _task.DownloadloadComunicationError = true;
+                _task.FormErrorUpdateReq = true;
+                if (_task.Download_WriteError == true)
+                    {
+                        _task.FormErrorUpdateReq = true;
+                        string mtxt
+                              = String.Format(Properties.Resources.msg150);// 一部のデータ設定が不可のため
+                        MessageBox.Show(mtxt, Properties.Resources.msg000, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
+                    else
+                    {
+                        string mtxt
+                             = String.Format(Properties.Resources.msg144);// Communication error at data transfer.
+                        MessageBox.Show(mtxt, Properties.Resources.msg000, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
+            }
+            else
+            {
+                if (_task.Download_WriteError == true)
+                {
+                        _task.FormErrorUpdateReq = true;
+                        string mtxt
+                             = String.Format(Properties.Resources.msg150);  // 一部のデータ設定が不可のため
+                        MessageBox.Show(mtxt, Properties.Resources.msg000, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+            }
         }
 
 

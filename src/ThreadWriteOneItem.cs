@@ -103,44 +103,7 @@ namespace NORDATRO
                     Ecst erst = _task.Sendcomm.OneItemWrite(nEqNo, Com, nH, nH, lstItems[ii].DataNo, lstItems[ii].szData, true);
                     if (erst != Ecst._OK)
                     {
-                        //エラー項目を登録する（ThreadWriteと同じ）
-                        _task.ComErrorLst.KmkIndex[_task.ComErrorNo] = Com;
-                        _task.ComErrorLst.CHIndex[_task.ComErrorNo] = nH;
-                        _task.ComErrorLst.ErrorIndex[_task.ComErrorNo] = erst;
-                        if (erst == Ecst._ATStat)
-                        {
-                            switch (Com)
-                            {
-                                case 5:
-                                    _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 1; // OffSET 設定が不可のため
-                                    break;
-                                case 56:
-                                    _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 2; // Time Proportion 設定が不可のため
-                                    break;
-                                case 59:
-                                    _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 3; // Current Limiter 設定が不可のため
-                                    break;
-                                case 62:
-                                    _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 4; // Emission 設定が不可のため
-                                    break;
-                                case 72:
-                                    _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 5; // Sensor Format 設定が不可のため
-                                    break;
-                                case 89:
-                                    _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 6; // PV Temp Unit Format 設定が不可のため
-                                    break;
-                                case 7:
-                                    _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 7; // Output-2 Assign 設定が不可のため
-                                    break;
-                                default:
-                                    break;
-                            }
-                        }
-                        else
-                        {
-                            _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 0;
-                        }
-                        _task.ComErrorNo++;
+                        ThreadWrite.RecordError(_task, Com, nH, erst);
 
                         if (_task.Download_WriteError == false)
                         {
@@ -158,31 +121,7 @@ namespace NORDATRO
 
                 if (_bLoadingDisp) frmLoad.CloseScreen();
 
-                // Same messages as ThreadWrite: msg150 when an item was rejected, msg144 for a
-                // communication error alone.
-                if (_task.ComunicationError[nEqNo])
-                {
-                    _task.FormErrorUpdateReq = true;
-                    if (_task.Download_WriteError == true)
-                    {
-                        string mtxt = String.Format(Properties.Resources.msg150);// 一部のデータ設定が不可のため
-                        MessageBox.Show(mtxt, Properties.Resources.msg000, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    }
-                    else
-                    {
-                        string mtxt = String.Format(Properties.Resources.msg144);// Communication error at data transfer.
-                        MessageBox.Show(mtxt, Properties.Resources.msg000, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    }
-                }
-                else
-                {
-                    if (_task.Download_WriteError == true)
-                    {
-                        _task.FormErrorUpdateReq = true;
-                        string mtxt = String.Format(Properties.Resources.msg150);  // 一部のデータ設定が不可のため
-                        MessageBox.Show(mtxt, Properties.Resources.msg000, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    }
-                }
+                ThreadWrite.ShowResult(_task, nEqNo);
             }
             catch (Exception err)
             {

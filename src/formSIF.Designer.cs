@@ -56,7 +56,7 @@ namespace NORDATRO
             this.dataGridView1.Name = "dataGridView1";
             this.dataGridView1.ReadOnly = true;
             this.dataGridView1.RowHeadersVisible = false;
-            this.dataGridView1.Size = new System.Drawing.Size(672, 420);
+            this.dataGridView1.Size = new System.Drawing.Size(572, 420);
             this.dataGridView1.TabIndex = 5;
             // 
             // btnClose
@@ -65,7 +65,7 @@ namespace NORDATRO
             this.btnClose.BackColor = System.Drawing.Color.Transparent;
             this.btnClose.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnClose.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.btnClose.Location = new System.Drawing.Point(575, 433);
+            this.btnClose.Location = new System.Drawing.Point(475, 433);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(103, 37);
             this.btnClose.TabIndex = 183;
@@ -83,13 +83,13 @@ namespace NORDATRO
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(186)))), ((int)(((byte)(215)))), ((int)(((byte)(166)))));
-            this.ClientSize = new System.Drawing.Size(684, 477);
+            this.ClientSize = new System.Drawing.Size(584, 477);
             this.Controls.Add(this.btnClose);
             this.Controls.Add(this.dataGridView1);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Icon = Properties.Resources.icon_main;
             this.MaximizeBox = false;
-            this.MinimumSize = new System.Drawing.Size(700, 300);
+            this.MinimumSize = new System.Drawing.Size(600, 300);
             this.Name = "formSIF";
             this.Text = "formSIF";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.formSIF_FormClosing);

@@ -7,8 +7,8 @@ namespace NORDATRO
 {
     /// <summary>
     /// PLC communication (SIF) window. Each LoadProc reads the SIF items from the controller while
-    /// online (ThreadRead with SIFReadFlg set) and shows them, one row per item with a value per
-    /// channel. Closing only hides the window, as formError does.
+    /// online (ThreadRead with SIFReadFlg set) and shows them, name and value, one row per item
+    /// (and channel). Closing only hides the window, as formError does.
     /// </summary>
     public partial class formSIF : Form
     {
@@ -64,32 +64,34 @@ namespace NORDATRO
 
         #region データグリッドの作成
         /// <summary>
-        /// データグリッド初期化（項目名列 + CH1～CH4列）
+        /// データグリッド初期化（項目名列 + 値列）
         /// </summary>
         /// <param name="dgvNo"></param>
         private void InitializeDgv(DataGridView dgvNo)
         {
-            string[] header = new string[] { Properties.Resources.Main_036_kmk,
-                                             Properties.Resources.Main_037_CH1,
-                                             Properties.Resources.Main_038_CH2,
-                                             Properties.Resources.Main_039_CH3,
-                                             Properties.Resources.Main_040_CH4 };
-            DataGridViewColumn column;
-            DataGridViewCell cell;
+            //項目名称
+            DataGridViewColumn column = new DataGridViewColumn();
+            DataGridViewCell cell = new DataGridViewTextBoxCell();
+            column.HeaderText = Properties.Resources.Main_036_kmk;
+            column.Name = "column" + 0;
+            column.Width = 400;
+            column.SortMode = DataGridViewColumnSortMode.NotSortable;
+            cell.Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            column.CellTemplate = cell;
+            column.ReadOnly = true;
+            dgvNo.Columns.Add(column);
 
-            for (int i = 0; i < header.Length; i++)
-            {
-                column = new DataGridViewColumn();
-                cell = new DataGridViewTextBoxCell();
-                column.HeaderText = header[i];
-                column.Name = "column" + i;
-                column.Width = (i == 0) ? 280 : 90;
-                column.SortMode = DataGridViewColumnSortMode.NotSortable;
-                cell.Style.Alignment = (i == 0) ? DataGridViewContentAlignment.MiddleLeft : DataGridViewContentAlignment.MiddleRight;
-                column.CellTemplate = cell;
-                column.ReadOnly = true;
-                dgvNo.Columns.Add(column);
-            }
+            //値
+            column = new DataGridViewColumn();
+            cell = new DataGridViewTextBoxCell();
+            column.HeaderText = Properties.Resources.SettingDisp_001_Label1;   // "Current value"
+            column.Name = "column" + 1;
+            column.Width = 150;
+            column.SortMode = DataGridViewColumnSortMode.NotSortable;
+            cell.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
+            column.CellTemplate = cell;
+            column.ReadOnly = true;
+            dgvNo.Columns.Add(column);
 
             dgvNo.DefaultCellStyle.BackColor = System.Drawing.Color.White;
             dgvNo.DefaultCellStyle.ForeColor = System.Drawing.SystemColors.ControlText;
@@ -143,28 +145,31 @@ namespace NORDATRO
         /// データグリッドにSIF項目を設定
         /// </summary>
         /// <remarks>
-        /// One row per item; a value without channel is shown in the CH1 column. The name is the
-        /// resource "Com_" plus the item number in four digits, as in formError.
+        /// One row per item and channel. The name is the resource "Com_" plus the item number in
+        /// four digits, as in formError, followed by the channel for a per-channel item.
         /// </remarks>
         private void CreateDataForDgv()
         {
             DataGridView dgvNo = this.dataGridView1;
             System.Resources.ResourceManager resources = Properties.Resources.ResourceManager;
             int row = 0;
+            string name;
 
             if (dgvNo.Columns.Count == 0) return;
 
             dgvNo.Rows.Clear();
             foreach (int[] kmk in GetSIFItems())
             {
-                dgvNo.Rows.Add(new DataGridViewRow());
-                dgvNo[0, row].Value = resources.GetString("Com_" + kmk[0].ToString("0000"));
                 for (int ch = kmk[1]; ch <= kmk[2]; ch++)
                 {
-                    int col = (ch == 0) ? 1 : ch;
-                    dgvNo[col, row].Value = _task.MakeText(col, kmk[0], ch);
+                    name = resources.GetString("Com_" + kmk[0].ToString("0000"));
+                    if (ch != 0) name = name + " CH" + ch.ToString();
+
+                    dgvNo.Rows.Add(new DataGridViewRow());
+                    dgvNo[0, row].Value = name;
+                    dgvNo[1, row].Value = _task.MakeText((ch == 0) ? 1 : ch, kmk[0], ch);
+                    row++;
                 }
-                row++;
             }
         }
 
