@@ -478,6 +478,10 @@ namespace NORDATRO
             if (!this.ActiveControl.CausesValidation || !this.CausesValidation)
                 return;
 
+            // 非表示のテキスト（VALUE時の分・秒、TIME時の数値）は検証しない：Mono は閉じる時に全子コントロールを検証する
+            if (!((Control)sender).Visible)
+                return;
+
             try // テキストの数値チェック
             {
                 // 数値チェック

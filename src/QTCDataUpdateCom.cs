@@ -156,8 +156,6 @@ namespace NORDATRO
             mcomm.Handshake = System.IO.Ports.Handshake.None;
             mcomm.ReadBufferSize = _inputBufSize;
             mcomm.WriteBufferSize = _outputBufSize;
-            // Raise DataReceived for every single byte.
-            mcomm.ReceivedBytesThreshold = 1;
         }
 
         // シリアルポート　オープン ＊＊呼出し元にユーザメッセージあり　多重エラーメッセージに注意
@@ -177,7 +175,6 @@ namespace NORDATRO
                 mcomm.Handshake = System.IO.Ports.Handshake.None;
                 mcomm.ReadBufferSize = _inputBufSize;
                 mcomm.WriteBufferSize = _outputBufSize;
-                mcomm.ReceivedBytesThreshold = 1;
                 mcomm.Open();
                 return true;
             }
