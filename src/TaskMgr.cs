@@ -828,8 +828,14 @@ namespace NORDATRO
         /// </summary>
         public void Printset(Form owner)
         {
+            // 画面に表示されている主画面をそのまま写す（閉じたメニューを描き直してから）
+            Application.DoEvents();
+            owner.Refresh();
             Bitmap bmp = new Bitmap(owner.Width, owner.Height);
-            owner.DrawToBitmap(bmp, new Rectangle(0, 0, owner.Width, owner.Height));
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.CopyFromScreen(owner.Location, Point.Empty, owner.Size);
+            }
             using (PrintDocument doc = new PrintDocument())
             using (PrintDialog dlg = new PrintDialog())
             {

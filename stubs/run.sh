@@ -5,14 +5,18 @@
 # (stubs/controller.sh), then the program with LD_PRELOAD=stubs/ptyshim.so, MONO_IOMAP=all,
 # MONO_HELP_VIEWER=xchm and stubs/ first on the PATH (devmgmt.msc), on the present display or
 # under xvfb-run when DISPLAY is unset. Ends what it started when the program exits.
-# In the program, pick /dev/ttyUSB0 in the communication settings.
+# In the program, pick /dev/ttyUSB0 in the communication settings. Print goes to a CUPS PDF printer
+# (Debian's cups and printer-driver-cups-pdf, set up here when missing): the pages land in ~/PDF.
 set -e
 cd "$(dirname "$0")/.."
 missing=
-for p in xvfb-run:xvfb xchm:xchm xmessage:x11-utils; do command -v "${p%%:*}" >/dev/null || missing="$missing ${p#*:}"; done
+for p in xvfb-run:xvfb xchm:xchm xmessage:x11-utils cupsd:cups /usr/lib/cups/backend/cups-pdf:printer-driver-cups-pdf; do command -v "${p%%:*}" >/dev/null || missing="$missing ${p#*:}"; done
 if [ -n "$missing" ]; then
     apt-get update -qq >&2 && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $missing >&2
 fi
+lpstat -r >/dev/null 2>&1 || cupsd
+lpstat -d 2>/dev/null | grep -q PDF ||
+    { lpadmin -p PDF -v cups-pdf:/ -E -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null && lpadmin -d PDF; } || true
 
 exec 3< <(exec stubs/controller.sh /dev/ttyUSB0 "$@")
 controller=$!

@@ -95,7 +95,8 @@ namespace NORDATRO.Tests
                         DataGridView grid = Field<DataGridView>(main, "dataGridView1");
                         Assert.Equal(Enumerable.Range(0, 8).Select(r => Resources.ResourceManager.GetString("formMain_kmk_" + r.ToString("000"))),
                                      Enumerable.Range(0, grid.RowCount).Select(r => grid[0, r].Value));
-                        Assert.Equal("234", grid[2, 5].Value);      // SV row, CH2 column: the controller's value
+                        // SV row, CH2 column: the controller's value, once the refresh timer has run online
+                        Assert.True(Dialogs.WaitFor(() => "234".Equals(grid[2, 5].Value), 10000), "grid shows " + grid[2, 5].Value);
                     }
                     finally
                     {
