@@ -238,7 +238,7 @@ namespace NORDATRO
                 // 表示している項目の文字列の長さを取る
                 foreach (string item in comboBoxCell.Items)
                 {
-                    int width = TextRenderer.MeasureText(item, cell.Style.Font).Width;
+                    int width = TextRenderer.MeasureText(item, cell.InheritedStyle.Font).Width;
                     if (width > maxWidth)
                     {
                         maxWidth = width;
