@@ -52,7 +52,7 @@ namespace NORDATRO
     /// </summary>
     public enum E_CONN { ID = 1000, RIp, RxMod, VTURef, TXTyp, VTUMod, TXMod, AutoSteCmd }
     public enum EConnectTarget { ReceiverMaster = 1, ReceiverStandby }
-    public enum EMultiOffOn { _Off = 0, _Enable, _Wave }
+    public enum EMultiOffOn { _Enable = 1, _Wave }
     public enum E_TX { OUTPUT_ADJUSTMENT_WITH_CONTROL = 1 }
     public enum E_BLE { OffLine = 0, OnLine }
     public enum EMonitorNodeType { _VTU = 99 }
