@@ -815,10 +815,19 @@ namespace NORDATRO
         /// </summary>
         public void DatFileSaveProc(string szFileName)
         {
+            // 表示中のデータ（読み出し元）を保存する
+            Dictionary<string, short> src = DataRD;
+            switch (RDFStat)
+            {
+                case ERDFs._NoneFile: src = DataDefaut; break;
+                case ERDFs._ReadFile: src = DataRead; break;
+                case ERDFs._CopyData: src = DataCopy; break;
+                case ERDFs._ScreenSettingValue: src = DataScreenSetting; break;
+            }
             List<string> lines = new List<string> { "1.0.0.1" };
             foreach (string key in ItemKeys(GetItemList(EListType._OnlineRD)))
             {
-                lines.Add(key + "," + DataRD[key]);
+                lines.Add(key + "," + src[key]);
             }
             File.WriteAllLines(szFileName, lines.ToArray());
         }

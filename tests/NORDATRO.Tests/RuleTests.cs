@@ -107,8 +107,11 @@ namespace NORDATRO.Tests
         {
             TaskMgr task = new TaskMgr();
             task.CreateDictionary();
-            task.DataRD[Common.GetDicKey(10, 3)] = 456;
-            task.DataRD[Common.GetDicKey(141, 0)] = 2;
+            // offline edits are the data shown, so they are what is saved
+            task.RDFStat = ERDFs._ScreenSettingValue;
+            task.DictionaryCopy(task.DataDefaut, task.DataScreenSetting, task.GetItemList(EListType._AllRD));
+            task.DataScreenSetting[Common.GetDicKey(10, 3)] = 456;
+            task.DataScreenSetting[Common.GetDicKey(141, 0)] = 2;
             string file = Path.Combine(Path.GetTempPath(), "nordatro_test.dat");
             task.DatFileSaveProc(file);
             task.CreateDictionary();
