@@ -18,14 +18,21 @@ lpstat -r >/dev/null 2>&1 || cupsd
 lpstat -d 2>/dev/null | grep -q PDF ||
     { lpadmin -p PDF -v cups-pdf:/ -E -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null && lpadmin -d PDF; } || true
 
-exec 3< <(exec stubs/controller.sh /dev/ttyUSB0 "$@")
-controller=$!
-trap 'kill $controller 2>/dev/null; wait $controller 2>/dev/null' EXIT
-while read -r line <&3 && [ "${line%% *}" != READY ]; do :; done
-[ "${line%% *}" = READY ] || { echo "the controller stand-in did not start" >&2; exit 1; }
+# A second start while the first runs finds the stand-in there already and starts only the program.
+if ! pgrep -f "Controller.exe /tmp/controller0" >/dev/null; then
+    exec 3< <(exec stubs/controller.sh /dev/ttyUSB0 "$@")
+    controller=$!
+    trap 'kill $controller 2>/dev/null; wait $controller 2>/dev/null' EXIT
+    while read -r line <&3 && [ "${line%% *}" != READY ]; do :; done
+    [ "${line%% *}" = READY ] || { echo "the controller stand-in did not start" >&2; exit 1; }
+fi
 
+# Mono names a process after its binary: a copy of the runtime named after the program lets the
+# program's single-instance check (same name, same executable) see a second copy.
+host=stubs/bin/NORDATRO
+[ -x "$host" ] || { mkdir -p stubs/bin && cp "$(readlink -f "$(command -v mono)")" "$host"; }
 run=(env LD_PRELOAD="$PWD/stubs/ptyshim.so" MONO_IOMAP=all MONO_HELP_VIEWER=xchm PATH="$PWD/stubs:$PATH"
-     mono "$PWD/src/bin/Debug/net48/NORDATRO.exe")
+     "$PWD/$host" "$PWD/src/bin/Debug/net48/NORDATRO.exe")
 rc=0
 if [ -n "$DISPLAY" ]; then "${run[@]}" || rc=$?; else xvfb-run -a "${run[@]}" || rc=$?; fi
 exit $rc
