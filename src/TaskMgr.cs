@@ -427,7 +427,7 @@ namespace NORDATRO
         /// <summary>
         /// 項目リストが表すキー（DataNo 0：1項目、CH0：連続項目、その他：項目×CH1～4）
         /// </summary>
-        private static List<string> ItemKeys(List<ComRWInf> lstItems)
+        internal static List<string> ItemKeys(List<ComRWInf> lstItems)
         {
             List<string> keys = new List<string>();
             foreach (ComRWInf item in lstItems)

@@ -98,50 +98,6 @@ namespace NORDATRO
         }
 
         /// <summary>
-        /// SIF項目の一覧（項目番号・先頭CH・最終CH）
-        /// </summary>
-        /// <remarks>
-        /// The list entries are expanded as everywhere else: DataNo 0 is one item (on channel
-        /// hundredsDigit, or none for 0); hundredsDigit 0 with DataNo N is N consecutive items
-        /// without channel; otherwise DataNo/4 consecutive items on channels 1 to 4.
-        /// </remarks>
-        private List<int[]> GetSIFItems()
-        {
-            List<ComRWInf> lstItems = _task.GetItemList(EListType._SIF, 0);
-            List<int[]> lstKmk = new List<int[]>();
-            int Com;
-            int nH;
-            int DataNo;
-
-            for (int ii = 0; ii < lstItems.Count; ii++)
-            {
-                Com = lstItems[ii].nCom;
-                nH = lstItems[ii].hundredsDigit;
-                DataNo = lstItems[ii].DataNo;
-
-                if (DataNo == 0)
-                {
-                    lstKmk.Add(new int[] { Com, nH, nH });
-                }
-                else if (nH == 0)
-                {
-                    for (int jj = 0; jj < DataNo; jj++)
-                    {
-                        lstKmk.Add(new int[] { Com + jj, 0, 0 });
-                    }
-                }
-                else
-                {
-                    for (int jj = 0; jj < DataNo / 4; jj++)
-                    {
-                        lstKmk.Add(new int[] { Com + jj, 1, 4 });
-                    }
-                }
-            }
-            return lstKmk;
-        }
-
-        /// <summary>
         /// データグリッドにSIF項目を設定
         /// </summary>
         /// <remarks>
@@ -158,18 +114,18 @@ namespace NORDATRO
             if (dgvNo.Columns.Count == 0) return;
 
             dgvNo.Rows.Clear();
-            foreach (int[] kmk in GetSIFItems())
+            // キーは「項目番号:CH」（TaskMgr.ItemKeys）
+            foreach (string key in TaskMgr.ItemKeys(_task.GetItemList(EListType._SIF, 0)))
             {
-                for (int ch = kmk[1]; ch <= kmk[2]; ch++)
-                {
-                    name = resources.GetString("Com_" + kmk[0].ToString("0000"));
-                    if (ch != 0) name = name + " CH" + ch.ToString();
+                int com = int.Parse(key.Substring(0, 4));
+                int ch = int.Parse(key.Substring(5));
+                name = resources.GetString("Com_" + key.Substring(0, 4));
+                if (ch != 0) name = name + " CH" + ch.ToString();
 
-                    dgvNo.Rows.Add(new DataGridViewRow());
-                    dgvNo[0, row].Value = name;
-                    dgvNo[1, row].Value = _task.MakeText((ch == 0) ? 1 : ch, kmk[0], ch);
-                    row++;
-                }
+                dgvNo.Rows.Add(new DataGridViewRow());
+                dgvNo[0, row].Value = name;
+                dgvNo[1, row].Value = _task.MakeText((ch == 0) ? 1 : ch, com, ch);
+                row++;
             }
         }
 
@@ -179,12 +135,9 @@ namespace NORDATRO
         private List<short> GetSIFValues()
         {
             List<short> lstValue = new List<short>();
-            foreach (int[] kmk in GetSIFItems())
+            foreach (string key in TaskMgr.ItemKeys(_task.GetItemList(EListType._SIF, 0)))
             {
-                for (int ch = kmk[1]; ch <= kmk[2]; ch++)
-                {
-                    lstValue.Add(_task.DataRD[Common.GetDicKey((ushort)kmk[0], ch)]);
-                }
+                lstValue.Add(_task.DataRD[key]);
             }
             return lstValue;
         }
