@@ -470,39 +470,38 @@ namespace NORDATRO
             switch (type)
             {
                 case EListType._AllRD:
-                    AddRun(lst, 0, 170, false);
+                    AddRun(lst, 0, 170);
                     break;
                 case EListType._OnlineRD:
-                    AddRun(lst, 0, 89, false);
+                    AddRun(lst, 0, 89);
                     for (ushort n = 90; n <= 92; n++) lst.Add(new ComRWInf { nCom = n, TimeOut = 300 });
-                    AddRun(lst, 93, 99, false);
-                    AddRun(lst, 103, 104, false);
-                    AddRun(lst, 135, 170, false);
+                    AddRun(lst, 93, 99);
+                    AddRun(lst, 103, 104);
+                    AddRun(lst, 135, 170);
                     break;
                 case EListType._WRITEALL:
-                    AddRun(lst, 0, 99, true);
-                    AddRun(lst, 135, 170, true);
-                    break;
                 case EListType._WRITEALL_QTC1_2CH:
+                    // 1項目1CHずつ書込む（設定不可の値はその項目・CHだけが失敗する）
+                    bool b2CH = type == EListType._WRITEALL_QTC1_2CH;
                     for (ushort n = 0; n < Common.MaxAdrCount; n++)
                     {
                         if (!_writeKmk[n] || (n >= 100 && n < 135)) continue;
                         if (!_chKmk[n])
                             lst.Add(new ComRWInf { nCom = n, TimeOut = 300 });
                         else
-                            for (ushort ch = 1; ch <= Common.MaxCHCount_2CH; ch++)
-                                lst.Add(new ComRWInf { nCom = n, hundredsDigit = ch, TimeOut = 300, Ch24Flg = true });
+                            for (ushort ch = 1; ch <= (b2CH ? Common.MaxCHCount_2CH : Common.MaxCHCount); ch++)
+                                lst.Add(new ComRWInf { nCom = n, hundredsDigit = ch, TimeOut = 300, Ch24Flg = b2CH });
                     }
                     break;
                 case EListType._InputRD:
-                    AddRun(lst, 10, 10, false);
-                    AddRun(lst, 42, 48, false);
+                    AddRun(lst, 10, 10);
+                    AddRun(lst, 42, 48);
                     break;
                 case EListType._PID:
-                    AddRun(lst, 50, 68, false);
+                    AddRun(lst, 50, 68);
                     break;
                 case EListType._SIF:
-                    AddRun(lst, 154, 170, false);
+                    AddRun(lst, 154, 170);
                     break;
             }
             return lst;
@@ -511,14 +510,13 @@ namespace NORDATRO
         /// <summary>
         /// 項目範囲を連続するブロック（最大10項目）に分けて追加する
         /// </summary>
-        private void AddRun(List<ComRWInf> lst, int nFrom, int nTo, bool bWriteOnly)
+        private void AddRun(List<ComRWInf> lst, int nFrom, int nTo)
         {
             int n = nFrom;
             while (n <= nTo)
             {
-                if (bWriteOnly && !_writeKmk[n]) { n++; continue; }
                 int m = n;
-                while (m + 1 <= nTo && m + 1 - n < 10 && _chKmk[m + 1] == _chKmk[n] && (!bWriteOnly || _writeKmk[m + 1])) m++;
+                while (m + 1 <= nTo && m + 1 - n < 10 && _chKmk[m + 1] == _chKmk[n]) m++;
                 int count = m - n + 1;
                 lst.Add(new ComRWInf
                 {

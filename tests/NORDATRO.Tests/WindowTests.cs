@@ -154,14 +154,21 @@ namespace NORDATRO.Tests
                         Assert.Equal(task.Com_Skc[10], task.DataRD[sv1]);
                         Assert.Equal(ERDFs._QTCFile, task.RDFStat);
 
+                        // a value the controller refuses (sensor correction CH4) costs only itself, not CH2 beside it
                         task.DataRD[Common.GetDicKey(10, 4)] = 321;
+                        task.DataRD[Common.GetDicKey(48, 2)] = 9;
+                        task.DataRD[Common.GetDicKey(48, 4)] = 1500;
                         Click(main, "downloadDToolStripMenuItem_Click");
                         Assert.False(task.MainDispEnable);
-                        Assert.True(Dialogs.WaitFor(() => task.MainDispEnable, 30000), "download did not end");
-                        Assert.Equal(4, dialogs.Texts.Length);
-                        task.DataRD[Common.GetDicKey(10, 4)] = 0;
+                        Assert.True(Dialogs.WaitFor(() => task.MainDispEnable, 60000), "download did not end");
+                        Assert.Equal(new[] { Resources.msg150 }, dialogs.Texts.Skip(4));
+                        Assert.Equal(1, task.ComErrorNo);
+                        Assert.Equal(48, task.ComErrorLst.KmkIndex[0]);
+                        Assert.Equal(4, task.ComErrorLst.CHIndex[0]);
                         Assert.Equal(Ecst._OK, task.Sendcomm.OneItemRead(1, 10, 1, 4, false));
+                        Assert.Equal(Ecst._OK, task.Sendcomm.OneItemRead(1, 48, 1, 4, false));
                         Assert.Equal(321, task.DataRD[Common.GetDicKey(10, 4)]);
+                        Assert.Equal(9, task.DataRD[Common.GetDicKey(48, 2)]);
                     }
                     finally
                     {
