@@ -335,7 +335,7 @@ namespace NORDATRO
             QTCCom.DataBits = int.Parse(szDatabit);
             QTCCom.StopBits = stopbit;
             QTCCom.TimeOut = sTimeOut;
-            ComPortHandle = !string.IsNullOrEmpty(szPort);
+            ComPortHandle = ComHandleChk(szPort);
         }
 
         /// <summary>

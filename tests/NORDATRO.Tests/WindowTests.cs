@@ -46,10 +46,10 @@ namespace NORDATRO.Tests
         /// System.xml first (so formOpening does not wait for the user), then the main window shown:
         /// Load connects to the stand-in, and with valueRead 1 reads it.
         /// </summary>
-        private static formMain OpenMain(int valueRead)
+        private static formMain OpenMain(int valueRead, string port = null)
         {
             SystemXML xml = new SystemXML();
-            xml.Paramater.CommPort = ControllerTests.Port;
+            xml.Paramater.CommPort = port ?? ControllerTests.Port;
             xml.Paramater.CommNo = 1;
             xml.Paramater.ValueRead = valueRead;
             Assert.True(xml.Write());
@@ -66,6 +66,12 @@ namespace NORDATRO.Tests
             setter.Monitor_end();
             try
             {
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    // the saved port is not on this machine: msg043, and the program ends
+                    Assert.True(OpenMain(1, "/dev/ttyUSB99").IsDisposed);
+                    Assert.Equal(new[] { Resources.msg043 }, dialogs.Texts);
+                }
                 using (Dialogs dialogs = new Dialogs())
                 {
                     formMain main = OpenMain(1);
