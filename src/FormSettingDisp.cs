@@ -797,6 +797,8 @@ namespace NORDATRO
 
                 case (char)Keys.Enter:
                     _lstTexts[_nIndex].Modified = true;
+                    // Mono の PerformClick は入力中のテキストを検証しない：先に表示中のテキストを検証する
+                    if (!this.ValidateChildren(ValidationConstraints.Visible)) break;
                     cmdOk.PerformClick();
                     break;
 

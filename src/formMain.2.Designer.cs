@@ -33,6 +33,7 @@ namespace NORDATRO
         private bool StartRegularThreadFlg = false;
         bool errorDisFlg = false;
         private bool TenkeySetFlg = false;
+        private bool ComboSelectCommitFlg = false;
         private ushort[] Bit = new ushort[]{1,2,4,8,16,32,64,128,
                                                                                         256,512,1024,2048,4096,8192,16384,32768};
         private ThreadWriteOneItem _writeOneItemThread = null;

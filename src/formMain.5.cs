@@ -736,6 +736,10 @@ namespace NORDATRO
                         // Combo box cells never go through SettingProc.
                         if (dataCell.GetType() != typeof(DataGridViewComboBoxCell))
                         {
+                            // Mono はマウスダウンで編集を始める：テンキー画面の前に編集を終え、CellEndEdit に元の値を書き戻させない
+                            TenkeySetFlg = true;
+                            dataGridView1.EndEdit();
+                            TenkeySetFlg = false;
                             // While offline, a click does nothing unless key (100, 1) holds data
                             // and the port is open.
                             if (_task.OnlineStat == OnlineStatus._Offline)

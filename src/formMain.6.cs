@@ -59,8 +59,9 @@ namespace NORDATRO
                 {
                     // IsCurrentCellDirty separates a user choice from a value set by code. The
                     // dirty-state handler below commits combo box edits at once, so this event
-                    // fires while the cell is still dirty.
-                    if (cell.GetType() == typeof(DataGridViewComboBoxCell) && dataGridView.IsCurrentCellDirty)
+                    // fires while the cell is still dirty. Mono never marks the cell dirty: there
+                    // the combo's SelectionChangeCommitted commits with ComboSelectCommitFlg set.
+                    if (cell.GetType() == typeof(DataGridViewComboBoxCell) && (dataGridView.IsCurrentCellDirty || ComboSelectCommitFlg))
                     {
                         // コンボボックスを操作した場合
 

@@ -280,11 +280,25 @@ namespace NORDATRO
                     }
                     
                 }
+                else if (e.Control is ComboBox)
+                {
+                    // Mono のグリッドはセルをダーティにしない：コンボの選択確定でコミットする
+                    ComboBox cb = (ComboBox)e.Control;
+                    cb.SelectionChangeCommitted -= new EventHandler(dataGridViewComboBox_SelectionChangeCommitted);
+                    cb.SelectionChangeCommitted += new EventHandler(dataGridViewComboBox_SelectionChangeCommitted);
+                }
             }
             catch (Exception)
             {
 
             }
+        }
+
+        private void dataGridViewComboBox_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            ComboSelectCommitFlg = true;
+            dataGridView1.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            ComboSelectCommitFlg = false;
         }
 
         /// <summary>

@@ -189,6 +189,38 @@ namespace NORDATRO.Tests
         }
 
         [Fact]
+        public void GridCombo_AChoiceFromTheListIsKeptAsAnOfflineEdit()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                formMain main = OpenMain(0);
+                try
+                {
+                    TaskMgr task = Field<TaskMgr>(main, "_task");
+                    TreeView tree = Field<TreeView>(main, "treeView1");
+                    DataGridView grid = Field<DataGridView>(main, "dataGridView1");
+                    tree.SelectedNode = tree.Nodes[1].Nodes[0];             // Input settings > Input
+                    grid.CurrentCell = grid[1, 1];                           // temperature unit, CH1
+                    Assert.True(grid.BeginEdit(false));
+                    ComboBox combo = (ComboBox)grid.EditingControl;
+                    combo.SelectedIndex = 1;                                 // °F picked from the list
+                    typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", Inst).Invoke(combo, new object[] { EventArgs.Empty });
+                    Assert.Equal(ERDFs._ScreenSettingValue, task.RDFStat);
+                    Assert.Equal(1, task.DataScreenSetting[Common.GetDicKey(43, 1)]);
+
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    tree.SelectedNode = tree.Nodes[1].Nodes[0];
+                    Assert.Equal(1, ((DataGridViewComboBoxCell)grid[1, 1]).Items.IndexOf(grid[1, 1].Value));
+                    Assert.Empty(dialogs.Texts);
+                }
+                finally
+                {
+                    main.Close();
+                }
+            }
+        }
+
+        [Fact]
         public void Resources_EveryRunTimeKeyExists()
         {
             TaskMgr task = new TaskMgr();
