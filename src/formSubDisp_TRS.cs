@@ -145,17 +145,17 @@ namespace NORDATRO
                     {
                         _writeThread.SetParameter(_nTargetEqNo, _task.GetItemList(EListType._WRITEALL_QTC1_2CH, 0));
                     }
-                    // The error records are rebuilt empty at 360 entries each, and the count is
-                    // reset, before the write begins.
+                    // The error records are rebuilt empty, with room for the longest write list an
+                    // item table can give, and the count is reset, before the write begins.
                     _task.ComErrorLst.KmkIndex = null;
                     _task.ComErrorLst.CHIndex = null;
                     _task.ComErrorLst.ErrorIndex = null;
                     _task.ComErrorLst.MemoStrIndex = null;
                     _task.ComErrorNo = 0;
-                    _task.ComErrorLst.KmkIndex = new System.UInt16[360];
-                    _task.ComErrorLst.CHIndex = new System.UInt16[360];
-                    _task.ComErrorLst.ErrorIndex = new Ecst[360];
-                    _task.ComErrorLst.MemoStrIndex = new System.UInt16[360];
+                    _task.ComErrorLst.KmkIndex = new System.UInt16[Common.MaxAdrCount * Common.MaxCHCount];
+                    _task.ComErrorLst.CHIndex = new System.UInt16[Common.MaxAdrCount * Common.MaxCHCount];
+                    _task.ComErrorLst.ErrorIndex = new Ecst[Common.MaxAdrCount * Common.MaxCHCount];
+                    _task.ComErrorLst.MemoStrIndex = new System.UInt16[Common.MaxAdrCount * Common.MaxCHCount];
 
                     String _key;
                     int _nProcessNumber, _nLoopCount;

@@ -160,17 +160,25 @@ namespace NORDATRO.Tests
                         Assert.Equal(task.Com_Skc[10], task.DataRD[sv1]);
                         Assert.Equal(ERDFs._QTCFile, task.RDFStat);
 
-                        // a value the controller refuses (sensor correction CH4) costs only itself, not CH2 beside it
+                        // every value of items 4..99 past its range but two: each of the more than 360
+                        // refusals is recorded, and the two values in range are written
+                        int refused = 0;
+                        foreach (ComRWInf w in task.GetItemList(EListType._WRITEALL, 0).Where(w => w.nCom < 100))
+                        {
+                            task.DataRD[Common.GetDicKey(w.nCom, w.hundredsDigit)] = 20000;
+                            refused++;
+                        }
                         task.DataRD[Common.GetDicKey(10, 4)] = 321;
                         task.DataRD[Common.GetDicKey(48, 2)] = 9;
-                        task.DataRD[Common.GetDicKey(48, 4)] = 1500;
+                        refused -= 2;
+                        Assert.True(refused > 360);
                         Click(main, "downloadDToolStripMenuItem_Click");
                         Assert.False(task.MainDispEnable);
-                        Assert.True(Dialogs.WaitFor(() => task.MainDispEnable, 60000), "download did not end");
+                        Assert.True(Dialogs.WaitFor(() => task.MainDispEnable, 90000), "download did not end");
                         Assert.Equal(new[] { Resources.msg150 }, dialogs.Texts.Skip(4));
-                        Assert.Equal(1, task.ComErrorNo);
-                        Assert.Equal(48, task.ComErrorLst.KmkIndex[0]);
-                        Assert.Equal(4, task.ComErrorLst.CHIndex[0]);
+                        Assert.Equal(refused, task.ComErrorNo);
+                        Assert.Equal(99, task.ComErrorLst.KmkIndex[refused - 1]);
+                        Assert.DoesNotContain(Enumerable.Range(0, refused), i => task.ComErrorLst.KmkIndex[i] == 48 && task.ComErrorLst.CHIndex[i] == 2);
                         Assert.Equal(Ecst._OK, task.Sendcomm.OneItemRead(1, 10, 1, 4, false));
                         Assert.Equal(Ecst._OK, task.Sendcomm.OneItemRead(1, 48, 1, 4, false));
                         Assert.Equal(321, task.DataRD[Common.GetDicKey(10, 4)]);
