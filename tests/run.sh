@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build tests/NORDATRO.Tests/NORDATRO.Tests.csproj -nologo -v q
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
-export NORDATRO_TEST_PORT=/dev/ttyUSB9
+export NORDATRO_TEST_PORT=${NORDATRO_TEST_PORT:-/dev/ttyUSB9}
 exec 3< <(exec stubs/controller.sh "$NORDATRO_TEST_PORT" 1)
 controller=$!
 trap 'kill $controller 2>/dev/null; wait $controller 2>/dev/null || true' EXIT
