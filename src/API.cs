@@ -330,24 +330,22 @@ namespace NORDATRO
         #region 演算処理
         public static string DecToBin(long szValue)
         {
-            // The binary digits are built as a decimal number in a long, so 6 becomes 110. Zero
+            // The binary digits are built as a string, lowest bit last, so 6 becomes "110". Zero
             // and negative input give "0".
-            long result = 0;
-            long wrk = 1;
+            string result = "";
             long value = szValue;
 
             while (value > 0)
             {
                 // szValue and value are halved together, so the loop stops when the bits of
                 // szValue run out.
-                result = result + (szValue % 2 * wrk);
-                wrk = wrk * 10;
+                result = (szValue % 2).ToString() + result;
                 szValue = szValue / 2;
 
                 value = value / 2;
             }
 
-            return result.ToString();
+            return result == "" ? "0" : result;
         }
 
         public static long BinToDec(string szValue)
@@ -355,21 +353,21 @@ namespace NORDATRO
             long result = 0;
             int value = 10;
             int wrk1;
-            int wrk2 = 1;
+            long wrk2 = 1;
             int cnt = 1;
 
-            // The string is read as a decimal number, so it must be all digits and at most
-            // 2147483647; anything else throws from Convert.ToInt32.
-            value = Convert.ToInt32(szValue);
+            // The digits are taken from the right end of the string, one at a time, so a string
+            // of any length is read.
+            value = szValue.Length;
             while (value > 0)
             {
-                wrk1 = value % 10;
+                wrk1 = szValue[value - 1] - '0';
                 // The first (lowest) digit has weight 1 and each later one doubles it, so "110"
                 // gives 0*1 + 1*2 + 1*4 = 6. Digits other than 0 and 1 are weighted the same way.
                 if (cnt == 1) wrk2 = wrk2; else wrk2 = wrk2 * 2;
                 result = result + (wrk1 * wrk2);
                 cnt = cnt + 1;
-                value = value / 10;
+                value = value - 1;
             }
 
             return result;

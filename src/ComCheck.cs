@@ -582,6 +582,7 @@ namespace NORDATRO
                     {
                         strMsg = e.Message;
                         CommErrorShow();
+                        strBuf = string.Empty;
                     }
 
                     #region 送受信条件判定
@@ -658,7 +659,7 @@ namespace NORDATRO
                                 {
                                     strBuf = _task.Sendcomm.ReadDT(szAdd, szCom, strDataNo);
                                 }
-                                catch { }
+                                catch { strBuf = string.Empty; }
                                 // 送受信条件判定
                                 readErr = _task.ComErrMk(nEqNo, strBuf);
                                 // 正常受信時
@@ -684,8 +685,10 @@ namespace NORDATRO
                                 // コマンド変更
                                 szCom = _task.Com_Kmk[103];
 
-                                // Uses the same channel offset as the write command: channel 1
-                                // uses the base code, and channel n uses base+n-1.
+                                // Uses the same channel offset as the write command: channels 0
+                                // and 1 use the base code (channel 1's), and channel n uses
+                                // base+n-1.
+                                if (szCHNo == 0) szCHNo = 1;
                                 if (szCHNo == 1)
                                 {
                                     szCom = _task.Com_Kmk[103];
@@ -703,7 +706,7 @@ namespace NORDATRO
                                 {
                                     strBuf = _task.Sendcomm.ReadDT(szAdd, szCom, strDataNo);
                                 }
-                                catch { }
+                                catch { strBuf = string.Empty; }
                                 // 送受信条件判定
                                 readErr = _task.ComErrMk(nEqNo, strBuf);
                                 // 正常受信時

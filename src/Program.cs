@@ -18,9 +18,15 @@ namespace NORDATRO
             {
                 if(ps.Id != currentProcess.Id)
                 {
+                    // The module of another user's or session's process cannot be read: it is
+                    // not this copy.
+                    string fileName;
+                    try { fileName = ps.MainModule.FileName; }
+                    catch (System.ComponentModel.Win32Exception) { continue; }
+
                     // A copy started from a different path is allowed; only the same executable
                     // counts as a duplicate.
-                    if(string.Compare(ps.MainModule.FileName, currentProcess.MainModule.FileName) == 0)
+                    if(string.Compare(fileName, currentProcess.MainModule.FileName) == 0)
                     {
                         string msg = Properties.Resources.msg013;
                         string title = Properties.Resources.msg000;

@@ -87,11 +87,11 @@ namespace NORDATRO
             // SetParameter must be called before ReadStart, or this list is null and the loop
             // throws.
             List<ComRWInf> lstItems = _lstReadItems;
-            
+            formReadDisp frmLoad = null;
 
             try
             {
-                formReadDisp frmLoad = new formReadDisp(_task);
+                frmLoad = new formReadDisp(_task);
                 frmLoad.Message = Properties.Resources.msg017;
 
                 if (_ReloadAfterWriteFlg)
@@ -166,6 +166,8 @@ namespace NORDATRO
                 // Clearing SIFReadFlg makes SendComplete decode the flag registers even after an
                 // exception.
                 SIFReadFlg = false;
+                // The progress window is closed on this path too.
+                if (_bLoadingDisp && frmLoad != null && !frmLoad.IsDisposed) frmLoad.Close();
                 string msg = err.Message; 
                 MessageBox.Show(msg, MethodBase.GetCurrentMethod().Name);
             }
@@ -177,13 +179,9 @@ namespace NORDATRO
         //完了通知
         private void SendComplete()
         {
-            if (OnComplete != null)
             {
-                EventArgs e = new EventArgs();
-                OnComplete(this, e);
-
                 // Copies status registers out of DataRD into decoded flags; skipped when
-                // SIFReadFlg is set.
+                // SIFReadFlg is set. The subscriber is called after this, so it sees them.
                 if (!SIFReadFlg)
                 {
                     //Option Flag0
@@ -229,6 +227,12 @@ namespace NORDATRO
                         _task.OutPutTypeFlag[i - 1] = _task.DataRD[Common.GetDicKey(135, i)];
                         _task.InPutTypeFlag[i - 1] = _task.DataRD[Common.GetDicKey(136, i)];
                     }
+                }
+
+                if (OnComplete != null)
+                {
+                    EventArgs e = new EventArgs();
+                    OnComplete(this, e);
                 }
             }
         }

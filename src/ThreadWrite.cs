@@ -78,11 +78,11 @@ namespace NORDATRO
             ushort Com, nH;
             short sData;
             List<ComRWInf> lstItems = _lstWritenComs;
-
+            formReadDisp frmLoad = null;
 
             try
             {
-                formReadDisp frmLoad = new  formReadDisp(_task);
+                frmLoad = new  formReadDisp(_task);
                 frmLoad.Message = Properties.Resources.msg018;
                 if (_bLoadingDisp)  frmLoad.ShowScreen();
 
@@ -178,7 +178,8 @@ namespace NORDATRO
 
             catch (Exception err)
             {
-                
+                // The progress window is closed on this path too.
+                if (_bLoadingDisp && frmLoad != null && !frmLoad.IsDisposed) frmLoad.Close();
                 string msg = err.Message;
                 MessageBox.Show(msg, System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
@@ -287,11 +288,7 @@ namespace NORDATRO
         //完了通知
         private void SendComplete()
         {
-            if (OnComplete != null)
             {
-                EventArgs e = new EventArgs();
-                OnComplete(this, e);
-
                 string key;
                 int DataNo;
                 ushort Com;
@@ -391,6 +388,14 @@ namespace NORDATRO
                         _task.SubDispUpdateReq = true;
                         _task.DispUpdateReq_CH2or4_TorD = true;
                     }
+                }
+
+                // The subscriber is called after the rollback, so it sees the restored data and
+                // the state that this write leaves.
+                if (OnComplete != null)
+                {
+                    EventArgs e = new EventArgs();
+                    OnComplete(this, e);
                 }
             }
         }

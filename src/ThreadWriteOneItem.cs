@@ -68,10 +68,11 @@ namespace NORDATRO
             ushort Com, nH;
             List<ComWriteInf> lstItems = _lstWritenComs;
             double dProgressValue;
+            formReadDisp frmLoad = null;
 
             try
             {
-                formReadDisp frmLoad = new formReadDisp(_task);
+                frmLoad = new formReadDisp(_task);
                 frmLoad.Message = Properties.Resources.msg018;
                 if (_bLoadingDisp) frmLoad.ShowScreen();
 
@@ -125,6 +126,8 @@ namespace NORDATRO
             }
             catch (Exception err)
             {
+                // The progress window is closed on this path too.
+                if (_bLoadingDisp && frmLoad != null && !frmLoad.IsDisposed) frmLoad.Close();
                 string msg = err.Message;
                 MessageBox.Show(msg, System.Reflection.MethodBase.GetCurrentMethod().Name);
             }

@@ -435,6 +435,7 @@ namespace NORDATRO
             else if (_readThread != null)
             {
                 _readThread.OnComplete -= new EventHandler(_readThread_OnComplete);
+                _readThread.OnComplete -= new EventHandler(_intreadThread_OnComplete);
                 _readThread.ReadAbort(); // 受信中断
                 _task.SubDispUpdateReq = true;
                 _task.DispUpdateReq_CH2or4_TorD = true;
@@ -559,7 +560,7 @@ namespace NORDATRO
             }
 
             //終了通知イベントを削除
-            _readThread.OnComplete -= new EventHandler(_readThread_OnComplete);
+            _readThread.OnComplete -= new EventHandler(_intreadThread_OnComplete);
             _readThread = null;
         }
 

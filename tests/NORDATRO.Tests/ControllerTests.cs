@@ -141,6 +141,10 @@ namespace NORDATRO.Tests
                     // 32-bit item on CH3: upper word to 148, lower word to 149 (SettingHighLowItem's order)
                     Write(task, Item(148, 3, "075B"), Item(149, 3, "CD15"));
                     Assert.Equal("123456789", task.MakeTextForHighLowByte(3, 148, 3));
+
+                    // items 4..7 on channel 0 with individual span: written and read back as CH1
+                    Write(task, Item(4, 0, "0001"));
+                    Assert.Equal(1, task.DataRD[Common.GetDicKey(4, 0)]);
                     Assert.Empty(dialogs.Texts);
 
                     // input type 99 is out of item 42's range: refused by the controller
@@ -149,6 +153,46 @@ namespace NORDATRO.Tests
                     Assert.Equal(42, task.ComErrorLst.KmkIndex[0]);
                     Assert.Equal(1, task.ComErrorLst.CHIndex[0]);
                     Assert.Equal(Ecst._OutRange, task.ComErrorLst.ErrorIndex[0]);
+                    Assert.Equal(new[] { Resources.msg150 }, dialogs.Texts);
+                }
+            }
+            finally
+            {
+                task.Monitor_end();
+                Restore();
+            }
+        }
+
+        [Fact]
+        public void CompletionHandlers_SeeTheDecodedFlagsAndTheRolledBackData()
+        {
+            TaskMgr task = Connect();
+            try
+            {
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    // option word 2 = 4 is decoded before the subscriber runs
+                    task.QTC1CH4Flg = false;
+                    bool? ch4 = null;
+                    ThreadRead read = new ThreadRead(task);
+                    read.SetParameter(1, new[] { new ComRWInf { nCom = 2, TimeOut = 300 } }.ToList());
+                    read.OnComplete += (sender, e) => ch4 = task.QTC1CH4Flg;
+                    read.ReadStart();
+                    Assert.True(Dialogs.WaitFor(() => ch4 != null, 20000), "read did not complete");
+                    Assert.True(ch4);
+
+                    // file data with an SV the controller refuses: rolled back before the subscriber runs
+                    string sv1 = Common.GetDicKey(10, 1);
+                    task.RDFStat = ERDFs._ReadFile;
+                    task.DataTemporary[sv1] = 123;
+                    task.DataRD[sv1] = 20000;
+                    short? seen = null;
+                    ThreadWrite write = new ThreadWrite(task);
+                    write.SetParameter(1, task.GetItemList(EListType._WRITEALL, 0).Where(w => w.nCom == 10).ToList());
+                    write.OnComplete += (sender, e) => seen = task.DataRD[sv1];
+                    write.WriteStart();
+                    Assert.True(Dialogs.WaitFor(() => seen != null, 20000), "write did not complete");
+                    Assert.Equal((short)123, seen);
                     Assert.Equal(new[] { Resources.msg150 }, dialogs.Texts);
                 }
             }

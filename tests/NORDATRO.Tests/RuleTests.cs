@@ -56,6 +56,13 @@ namespace NORDATRO.Tests
         }
 
         [Fact]
+        public void RollRight_ShiftsValuesOfManyBits()
+        {
+            Assert.Equal(2500, API.RollRight(5000, 1));             // 12 binary digits kept
+            Assert.Equal(0x123, API.RollRight(0x12345678, 20));     // 29 binary digits made
+        }
+
+        [Fact]
         public void StateMgr_MaskChecks()
         {
             StateMgr s = new StateMgr();
