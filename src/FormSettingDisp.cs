@@ -782,11 +782,12 @@ namespace NORDATRO
                     }
                     break;
 
-                // Arrow codes fall through and rewrite the same text, leaving the caret where
-                // TextIchi found it.
+                // Arrow keys never come as characters here: these codes are '%' and '\'', which
+                // are swallowed like any other character.
                 case (char)Keys.Left:
                 case (char)Keys.Right:
-                    break;
+                    e.Handled = true;
+                    return;
 
                 // Escape and Enter trigger the dialog buttons, so the keyboard ends the dialog the
                 // same way the buttons do.

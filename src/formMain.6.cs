@@ -119,9 +119,8 @@ namespace NORDATRO
                                 _task.ParaCheck(hd - 1);
                             }
                             // The second entry of the RIp combo box is refused while the unit for
-                            // this hundreds digit is not online. With hd 0, hd − 1 becomes −1 as
-                            // an int and indexes Mon1_StateFlag out of range. The outer catch then
-                            // shows the exception text.
+                            // this hundreds digit is not online. Hundreds digit 0 reads the state
+                            // flags of unit 1, as the TXTyp check below does.
                             if (comno == (int)E_CONN.RIp && cbc.Items.IndexOf(cbc.Value) == 1)
                             {
                                 // Rollback sequence. Restore DataRD from DataTemporary and re-run
@@ -129,7 +128,7 @@ namespace NORDATRO
                                 // and write the old text back into the cell, with
                                 // ComboxUpdateDataFlg set so that this write does not re-enter the
                                 // handler.
-                                if (_task.Mon1_StateFlag[hd - 1].BitOFFCheck((int)EStateFlag._Online))
+                                if (_task.Mon1_StateFlag[hd == 0 ? 0 : hd - 1].BitOFFCheck((int)EStateFlag._Online))
                                 {
                                     _task.DictionaryCopy(_task.DataTemporary, _task.DataRD, _task.GetItemList(EListType._AllRD, 0));
                                     if (hd == 0)
@@ -189,10 +188,10 @@ namespace NORDATRO
                             }
 
                             // Any VTURef change is refused while the unit for this hundreds digit
-                            // is not online. The same hd − 1 indexing as the RIp check applies.
+                            // is not online. Hundreds digit 0 reads unit 1, as in the RIp check.
                             if (comno == (int)E_CONN.VTURef)
                             {
-                                if (_task.Mon1_StateFlag[hd - 1].BitOFFCheck((int)EStateFlag._Online))
+                                if (_task.Mon1_StateFlag[hd == 0 ? 0 : hd - 1].BitOFFCheck((int)EStateFlag._Online))
                                 {
                                     // Temporaryを読み込み、当該画面データで更新する。
                                     _task.DictionaryCopy(_task.DataTemporary, _task.DataRD, _task.GetItemList(EListType._AllRD, 0));

@@ -376,17 +376,17 @@ namespace NORDATRO
             _trsDlg.upload(true, true);
         }
         /// <summary>
-        /// Sends the clear command to the device for the current connection. Returns true only when
-        /// ComErrMk reports something other than Ecst._OK. An exception returns false.
+        /// Sends the clear command to the device for the current connection. Returns true when
+        /// ComErrMk reports something other than Ecst._OK, or when an exception stops the clear.
         /// </summary>
         internal bool DataClear()
         {
             bool bRet = false;
+            int save = -1;
             try
             {
                 _task.ComPortOpen = false;
 
-                int save;
                 int nPort = _task.OCK.ConnectNo;
                 string szData = API.Right("3695", 4);
                 string szEqAddr;
@@ -418,7 +418,9 @@ namespace NORDATRO
             }
             catch (Exception)
             {
-                return bRet;
+                //元に戻す
+                if (save >= 0) _task.QTCCom.TimeOut = save;
+                return true;
             }
             return bRet;
         }

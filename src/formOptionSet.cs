@@ -904,8 +904,12 @@ namespace NORDATRO
         /// <param name="e"></param>
         private void formOptionSet_FormClosing(object sender, FormClosingEventArgs e)
         {
-            _bCancelFlag = true;
-            DialogResult = DialogResult.Cancel;
+            // [BtnChang]で変更を反映した結果(OK)はそのまま返す
+            if (DialogResult != DialogResult.OK)
+            {
+                _bCancelFlag = true;
+                DialogResult = DialogResult.Cancel;
+            }
         }
 
         private void Setopset()
@@ -1172,8 +1176,10 @@ namespace NORDATRO
 
                 if (FormLoadedFlg == true) //機種選択切り替えによるイベント発生時にのみ、この処理を通す
                 {
+                    // 切替前に変更が無い場合だけ、切替後のモデル名を比較の基準にする
+                    bool bNoChange = (TxtModel.Text == modelText);
                     make_inform();
-                    modelText = TxtModel.Text;
+                    if (bNoChange) modelText = TxtModel.Text;
                 }
             }
             else
@@ -1192,8 +1198,10 @@ namespace NORDATRO
 
                 if (FormLoadedFlg == true) //機種選択切り替えによるイベント発生時にのみ、この処理を通す
                 {
+                    // 切替前に変更が無い場合だけ、切替後のモデル名を比較の基準にする
+                    bool bNoChange = (TxtModel.Text == modelText);
                     make_inform();
-                    modelText = TxtModel.Text;
+                    if (bNoChange) modelText = TxtModel.Text;
                 }
             }
         }

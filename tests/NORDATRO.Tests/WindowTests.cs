@@ -229,6 +229,37 @@ namespace NORDATRO.Tests
         }
 
         [Fact]
+        public void ModelChange_AnOutputTypeChangedBeforeTheModelSwitchIsAppliedAndReturnsOK()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                formMain main = OpenMain(0);
+                try
+                {
+                    TaskMgr task = Field<TaskMgr>(main, "_task");
+                    using (formOptionSet dlg = new formOptionSet(task))
+                    {
+                        dlg.Shown += (sender, e) =>
+                        {
+                            dlg.Ch1OutputCmb.SelectedIndex = 1;      // CH1 output type changed
+                            dlg.ModelSelectCmb.SelectedIndex = 1;    // then the 2-channel model picked
+                            dlg.BtnChang.PerformClick();
+                        };
+                        DialogResult ret = dlg.ShowDialog(main);
+                        Assert.Equal(1, task.DataScreenSetting[Common.GetDicKey(135, 1)]);
+                        Assert.Equal(ERDFs._ScreenSettingValue, task.RDFStat);
+                        Assert.Equal(DialogResult.OK, ret);
+                    }
+                    Assert.Empty(dialogs.Texts);
+                }
+                finally
+                {
+                    main.Close();
+                }
+            }
+        }
+
+        [Fact]
         public void Resources_EveryRunTimeKeyExists()
         {
             TaskMgr task = new TaskMgr();
