@@ -214,7 +214,12 @@ namespace NORDATRO
                     }
                 }
             }
-            catch(Exception) {}
+            catch(Exception)
+            {
+                // A refresh that failed while the update flag was raised clears it, so later user
+                // edits are not taken for refreshes.
+                _task.ComboxUpdateDataFlg = false;
+            }
             finally { }
         }
         #endregion
@@ -260,11 +265,10 @@ namespace NORDATRO
                             if (MojiRestu.Contains(SetText))
                             {
                                 Cell.Value = SetText;
-                                // The update flag is cleared only when the value is written; if
-                                // SetText is null or not in the item list it stays raised.
-                                _task.ComboxUpdateDataFlg = false;
                             }
                         }
+                        // The update flag is cleared whether or not the value was written.
+                        _task.ComboxUpdateDataFlg = false;
                     }
                 }
             }
@@ -420,7 +424,7 @@ namespace NORDATRO
                 CHMFileTmp = Path.Combine(Application.StartupPath, "TELRELOR-QTC101M_E.chm");
             }
             helpProvider1.HelpNamespace = CHMFileTmp;
-            Help.ShowHelp(new Control(), CHMFileTmp);
+            Help.ShowHelp(this, CHMFileTmp);
         }
 
         #endregion

@@ -239,6 +239,9 @@ namespace NORDATRO
         {
             Int32 i;
             UInt16 j;
+            // Set while DataRD holds the display source's values, so the catch can put the live
+            // data back.
+            bool restoreFlg = false;
 
             // Any exception raised during the refresh is caught at the bottom. Only the first one
             // is shown to the user, because errorDisFlg is never cleared in this method.
@@ -253,6 +256,7 @@ namespace NORDATRO
 
                     //テンポラリもとってしまう 2017/06/19
                     _task.DictionaryCopy(_task.DataRD, _task.DataTemporary1, _task.GetItemList(EListType._AllRD, 0));
+                    restoreFlg = true;
 
                     // This picks the source that overwrites DataRD for display: defaults, copied
                     // data, file data or screen setting values. Any other state, including
@@ -414,6 +418,7 @@ namespace NORDATRO
                     {
                         _task.DictionaryCopy(_task.DataTemporary1, _task.DataRD, _task.GetItemList(EListType._AllRD, 0));
                     }
+                    restoreFlg = false;
 
                     // The flags are recomputed from the restored DataRD, so they match the live
                     // data again after the display pass.
@@ -604,6 +609,11 @@ namespace NORDATRO
             }
             catch (Exception ex)
             {
+                // A refresh that failed after DataRD was overwritten puts the live data back.
+                if (restoreFlg)
+                {
+                    ReturnToDataRD();
+                }
                 string msg = ex.Message;
                 // Later errors are swallowed silently once the first message has been shown.
                 if (errorDisFlg == false)
@@ -1068,9 +1078,9 @@ namespace NORDATRO
             short index26 = 4;
             for (short i = 0; i < 7; ++i)
             {
-                // Only channels 3 and 4 are touched here, so the j == 0 test below is never true.
-                // On rows 3 and 4, channel 3 is editable and channel 4 is read-only.
-                for (short j = 2; j < 4; ++j)
+                // All four channels are set. On rows 3 and 4, channels 1 and 3 are editable and
+                // channels 2 and 4 are read-only.
+                for (short j = 0; j < 4; ++j)
                 {
                     DgvCell = DataG[j + 1, i];
                     if (i != index25 && i != index26)

@@ -642,6 +642,7 @@ namespace NORDATRO
         {
             ComautoSearchDispDlg = new formComAutoSearch(_task);
             DialogResult ret = ComautoSearchDispDlg.ShowDialog(this);
+            ComautoSearchDispDlg.Dispose();
             // Cancel reloads the saved settings and reapplies them to the port. Any other result
             // writes the current port settings to the settings file.
             if (ret == DialogResult.Cancel)
@@ -1013,6 +1014,7 @@ namespace NORDATRO
             }
             catch (System.Exception exp)
             {
+                MessageBox.Show(exp.Message, System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
         }
 

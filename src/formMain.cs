@@ -97,13 +97,14 @@ namespace NORDATRO
 
 
                             //項目の設定
-                            ushort outKmkNoMax;
+                            ushort outKmkNoMax = 0;
                             
-                            // This group takes only group 0's item count as its label offset, not
-                            // the sum over all earlier groups. Its names therefore follow directly
-                            // after group 0's names. With 10 items in group 0, row 0 reads
-                            // "formMain_kmk_010".
-                            outKmkNoMax = _task.GroupNodekmkNo[0];
+                            // The label offset is the sum of the item counts of all earlier groups,
+                            // as in the other groups, so row 0 reads the first name of this group.
+                            for (Int16 ou = 0; ou < (Int16)Nodenum; ou++)
+                            {
+                                outKmkNoMax += _task.GroupNodekmkNo[ou];
+                            }
                             for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
                             {
                                 // The short row index and the ushort offset are both widened to
@@ -733,7 +734,7 @@ namespace NORDATRO
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
             finally
             {
@@ -858,6 +859,7 @@ namespace NORDATRO
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
             finally
             {

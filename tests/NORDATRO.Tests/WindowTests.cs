@@ -103,6 +103,15 @@ namespace NORDATRO.Tests
                                      Enumerable.Range(0, grid.RowCount).Select(r => grid[0, r].Value));
                         // SV row, CH2 column: the controller's value, once the refresh timer has run online
                         Assert.True(Dialogs.WaitFor(() => "234".Equals(grid[2, 5].Value), 10000), "grid shows " + grid[2, 5].Value);
+
+                        // the operation group's rows are named after the rows of all the groups before it
+                        TaskMgr task = Field<TaskMgr>(main, "_task");
+                        task.SelectedNodeNo = NodeName._Unten;
+                        main.Datagridview1_koushin(NodeName._Unten);
+                        int first = task.GroupNodekmkNo.Take(NodeName._Unten).Sum(n => n);
+                        Assert.Equal(Enumerable.Range(first, task.GroupNodekmkNo[NodeName._Unten]).Select(r => Resources.ResourceManager.GetString("formMain_kmk_" + r.ToString("000"))),
+                                     Enumerable.Range(0, grid.RowCount).Select(r => grid[0, r].Value));
+                        Assert.Empty(dialogs.Texts);
                     }
                     finally
                     {
