@@ -773,12 +773,14 @@ namespace NORDATRO
                         break;
                     case CheckSumSend_ReplyStatus.Sum_Error:
                         ErrNo = Err.CheckSumSend_Error;
+                        ErrorWriteStepNo = WriteErrorStep._WriteEndCheckSumStepError;
                         _task.QTCCom.PortClose();
                         _task.ComPortOpen = false;
                         OutputMsgBox(ErrNo);
                         return;
                     case CheckSumSend_ReplyStatus.ReceiveByteNo_Error:
                         ErrNo = Err.CheckSumSend_ReceiveByteNo_Error;
+                        ErrorWriteStepNo = WriteErrorStep._WriteEndCheckSumStepError;
                         _task.QTCCom.PortClose();
                         _task.ComPortOpen = false;
                         OutputMsgBox(ErrNo);
@@ -786,6 +788,7 @@ namespace NORDATRO
                     case CheckSumSend_ReplyStatus.Other_Error:
                     default:
                         ErrNo = Err.CheckSumSend_Error;
+                        ErrorWriteStepNo = WriteErrorStep._WriteEndCheckSumStepError;
                         _task.QTCCom.PortClose();
                         _task.ComPortOpen = false;
                         OutputMsgBox(ErrNo);
@@ -814,6 +817,10 @@ namespace NORDATRO
             }
             catch (Exception)
             {
+                // Any other failure on this thread still ends the write, so the buttons come back
+                // and a result is shown.
+                _task.ComPortOpen = false;
+                OutputMsgBox(Err.DataSend_Error);
             }
         }
 
@@ -1579,7 +1586,9 @@ namespace NORDATRO
             }
             else
             {
-                NowCounter.Value = value;
+                // The steps can pass the maximum (one record, or records far apart), so the bar
+                // stops full instead of throwing.
+                NowCounter.Value = Math.Min(value, NowCounter.Maximum);
                 NowCounter.Update();
             }
         }
@@ -2072,6 +2081,11 @@ namespace NORDATRO
                                     _task.UpdateVerNoStr = strlist[1];
                                     _task.UpdateVerHexFile = strlist[2];
                                 }
+                                else
+                                {
+                                    // Later lines are skipped, so that the loop ends.
+                                    tfp.ReadLine();
+                                }
                                 line++; //行数取得
                             }
                         }
@@ -2081,6 +2095,7 @@ namespace NORDATRO
                 {
                     MessageBox.Show(Resources.msg014, Resources.msg000);
                     VerUpBtnBusyFlg = false;
+                    return;
                 }
 
                 // The port is closed before and after the version query so the query opens its own
@@ -2345,6 +2360,8 @@ namespace NORDATRO
             else
             {
                 this.Restart.Visible = false;
+                // A hidden box is not previous-failure mode, so it does not stay ticked.
+                this.Restart.Checked = false;
             }
         }
 

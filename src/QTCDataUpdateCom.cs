@@ -208,7 +208,8 @@ namespace NORDATRO
 
             if (StrRecv != null && StrRecv.Length >= 6)
             {
-                if (StrRecv.Substring(4, 2) == "\r\n")
+                // A reply starts with FF, the same mark SendComm waits for.
+                if (StrRecv.Substring(0, 2) == "FF")
                 {
                     string ReSt2;
                     switch (n)
@@ -367,8 +368,8 @@ namespace NORDATRO
                             {
                                 if (_rxbff.Substring(0, 2) == "FF")
                                 {
-                                    // The count byte is read as decimal text, not hex.
-                                    n2 = Convert.ToInt32(_rxbff.Substring(2, 2));
+                                    // The count byte is hex text, like the rest of the reply.
+                                    n2 = Convert.ToInt32(_rxbff.Substring(2, 2), 16);
                                     // The frame is complete when the count equals the byte total
                                     // minus the FF and count bytes. For example, "FF03AABBCC" is 5
                                     // bytes, and 3 equals 5 minus 2.

@@ -3,7 +3,9 @@ using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Runtime.Serialization;
+using System.Threading;
 using System.Windows.Forms;
 using NORDATRO;
 using NORDATRO.Properties;
@@ -268,43 +270,100 @@ namespace NORDATRO.Tests
             Assert.Equal(2, hex.HexData.Count);
         }
 
+        /// <summary>
+        /// The user's steps in the update window: latest version (Yes to the question), then writing, up
+        /// to the result box. Returns the texts of the boxes shown. The window runs on a thread of its own,
+        /// so that a step that never returns fails the test instead of holding it.
+        /// </summary>
+        private static string[] Update(TaskMgr task)
+        {
+            string[] texts = null;
+            Exception error = null;
+            Thread ui = new Thread(() =>
+            {
+                try
+                {
+                    using (Dialogs dialogs = new Dialogs())
+                    using (DataUpdateForm form = new DataUpdateForm(task, task.RD_VER_number_text, true))
+                    {
+                        form.Show();
+                        // version file, controller version, question (Yes), hex read
+                        typeof(DataUpdateForm).GetMethod("VerUpbtn_Click", Inst).Invoke(form, new object[] { null, EventArgs.Empty });
+                        Button write = (Button)typeof(DataUpdateForm).GetField("WriteBtn", Inst).GetValue(form);
+                        Assert.True(write.Enabled, string.Join("|", dialogs.Texts));
+                        // thread ComStart: boot request, loader frames, sum, data clear
+                        typeof(DataUpdateForm).GetMethod("Write_Click", Inst).Invoke(form, new object[] { null, EventArgs.Empty });
+                        Assert.True(Dialogs.WaitFor(() => write.Enabled, 60000), "update did not end");
+                        texts = dialogs.Texts;
+                    }
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+            }) { IsBackground = true };
+            ui.Start();
+            bool ended = ui.Join(90000);
+            if (!ended) ui.Abort();     // so that the run can still end
+            Assert.True(ui.Join(10000) && ended, "the update window did not return");
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+            return texts;
+        }
+
+        /// <summary>
+        /// A firmware package of the given version: its hex (these lines and the end record) where
+        /// SetWriteFile keeps its copy, and a version file naming it. Returns the version file.
+        /// </summary>
+        private static string Package(string version, params string[] hex)
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+                                         "Example Vendor", "TELRELOR-QTC101M_T3174B_V100", "QTC1 Software", version);
+            Directory.CreateDirectory(folder);
+            File.WriteAllLines(Path.Combine(folder, "QTC1.hex"), hex.Concat(new[] { ":00000001FF" }));
+            string versionFile = Path.Combine(folder, "VersionInforQTC1.dat");
+            File.WriteAllText(versionFile, version + "," + version + ",QTC1.hex\n");
+            return versionFile;
+        }
+
         [Fact]
         public void SoftwareUpdate_LoadsTheFirmwarePackageIntoTheController()
         {
             string package = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "QTC1 Software");
             string versionFile = Path.Combine(package, "VersionInforQTC1.dat");
             Assert.True(File.Exists(versionFile), "firmware package missing beside the program: " + versionFile);
-            // Under the runner Application.StartupPath is the runner's folder: the version file is taken
-            // from the bin folder and the hex put where SetWriteFile keeps its copy (its copy from beside
-            // the exe is the one step not run).
+            // Under the runner Application.StartupPath is the runner's folder: the package's entry is taken
+            // from the version file in the bin folder and the hex put where SetWriteFile keeps its copy (its
+            // copy from beside the exe is the one step not run).
             string[] entry = File.ReadAllLines(versionFile)[0].Split(',');     // 0200,V2.00,QTC1_V200.hex
             string copy = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
                                        "Example Vendor", "TELRELOR-QTC101M_T3174B_V100", "QTC1 Software", entry[1]);
             Directory.CreateDirectory(copy);
             File.Copy(Path.Combine(package, entry[1], entry[2]), Path.Combine(copy, entry[2]), true);
+            // A version file may list older packages after the latest one, on later lines.
+            string listing = Path.Combine(copy, "VersionInforQTC1.dat");
+            File.WriteAllLines(listing, new[] { string.Join(",", entry), "0100,V1.00,QTC1_V100.hex" });
 
             TaskMgr task = Connect();
-            task.VersionDatFilePath = versionFile;
+            task.VersionDatFilePath = listing;
             Assert.Equal(2, task.Sendcomm.QTC1VersionChk(1));
             ushort before = Convert.ToUInt16(task.RD_VER_number_text, 16);
             bool restored = false;
             try
             {
-                using (Dialogs dialogs = new Dialogs())
-                using (DataUpdateForm form = new DataUpdateForm(task, task.RD_VER_number_text, true))
-                {
-                    form.Show();
-                    // version file, controller version, question (Yes), hex read
-                    typeof(DataUpdateForm).GetMethod("VerUpbtn_Click", Inst).Invoke(form, new object[] { null, EventArgs.Empty });
-                    Button write = (Button)typeof(DataUpdateForm).GetField("WriteBtn", Inst).GetValue(form);
-                    Assert.True(write.Enabled, string.Join("|", dialogs.Texts));
-                    // thread ComStart: boot request, loader frames, sum, data clear
-                    typeof(DataUpdateForm).GetMethod("Write_Click", Inst).Invoke(form, new object[] { null, EventArgs.Empty });
-                    Assert.True(Dialogs.WaitFor(() => write.Enabled, 60000), "update did not end");
-                    Assert.Equal(new[] { Resources.msg162, Resources.DataUpdate_ShowMesBox_00 + "\n" + Resources.msg164 }, dialogs.Texts);
-                }
+                Assert.Equal(new[] { Resources.msg162, Resources.DataUpdate_ShowMesBox_00 + "\n" + Resources.msg164 }, Update(task));
                 Assert.Equal(2, task.Sendcomm.QTC1VersionChk(1));
                 Assert.Equal(entry[0], task.RD_VER_number_text);
+
+                // an image of one record: the steps pass the progress bar's maximum, the write still ends
+                task.VersionDatFilePath = Package("0300", ":06100000515443310300CE");
+                Assert.Equal(new[] { Resources.msg162, Resources.DataUpdate_ShowMesBox_00 + "\n" + Resources.msg164 }, Update(task));
+                Assert.Equal(2, task.Sendcomm.QTC1VersionChk(1));
+                Assert.Equal("0300", task.RD_VER_number_text);
+
+                // an image with no data: the loader refuses the sum and stays the loader, which the user is told
+                task.VersionDatFilePath = Package("0400");
+                Assert.Equal(new[] { Resources.msg162, Resources.DataUpdate_ShowMesBox_02 + "\n" + Resources.DataUpdate_ShowMesBox_03 }, Update(task));
+
                 restored = LoadFirmware(task, before);
                 Assert.True(restored, "stand-in's firmware version not restored");
             }

@@ -44,6 +44,7 @@ namespace NORDATRO.Tests
             Assert.Equal(Ecst._ReSendRequest, task.DataUpdate_ComErrMk(reply("02EE")));
             Assert.Equal(Ecst._ErrorEnd, task.DataUpdate_ComErrMk(reply("02FF")));
             Assert.Equal(Ecst._chksum, task.DataUpdate_ComErrMk("FF020000"));
+            Assert.Equal("01", task.DataUpdateCom.GetNData(reply("0201")));    // the reply's code
         }
 
         [Fact]
