@@ -112,8 +112,7 @@ namespace NORDATRO
         #endregion
 
         #region ファイル・設定
-        public SystemXML _systemXML;
-        public SystemXML SystemXML { get { return _systemXML; } }
+        public SystemXML SystemXML { get; }
         public string[] EqNames = new string[Common.MaxEqCount];
         public string LoggingDir, SetDataDir, SIFDataDir;
         public string MonitorVer = "";
@@ -270,7 +269,7 @@ namespace NORDATRO
         /// </summary>
         public TaskMgr()
         {
-            _systemXML = new SystemXML();
+            SystemXML = new SystemXML();
             Sendcomm = new ComCheck(this);
             DataUpdateCom = new QTCDataUpdateCom(this);
 

@@ -64,12 +64,12 @@ namespace NORDATRO
             _openingDlg.Show();
             _openingDlg.Refresh();
             //SystemXMLファイルがない場合は通信条件の再設定
-            if (_task._systemXML.bInitSystemFileFlag)
+            if (_task.SystemXML.bInitSystemFileFlag)
             {
                 _openingDlg.pnlCommCondition.Visible = true;
             }
 
-            while (_task._systemXML.bInitSystemFileFlag)
+            while (_task.SystemXML.bInitSystemFileFlag)
             {//XMLファイルフラグがfalseになるまで処理（コーディング中に発生する可能性あり）
                 //デッドロック防止
                 if (_task.ForceEnd == true) break;
@@ -77,13 +77,13 @@ namespace NORDATRO
             }
             
             //同時アクセス数
-            _task.OCK.ConnectCnt = _task._systemXML.Paramater.MaxConnect;
+            _task.OCK.ConnectCnt = _task.SystemXML.Paramater.MaxConnect;
             //機種名を通信番号に対応づけて登録
             for (int i = 0; i < 96; i++)
             {
-                if (i < _task._systemXML.Paramater.EqNameList.Count)
+                if (i < _task.SystemXML.Paramater.EqNameList.Count)
                 {
-                    _task.EqNames[i] =  _task._systemXML.Paramater.EqNameList[i];//表示名
+                    _task.EqNames[i] =  _task.SystemXML.Paramater.EqNameList[i];//表示名
                 }
                 else
                 {

@@ -211,7 +211,7 @@ namespace NORDATRO
         private void btnOK_Click(object sender, EventArgs e)
         {
             //Opening.xml or アプリ構成が書き込まれていない時
-            if (!_task._systemXML.bInitSystemFileFlag)
+            if (!_task.SystemXML.bInitSystemFileFlag)
             {
                 pnlCommCondition.Visible = false;
                 btnportset.Visible = true;
@@ -229,10 +229,10 @@ namespace NORDATRO
                 _task.SystemXML.Paramater.AllPortCheck = ckbAllPort.Checked;
                 _task.SystemXML.Write();
 
-                if (_task._systemXML.bInitSystemFileFlag)
+                if (_task.SystemXML.bInitSystemFileFlag)
                 {
                     // After this, a later OK press only hides the panel and does not save again.
-                    _task._systemXML.bInitSystemFileFlag = false;
+                    _task.SystemXML.bInitSystemFileFlag = false;
                     pnlCommCondition.Visible = false;
                     btnportset.Visible = true;
                 }
