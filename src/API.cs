@@ -396,7 +396,7 @@ namespace NORDATRO
             else
             {
                 //Rollする必要なし
-                wrkKekka = (long)0;
+                wrkKekka = 0;
             }
 
             // When n is at least the number of bits the result is 0, as every bit has been shifted

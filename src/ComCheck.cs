@@ -385,20 +385,20 @@ namespace NORDATRO
                 {
                     short a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
                     ushort b = sznCom;
-                    string key = Common.GetDicKey(b, (short)szhundredsDigit);
+                    string key = Common.GetDicKey(b, szhundredsDigit);
                     _task.DataRD[key] = a;
 
                     // ON/OFF制御系設定値(tprogf)
                     if (sznCom == 135)
-                        _task.OutPutTypeFlag[szhundredsDigit - 1] = _task.DataRD[Common.GetDicKey((ushort)135, (short)szhundredsDigit)];
+                        _task.OutPutTypeFlag[szhundredsDigit - 1] = _task.DataRD[Common.GetDicKey(135, szhundredsDigit)];
 
                     // ON/OFF制御系設定値(codef)
                     if (sznCom == 136)
-                        _task.InPutTypeFlag[szhundredsDigit - 1] = _task.DataRD[Common.GetDicKey((ushort)136, (short)szhundredsDigit)];
+                        _task.InPutTypeFlag[szhundredsDigit - 1] = _task.DataRD[Common.GetDicKey(136, szhundredsDigit)];
 
                     // ヒーター接続設定
                     if (sznCom == 140)
-                        _task.HeaterTypeFlag = _task.DataRD[Common.GetDicKey((ushort)140, (short)szhundredsDigit)];
+                        _task.HeaterTypeFlag = _task.DataRD[Common.GetDicKey(140, szhundredsDigit)];
                 }
                 else
                 {
@@ -409,9 +409,9 @@ namespace NORDATRO
                             // With channel 0, consecutive values map to consecutive items. For
                             // example, base 135 with 3 values stores keys (135,0), (136,0) and
                             // (137,0).
-                            short a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, (ushort)(i + 1)));
+                            short a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, i + 1));
                             ushort b = (ushort)(sznCom + i);
-                            string key = Common.GetDicKey(b, (short)szhundredsDigit);
+                            string key = Common.GetDicKey(b, szhundredsDigit);
                             _task.DataRD[key] = a;
                         }
                         else
@@ -421,7 +421,7 @@ namespace NORDATRO
                             {
                                 // Response index i*4+j walks the values in order: item i, channel
                                 // j. For example, i=1 and j=2 read value 6.
-                                short a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, (ushort)(i * 4 + j)));
+                                short a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, i * 4 + j));
                                 string key = Common.GetDicKey(b, j);
                                 _task.DataRD[key] = a;
 
@@ -459,7 +459,7 @@ namespace NORDATRO
                 {
                     // Takes the channel-0 heater entry, after the per-channel assignment above.
                     // Reads with channel 0 therefore end with the value stored under key (140,0).
-                    _task.HeaterTypeFlag = _task.DataRD[Common.GetDicKey((ushort)140, (short)0)];
+                    _task.HeaterTypeFlag = _task.DataRD[Common.GetDicKey(140, 0)];
                 }
             }
             #endregion
@@ -557,7 +557,7 @@ namespace NORDATRO
             {
                 // Restored in finally so a throw during the write cannot leave the longer item-42
                 // timeout in place.
-                _task.QTCCom.TimeOut = (int)_task.OCK.Com.TimeOut;
+                _task.QTCCom.TimeOut = _task.OCK.Com.TimeOut;
             }
             #endregion
 
@@ -618,7 +618,7 @@ namespace NORDATRO
                             {
                                 for (ushort i = 0; i < szDataNo; i++)
                                 {
-                                    a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, (ushort)(i + 1)));
+                                    a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, i + 1));
                                     ushort b = (ushort)(sznCom + i);
                                     string key = Common.GetDicKey(b, szhundredsDigit);
                                     _task.DataRD[key] = a;
@@ -634,7 +634,7 @@ namespace NORDATRO
                                     ushort b = (ushort)(sznCom + j);
                                     for (int i = 1; i <= 4; i++)
                                     {
-                                        a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, (ushort)(j * 4 + i)));
+                                        a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, j * 4 + i));
                                         string key = Common.GetDicKey(b, i);
                                         _task.DataRD[key] = a;
                                     }
@@ -669,7 +669,7 @@ namespace NORDATRO
                                     // szDataNo 0 the loop stores nothing.
                                     for (ushort k = 0; k < szDataNo; k++)
                                     {
-                                        a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, (ushort)(k + 1)));
+                                        a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, k + 1));
                                         ushort b = 103;
                                         string key = Common.GetDicKey(b, k + 1);
                                         _task.DataRD[key] = a;
@@ -712,9 +712,9 @@ namespace NORDATRO
                                 // 正常受信時
                                 if (readErr == Ecst._OK)
                                 {
-                                    a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, (ushort)1));
+                                    a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
                                     ushort b = 103;
-                                    string key = Common.GetDicKey(b, (short)szCHNo);
+                                    string key = Common.GetDicKey(b, szCHNo);
                                     _task.DataRD[key] = a;
                                     // DataRDはLED点滅に使われているため状態フラグにも反映する
                                     _task.Mon1_StateFlag[szCHNo - 1].IntData = _task.DataRD[key];
@@ -869,7 +869,7 @@ namespace NORDATRO
                 }
                 else
                 {
-                    ret = (short)0;
+                    ret = 0;
                     // Cleared after a read failure so the next check starts without a stale error.
                     _task.ReadOptionError[nEqNo] = false;
                 }

@@ -575,7 +575,7 @@ namespace NORDATRO
             OCK.UDS.Sensor[ch] = (short)(InPutTypeFlag[ch] * 100 + sensor);
             if (InPutTypeFlag[ch] == (short)INPUTTYPE._M)
             {
-                short[] r = SensorRange[Math.Max(0, Math.Min(SensorRange.Length - 1, (int)sensor))];
+                short[] r = SensorRange[Math.Max(0, Math.Min(SensorRange.Length - 1, sensor))];
                 int k = (int)Math.Pow(10, r[2]);
                 OCK.UDS.Digit[ch] = r[2];
                 OCK.UDS.DnShow[ch] = (short)(bF ? r[0] * 9 / 5 + 32 * k : r[0]);

@@ -129,7 +129,7 @@ namespace NORDATRO
                     nH       = lstItems[ii].hundredsDigit;
                     DataSize = lstItems[ii].DataNo;
 
-                    _task.QTCCom.TimeOut = (int)lstItems[ii].TimeOut;
+                    _task.QTCCom.TimeOut = lstItems[ii].TimeOut;
                     if (lstItems[ii].Ch24Flg)
                     {
                         _task.Sendcomm.OneItemRead(nEqNo, Com, nH, DataSize, true);
