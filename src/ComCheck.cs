@@ -417,7 +417,7 @@ namespace NORDATRO
                         else
                         {
                             ushort b = (ushort)(sznCom + i);
-                            for (int j = 1; j <= 4; j++)
+                            for (int j = 1; j <= Common.MaxCHCount; j++)
                             {
                                 // Response index i*4+j walks the values in order: item i, channel
                                 // j. For example, i=1 and j=2 read value 6.
@@ -632,7 +632,7 @@ namespace NORDATRO
                                 for (ushort j = 0; j < szDataNo / 4; j++)
                                 {
                                     ushort b = (ushort)(sznCom + j);
-                                    for (int i = 1; i <= 4; i++)
+                                    for (int i = 1; i <= Common.MaxCHCount; i++)
                                     {
                                         a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, j * 4 + i));
                                         string key = Common.GetDicKey(b, i);
@@ -770,8 +770,8 @@ namespace NORDATRO
         {
             // Expected option values per channel for items 135 and 136, taken from the source
             // selected by RDFStat. If no source matches, they stay 0.
-            short[] _tProgF = new short[4];
-            short[] _CodeF = new short[4];
+            short[] _tProgF = new short[Common.MaxCHCount];
+            short[] _CodeF = new short[Common.MaxCHCount];
             short _HeaterType = 0;
             short _event_option = 0;
 
@@ -796,7 +796,7 @@ namespace NORDATRO
 
                     if (_task.RDFStat == ERDFs._CopyData)
                     {
-                        for (int i = 0; i < 4; i++)
+                        for (int i = 0; i < Common.MaxCHCount; i++)
                         {
                             _tProgF[i] = _task.DataCopy[Common.GetDicKey(135, i + 1)];
                             _CodeF[i] = _task.DataCopy[Common.GetDicKey(136, i + 1)];
@@ -807,7 +807,7 @@ namespace NORDATRO
 
                     else if (_task.RDFStat == ERDFs._ReadFile)
                     {
-                        for (int i = 0; i < 4; i++)
+                        for (int i = 0; i < Common.MaxCHCount; i++)
                         {
                             _tProgF[i] = _task.DataRead[Common.GetDicKey(135, i + 1)];
                             _CodeF[i] = _task.DataRead[Common.GetDicKey(136, i + 1)];
@@ -818,7 +818,7 @@ namespace NORDATRO
 
                     else if (_task.RDFStat == ERDFs._NoneFile)
                     {
-                        for (int i = 0; i < 4; i++)
+                        for (int i = 0; i < Common.MaxCHCount; i++)
                         {
                             _tProgF[i] = _task.DataDefaut[Common.GetDicKey(135, i + 1)];
                             _CodeF[i] = _task.DataDefaut[Common.GetDicKey(136, i + 1)];
@@ -829,7 +829,7 @@ namespace NORDATRO
 
                     else if (_task.RDFStat == ERDFs._QTCFile)
                     {
-                        for (int i = 0; i < 4; i++)
+                        for (int i = 0; i < Common.MaxCHCount; i++)
                         {
                             _tProgF[i] = _task.DataRD[Common.GetDicKey(135, i + 1)];
                             _CodeF[i] = _task.DataRD[Common.GetDicKey(136, i + 1)];
@@ -840,7 +840,7 @@ namespace NORDATRO
 
                     else if (_task.RDFStat == ERDFs._ScreenSettingValue)
                     {
-                        for (int i = 0; i < 4; i++)
+                        for (int i = 0; i < Common.MaxCHCount; i++)
                         {
                             _tProgF[i] = _task.DataScreenSetting[Common.GetDicKey(135, i + 1)];
                             _CodeF[i] = _task.DataScreenSetting[Common.GetDicKey(136, i + 1)];
@@ -929,7 +929,7 @@ namespace NORDATRO
 
                     // 機種番号の照合
                     if (_task.DataRD[CheckData] == _task.Com_Skc[i] ||
-                        _task.DataRD[CheckData] == -30734)
+                        _task.DataRD[CheckData] == Common.PRSNo_USB)
                     {
                         ret = 2;
                         _task.DataEmpty[CheckData] = false;

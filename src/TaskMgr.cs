@@ -85,8 +85,8 @@ namespace NORDATRO
         public StateMgr CheckOption_InforFlag = new StateMgr();
         public StateMgr EventOptionFlag = new StateMgr();
         public StateMgr CommunnicationFlag = new StateMgr();
-        public short[] OutPutTypeFlag = new short[4];
-        public short[] InPutTypeFlag = new short[4];
+        public short[] OutPutTypeFlag = new short[Common.MaxCHCount];
+        public short[] InPutTypeFlag = new short[Common.MaxCHCount];
         public short HeaterTypeFlag = 0;
         public bool QTC1CH4Flg = true;
         public string RD_VER_number_text = "";
@@ -121,11 +121,11 @@ namespace NORDATRO
 
         #region グラフ
         public ShinkoTechChart.GraphSystemInfor _graphSystemInfor;
-        public short[] Chart_Range_No = new short[4];
-        public bool[] Chart_Range_Tani = new bool[4];
-        public bool[] Chart_Range_DC = new bool[4];
-        public short[] Chart_DnShow = new short[4];
-        public short[] Chart_UpShow = new short[4];
+        public short[] Chart_Range_No = new short[Common.MaxCHCount];
+        public bool[] Chart_Range_Tani = new bool[Common.MaxCHCount];
+        public bool[] Chart_Range_DC = new bool[Common.MaxCHCount];
+        public short[] Chart_DnShow = new short[Common.MaxCHCount];
+        public short[] Chart_UpShow = new short[Common.MaxCHCount];
         #endregion
 
         #region 項目テーブル
@@ -260,8 +260,8 @@ namespace NORDATRO
         #region スレッド
         private ThreadRead _readThread = null;
         private ThreadRegularReading _regularThread = null;
-        private bool[] _atRunning = new bool[4];
-        private bool[] _controlAllowed = new bool[4];
+        private bool[] _atRunning = new bool[Common.MaxCHCount];
+        private bool[] _controlAllowed = new bool[Common.MaxCHCount];
         #endregion
 
         /// <summary>
@@ -437,7 +437,7 @@ namespace NORDATRO
                     for (int j = 0; j < item.DataNo; j++) keys.Add(Common.GetDicKey((ushort)(item.nCom + j), 0));
                 else
                     for (int j = 0; j < item.DataNo / 4; j++)
-                        for (int k = 1; k <= 4; k++) keys.Add(Common.GetDicKey((ushort)(item.nCom + j), k));
+                        for (int k = 1; k <= Common.MaxCHCount; k++) keys.Add(Common.GetDicKey((ushort)(item.nCom + j), k));
             }
             return keys;
         }

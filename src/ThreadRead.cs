@@ -208,7 +208,7 @@ namespace NORDATRO
                     _task.RD_VER_number_text = API.Right("0000" + API.ConvShortToHex(_task.DataRD[Common.GetDicKey(142, 0)]), 4);
 
                     // Channels are keyed 1 to 4 in DataRD and stored 0 to 3 in the arrays.
-                    for (int i = 0; i < 4; i++)
+                    for (int i = 0; i < Common.MaxCHCount; i++)
                     {
                         _task.Mon1_StateFlag[i].IntData = _task.DataRD[Common.GetDicKey(103, i + 1)];
                         if (!_task.USBModeConfirmedFlg)
@@ -217,12 +217,12 @@ namespace NORDATRO
                         }
                     }
 
-                    for (int i = 0; i < 4; i++)
+                    for (int i = 0; i < Common.MaxCHCount; i++)
                     {
                         _task.Mon2_StateFlag[i].IntData = _task.DataRD[Common.GetDicKey(104, i + 1)];
                     }
 
-                    for (int i = 1; i <= 4; i++)
+                    for (int i = 1; i <= Common.MaxCHCount; i++)
                     {
                         _task.OutPutTypeFlag[i - 1] = _task.DataRD[Common.GetDicKey(135, i)];
                         _task.InPutTypeFlag[i - 1] = _task.DataRD[Common.GetDicKey(136, i)];

@@ -249,7 +249,7 @@ namespace NORDATRO
                             else
                             {
                                 nBlockKmk = (ushort)(nSdCom + i);
-                                for (int j = 1; j <= 4; j++)
+                                for (int j = 1; j <= Common.MaxCHCount; j++)
                                 {
                                     // Items in the reply are numbered from 1 and laid out four per
                                     // block key. Example: i = 2, j = 3 reads item 2 * 4 + 3 = 11
@@ -420,7 +420,7 @@ namespace NORDATRO
                             else
                             {
                                 nBlockKmk = (ushort)(nSdCom + i);
-                                for (int j = 1; j <= 4; j++)
+                                for (int j = 1; j <= Common.MaxCHCount; j++)
                                 {
                                     sKeyName = Common.GetDicKey(nBlockKmk, j);
                                     _task.DataEmpty[sKeyName] = true;
@@ -525,7 +525,7 @@ namespace NORDATRO
                 // monitor status ------------------------------------------------------------------
                 case 100:
   
-                    for (i = 0; i < 4; i++)
+                    for (i = 0; i < Common.MaxCHCount; i++)
                     {
                         // Keys 103 and 104, with sub-items 1 to 4, are the two status words of
                         // channels 1 to 4. Block 0 writes them just before this call.
@@ -539,19 +539,19 @@ namespace NORDATRO
                             _task.StatusReadedFlg = true;
                         }
                     }
-                    for (i = 0; i < 4; i++)
+                    for (i = 0; i < Common.MaxCHCount; i++)
                     {
                         sKeyName = Common.GetDicKey(104, i + 1);
                         _task.Mon2_StateFlag[i].IntData = _task.DataRD[sKeyName];
                     }
-                    for (i = 0; i < 4; i++)
+                    for (i = 0; i < Common.MaxCHCount; i++)
                     {
                         // The end checks run after both status words are stored for all four
                         // channels, so each check sees a consistent pair.
                         _task.ATEndCheck(i);
                     }
                     //「イベント入力モードで制御許可/禁止切り替わり状態」のチェック ...切り替わった瞬間にモニタ画面に戻る
-                    for (i = 0; i < 4; i++)
+                    for (i = 0; i < Common.MaxCHCount; i++)
                     {
                         _task.ControlAllowed_ProhibitedStatusChagedInEventInputMode_Check(i);    
                     }
