@@ -968,7 +968,7 @@ namespace NORDATRO
             try
             {
 
-                // Item 2 carries the option information. Bit 4 set means 2 channels.
+                // Item 2 carries the option information. Bit 2 set means 2 channels.
                 ushort i = 2;//OutPutTimingInformationFlag
                 string szCom = _task.Com_Kmk[i];
                 // 資料なし通信チェック
@@ -1004,7 +1004,7 @@ namespace NORDATRO
 
                     _task.CheckOption_InforFlag.IntData = SelectCHNumber;
 
-                    if (_task.CheckOption_InforFlag.BitONCheck(4))// 2ch
+                    if (_task.CheckOption_InforFlag.BitONCheck(BIT.B2))// 2ch
                     {
                         ret = true;
                     }

@@ -187,8 +187,8 @@ namespace NORDATRO
                     //Option Flag0
                     _task.Option_InforFlag.IntData = _task.DataRD[Common.GetDicKey(2, 0)];
 
-                    // Bit 4 of option flag 0 sets QTC1CH4Flg.
-                    if (_task.Option_InforFlag.BitONCheck(4))
+                    // Bit 2 of option flag 0 sets QTC1CH4Flg.
+                    if (_task.Option_InforFlag.BitONCheck(BIT.B2))
                     {
                         _task.QTC1CH4Flg = true;
                     }

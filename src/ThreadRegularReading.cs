@@ -332,9 +332,9 @@ namespace NORDATRO
                             _task.DataRD[sKeyName_f2_0] = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
                             
                             _task.Option_InforFlag.IntData = _task.DataRD[Common.GetDicKey(2, 0)];
-                            // Bit 4 of option word (2, 0) decides QTC1CH4Flg. The flag is written
+                            // Bit 2 of option word (2, 0) decides QTC1CH4Flg. The flag is written
                             // only when it changes.
-                            if (_task.Option_InforFlag.BitONCheck(4))
+                            if (_task.Option_InforFlag.BitONCheck(BIT.B2))
                             {
                                 if (_task.QTC1CH4Flg == false)
                                 {
