@@ -162,11 +162,8 @@ namespace NORDATRO
         /// <returns>文字との変換</returns>
         public static string ConvByteToString(byte bytData)
         {
-            byte[] bytDatas;
-
-            byte[] _wk1 = new byte[1];
-            _wk1[0] = bytData;
-            bytDatas = _wk1;
+            byte[] bytDatas = new byte[1];
+            bytDatas[0] = bytData;
 
             // A single byte takes the same path as an array, with the same ASCII and NUL rules.
             return ConvByteToString(bytDatas);

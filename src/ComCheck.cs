@@ -384,8 +384,7 @@ namespace NORDATRO
                 if (szDataNo == 0)
                 {
                     short a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
-                    ushort b = sznCom;
-                    string key = Common.GetDicKey(b, szhundredsDigit);
+                    string key = Common.GetDicKey(sznCom, szhundredsDigit);
                     _task.DataRD[key] = a;
 
                     // ON/OFF制御系設定値(tprogf)
@@ -600,15 +599,13 @@ namespace NORDATRO
                             if (szCHNo == 1)
                             {
                                 a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
-                                ushort b = sznCom;
-                                string key = Common.GetDicKey(b, szhundredsDigit);
+                                string key = Common.GetDicKey(sznCom, szhundredsDigit);
                                 _task.DataRD[key] = a;
                             }
                             else
                             {
                                 a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
-                                ushort b = sznCom;
-                                string key = Common.GetDicKey(b, szCHNo);
+                                string key = Common.GetDicKey(sznCom, szCHNo);
                                 _task.DataRD[key] = a;
                             }
                         }
@@ -670,8 +667,7 @@ namespace NORDATRO
                                     for (ushort k = 0; k < szDataNo; k++)
                                     {
                                         a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, k + 1));
-                                        ushort b = 103;
-                                        string key = Common.GetDicKey(b, k + 1);
+                                        string key = Common.GetDicKey(103, k + 1);
                                         _task.DataRD[key] = a;
                                     }
                                 }
@@ -713,8 +709,7 @@ namespace NORDATRO
                                 if (readErr == Ecst._OK)
                                 {
                                     a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
-                                    ushort b = 103;
-                                    string key = Common.GetDicKey(b, szCHNo);
+                                    string key = Common.GetDicKey(103, szCHNo);
                                     _task.DataRD[key] = a;
                                     // DataRDはLED点滅に使われているため状態フラグにも反映する
                                     _task.Mon1_StateFlag[szCHNo - 1].IntData = _task.DataRD[key];
@@ -999,10 +994,7 @@ namespace NORDATRO
                 {
                     string OutPutTiming_Get = Common.GetDicKey(2, 0);
 
-                    short SelectCHNumber = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
-
-
-                    _task.CheckOption_InforFlag.IntData = SelectCHNumber;
+                    _task.CheckOption_InforFlag.IntData = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
 
                     if (_task.CheckOption_InforFlag.BitONCheck(BIT.B2))// 2ch
                     {

@@ -231,8 +231,7 @@ namespace NORDATRO
 
                 if (OnComplete != null)
                 {
-                    EventArgs e = new EventArgs();
-                    OnComplete(this, e);
+                    OnComplete(this, new EventArgs());
                 }
             }
         }

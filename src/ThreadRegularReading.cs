@@ -328,8 +328,7 @@ namespace NORDATRO
                         {
                             // The option re-read stores its value under sub-key 0, the same key
                             // that the bit flags read on the next line.
-                            string sKeyName_f2_0 = Common.GetDicKey(2, 0);
-                            _task.DataRD[sKeyName_f2_0] = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
+                            _task.DataRD[Common.GetDicKey(2, 0)] = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
                             
                             _task.Option_InforFlag.IntData = _task.DataRD[Common.GetDicKey(2, 0)];
                             // Bit 2 of option word (2, 0) decides QTC1CH4Flg. The flag is written
@@ -381,8 +380,7 @@ namespace NORDATRO
                         sResult = _task.ComErrMk(_task.OCK.ConnectNo, sSetRwData);
                         if (sResult == Ecst._OK)
                         {
-                            string sKeyName_f0_0 = Common.GetDicKey(0, 0);
-                            _task.DataRD[sKeyName_f0_0] = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));                            
+                            _task.DataRD[Common.GetDicKey(0, 0)] = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));                            
                         }
                     }
                 }

@@ -394,8 +394,7 @@ namespace NORDATRO
                 // the state that this write leaves.
                 if (OnComplete != null)
                 {
-                    EventArgs e = new EventArgs();
-                    OnComplete(this, e);
+                    OnComplete(this, new EventArgs());
                 }
             }
         }
