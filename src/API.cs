@@ -361,7 +361,7 @@ namespace NORDATRO
                 wrk1 = szValue[value - 1] - '0';
                 // The first (lowest) digit has weight 1 and each later one doubles it, so "110"
                 // gives 0*1 + 1*2 + 1*4 = 6. Digits other than 0 and 1 are weighted the same way.
-                if (cnt == 1) wrk2 = wrk2; else wrk2 = wrk2 * 2;
+                if (cnt != 1) wrk2 = wrk2 * 2;
                 result = result + (wrk1 * wrk2);
                 cnt = cnt + 1;
                 value = value - 1;
