@@ -348,23 +348,23 @@ namespace NORDATRO
         public static long BinToDec(string szValue)
         {
             long result = 0;
-            int value = 10;
-            int wrk1;
-            long wrk2 = 1;
+            int nPos = 10;
+            int nDigit;
+            long nWeight = 1;
             int cnt = 1;
 
             // The digits are taken from the right end of the string, one at a time, so a string
             // of any length is read.
-            value = szValue.Length;
-            while (value > 0)
+            nPos = szValue.Length;
+            while (nPos > 0)
             {
-                wrk1 = szValue[value - 1] - '0';
+                nDigit = szValue[nPos - 1] - '0';
                 // The first (lowest) digit has weight 1 and each later one doubles it, so "110"
                 // gives 0*1 + 1*2 + 1*4 = 6. Digits other than 0 and 1 are weighted the same way.
-                if (cnt != 1) wrk2 = wrk2 * 2;
-                result = result + (wrk1 * wrk2);
+                if (cnt != 1) nWeight = nWeight * 2;
+                result = result + (nDigit * nWeight);
                 cnt = cnt + 1;
-                value = value - 1;
+                nPos = nPos - 1;
             }
 
             return result;
@@ -376,19 +376,19 @@ namespace NORDATRO
         /// </summary>
         public static long RollRight(long Value, byte n)
         {
-            string wrk;
+            string szBin;
             long wrkKekka;
 
             //2進数に変換
-            wrk = DecToBin(Value);
+            szBin = DecToBin(Value);
 
             //Rollを行う
-            if (n < wrk.Length)
+            if (n < szBin.Length)
             {
                 //Rollする必要あり
-                wrk = Left(wrk, wrk.Length - n);
+                szBin = Left(szBin, szBin.Length - n);
                 // Dropping the rightmost n characters removes the n lowest bits.
-                wrkKekka = BinToDec(wrk);
+                wrkKekka = BinToDec(szBin);
             }
             else
             {

@@ -317,12 +317,12 @@ namespace NORDATRO
 
             if (CH24Flg)
             {
-                short a;
+                short sValue;
                 // Per-channel command: the channel number is added to the base hex code. For
                 // example, base "0100" with channel 3 gives 0x0102, padded to "0102".
-                a = (short)API.ConvHexToInt(_task.Com_Kmk[sznCom]);
-                a = (short)(a + szhundredsDigit - 1);
-                szCom = API.Right("0000" + API.ConvShortToHex(a), 4);
+                sValue = (short)API.ConvHexToInt(_task.Com_Kmk[sznCom]);
+                sValue = (short)(sValue + szhundredsDigit - 1);
+                szCom = API.Right("0000" + API.ConvShortToHex(sValue), 4);
                 szCom = szCom.ToUpper();
             }
             else
@@ -383,9 +383,9 @@ namespace NORDATRO
                 // 135 and 136 need a channel of 1 to 4 here.
                 if (szDataNo == 0)
                 {
-                    short a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
+                    short sValue = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
                     string key = Common.GetDicKey(sznCom, szhundredsDigit);
-                    _task.DataRD[key] = a;
+                    _task.DataRD[key] = sValue;
 
                     // ON/OFF制御系設定値(tprogf)
                     if (sznCom == 135)
@@ -408,21 +408,21 @@ namespace NORDATRO
                             // With channel 0, consecutive values map to consecutive items. For
                             // example, base 135 with 3 values stores keys (135,0), (136,0) and
                             // (137,0).
-                            short a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, i + 1));
-                            ushort b = (ushort)(sznCom + i);
-                            string key = Common.GetDicKey(b, szhundredsDigit);
-                            _task.DataRD[key] = a;
+                            short sValue = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, i + 1));
+                            ushort nKmk = (ushort)(sznCom + i);
+                            string key = Common.GetDicKey(nKmk, szhundredsDigit);
+                            _task.DataRD[key] = sValue;
                         }
                         else
                         {
-                            ushort b = (ushort)(sznCom + i);
+                            ushort nKmk = (ushort)(sznCom + i);
                             for (int j = 1; j <= Common.MaxCHCount; j++)
                             {
                                 // Response index i*4+j walks the values in order: item i, channel
                                 // j. For example, i=1 and j=2 read value 6.
-                                short a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, i * 4 + j));
-                                string key = Common.GetDicKey(b, j);
-                                _task.DataRD[key] = a;
+                                short sValue = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, i * 4 + j));
+                                string key = Common.GetDicKey(nKmk, j);
+                                _task.DataRD[key] = sValue;
 
 
                                 // ON/OFF制御系設定値(tprogf)
@@ -495,7 +495,7 @@ namespace NORDATRO
             if (sznCom == 42) _task.QTCCom.TimeOut = 2000 + _task.DeviceTimeout;
 
             // 変数
-            short a = 0;
+            short sValue = 0;
             string strMsg;
 
             // アドレス作成
@@ -515,9 +515,9 @@ namespace NORDATRO
             }
             else
             {
-                a = (short)API.ConvHexToInt(_task.Com_Kmk[sznCom]);
-                a = (short)(a + szCHNo - 1);
-                szCom = API.Right("0000" + API.ConvShortToHex(a), 4);
+                sValue = (short)API.ConvHexToInt(_task.Com_Kmk[sznCom]);
+                sValue = (short)(sValue + szCHNo - 1);
+                szCom = API.Right("0000" + API.ConvShortToHex(sValue), 4);
                 szCom = szCom.ToUpper();
             }
 
@@ -598,15 +598,15 @@ namespace NORDATRO
                         {
                             if (szCHNo == 1)
                             {
-                                a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
+                                sValue = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
                                 string key = Common.GetDicKey(sznCom, szhundredsDigit);
-                                _task.DataRD[key] = a;
+                                _task.DataRD[key] = sValue;
                             }
                             else
                             {
-                                a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
+                                sValue = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
                                 string key = Common.GetDicKey(sznCom, szCHNo);
-                                _task.DataRD[key] = a;
+                                _task.DataRD[key] = sValue;
                             }
                         }
                         else
@@ -615,10 +615,10 @@ namespace NORDATRO
                             {
                                 for (ushort i = 0; i < szDataNo; i++)
                                 {
-                                    a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, i + 1));
-                                    ushort b = (ushort)(sznCom + i);
-                                    string key = Common.GetDicKey(b, szhundredsDigit);
-                                    _task.DataRD[key] = a;
+                                    sValue = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, i + 1));
+                                    ushort nKmk = (ushort)(sznCom + i);
+                                    string key = Common.GetDicKey(nKmk, szhundredsDigit);
+                                    _task.DataRD[key] = sValue;
                                 }
                             }
                             else
@@ -628,12 +628,12 @@ namespace NORDATRO
                                 // item and i is the channel.
                                 for (ushort j = 0; j < szDataNo / 4; j++)
                                 {
-                                    ushort b = (ushort)(sznCom + j);
+                                    ushort nKmk = (ushort)(sznCom + j);
                                     for (int i = 1; i <= Common.MaxCHCount; i++)
                                     {
-                                        a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, j * 4 + i));
-                                        string key = Common.GetDicKey(b, i);
-                                        _task.DataRD[key] = a;
+                                        sValue = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, j * 4 + i));
+                                        string key = Common.GetDicKey(nKmk, i);
+                                        _task.DataRD[key] = sValue;
                                     }
                                 }
                             }
@@ -666,9 +666,9 @@ namespace NORDATRO
                                     // szDataNo 0 the loop stores nothing.
                                     for (ushort k = 0; k < szDataNo; k++)
                                     {
-                                        a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, k + 1));
+                                        sValue = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, k + 1));
                                         string key = Common.GetDicKey(103, k + 1);
-                                        _task.DataRD[key] = a;
+                                        _task.DataRD[key] = sValue;
                                     }
                                 }
                             }
@@ -691,9 +691,9 @@ namespace NORDATRO
                                 }
                                 else
                                 {
-                                    a = (short)API.ConvHexToInt(_task.Com_Kmk[103]);
-                                    a = (short)(a + szCHNo - 1);
-                                    szCom = API.Right("0000" + API.ConvShortToHex(a), 4);
+                                    sValue = (short)API.ConvHexToInt(_task.Com_Kmk[103]);
+                                    sValue = (short)(sValue + szCHNo - 1);
+                                    szCom = API.Right("0000" + API.ConvShortToHex(sValue), 4);
                                     szCom = szCom.ToUpper();
                                 }
 
@@ -708,9 +708,9 @@ namespace NORDATRO
                                 // 正常受信時
                                 if (readErr == Ecst._OK)
                                 {
-                                    a = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
+                                    sValue = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
                                     string key = Common.GetDicKey(103, szCHNo);
-                                    _task.DataRD[key] = a;
+                                    _task.DataRD[key] = sValue;
                                     // DataRDはLED点滅に使われているため状態フラグにも反映する
                                     _task.Mon1_StateFlag[szCHNo - 1].IntData = _task.DataRD[key];
                                 }
@@ -889,10 +889,10 @@ namespace NORDATRO
             try
             {
 
-                ushort i = 0;
+                ushort nCom = 0;
                 // Item 0 is the model number used for the connection check. Return values: 0 for
                 // no valid response, 1 for a different model, 2 for a match.
-                string szCom = _task.Com_Kmk[i];
+                string szCom = _task.Com_Kmk[nCom];
                 // 資料なし通信チェック
                 _task.ComPortOpen = false;
 
@@ -901,7 +901,7 @@ namespace NORDATRO
 
                 string strBuf = string.Empty;
                 string strMsg;
-                string CheckData = Common.GetDicKey(i, 0);
+                string CheckData = Common.GetDicKey(nCom, 0);
 
                 // ●QTC-1通信
                 try
@@ -923,7 +923,7 @@ namespace NORDATRO
                     _task.DataRD[CheckData] = (short)API.ConvHexToInt(_task.QTCCom.GetNData(null, 1));
 
                     // 機種番号の照合
-                    if (_task.DataRD[CheckData] == _task.Com_Skc[i] ||
+                    if (_task.DataRD[CheckData] == _task.Com_Skc[nCom] ||
                         _task.DataRD[CheckData] == Common.PRSNo_USB)
                     {
                         ret = 2;
@@ -964,8 +964,8 @@ namespace NORDATRO
             {
 
                 // Item 2 carries the option information. Bit 2 set means 2 channels.
-                ushort i = 2;//OutPutTimingInformationFlag
-                string szCom = _task.Com_Kmk[i];
+                ushort nCom = 2;//OutPutTimingInformationFlag
+                string szCom = _task.Com_Kmk[nCom];
                 // 資料なし通信チェック
                 _task.ComPortOpen = false;
 
@@ -974,7 +974,7 @@ namespace NORDATRO
 
                 string strBuf = string.Empty;
                 string strMsg;
-                string CheckData = Common.GetDicKey(i, 0);
+                string CheckData = Common.GetDicKey(nCom, 0);
 
                 try
                 {

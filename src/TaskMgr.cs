@@ -275,15 +275,15 @@ namespace NORDATRO
 
             // 項目テーブル：レジスタはCH毎項目が4つ（CH1～4）、その他は1つずつ連続
             int reg = 0;
-            foreach (int[] s in KmkSpec)
+            foreach (int[] spec in KmkSpec)
             {
-                for (int n = s[0]; n <= s[1]; n++)
+                for (int n = spec[0]; n <= spec[1]; n++)
                 {
-                    _chKmk[n] = s[2] == 1;
-                    _unitKmk[n] = s[3];
-                    _writeKmk[n] = s[7] == 1;
-                    KmkInfo[n] = new ItemCommonInfo((ushort)n, s[7], s[3], (short)s[4], (ushort)s[5], (short)s[6]);
-                    Com_Skc[n] = (short)s[6];
+                    _chKmk[n] = spec[2] == 1;
+                    _unitKmk[n] = spec[3];
+                    _writeKmk[n] = spec[7] == 1;
+                    KmkInfo[n] = new ItemCommonInfo((ushort)n, spec[7], spec[3], (short)spec[4], (ushort)spec[5], (short)spec[6]);
+                    Com_Skc[n] = (short)spec[6];
                     Com_Kmk[n] = reg.ToString("X4");
                     reg += _chKmk[n] ? 4 : 1;
                 }
@@ -575,11 +575,11 @@ namespace NORDATRO
             OCK.UDS.Sensor[ch] = (short)(InPutTypeFlag[ch] * 100 + sensor);
             if (InPutTypeFlag[ch] == (short)INPUTTYPE._M)
             {
-                short[] r = SensorRange[Math.Max(0, Math.Min(SensorRange.Length - 1, sensor))];
-                int k = (int)Math.Pow(10, r[2]);
-                OCK.UDS.Digit[ch] = r[2];
-                OCK.UDS.DnShow[ch] = (short)(bF ? r[0] * 9 / 5 + 32 * k : r[0]);
-                OCK.UDS.UpShow[ch] = (short)(bF ? Math.Min(r[1] * 9 / 5 + 32 * k, 9999) : r[1]);
+                short[] range = SensorRange[Math.Max(0, Math.Min(SensorRange.Length - 1, sensor))];
+                int scale = (int)Math.Pow(10, range[2]);
+                OCK.UDS.Digit[ch] = range[2];
+                OCK.UDS.DnShow[ch] = (short)(bF ? range[0] * 9 / 5 + 32 * scale : range[0]);
+                OCK.UDS.UpShow[ch] = (short)(bF ? Math.Min(range[1] * 9 / 5 + 32 * scale, 9999) : range[1]);
                 OCK.UDS.IsCorFInput[ch] = bF;
                 OCK.UDS.IsDCInput[ch] = false;
             }
