@@ -72,7 +72,7 @@ namespace NORDATRO
         private void ThreadMethod()
         {
             int nEqNo   = _nWriteEqNo;
-            string Menuitem;
+            string key;
             string SendData = "";
             int DataSize;
             ushort Com, nH;
@@ -118,8 +118,8 @@ namespace NORDATRO
                     if (DataSize == 0)
                     {
                         // 1項目通信
-                        Menuitem = Common.GetDicKey(Com, nH);
-                        sData = _task.DataRD[Menuitem];
+                        key = Common.GetDicKey(Com, nH);
+                        sData = _task.DataRD[key];
                         // Each value becomes exactly 4 hex digits; for example 26 -> "001A".
                         SendData = SendData + API.Right("0000" + API.ConvShortToHex(sData), 4);
                     }
@@ -129,8 +129,8 @@ namespace NORDATRO
 
                         for (ushort jj = 0; jj < DataSize; jj++)
                         {
-                            Menuitem = Common.GetDicKey((ushort)(Com + jj), nH);
-                            sData = _task.DataRD[Menuitem];
+                            key = Common.GetDicKey((ushort)(Com + jj), nH);
+                            sData = _task.DataRD[key];
                             SendData = SendData + API.Right("0000" + API.ConvShortToHex(sData), 4);
                         }
                     }
@@ -142,8 +142,8 @@ namespace NORDATRO
                             ushort nn = (ushort)(Com + jj);
                             for (int kk = 1; kk < 5; kk++)
                             {
-                                Menuitem = Common.GetDicKey((ushort)(Com + jj), kk);
-                                sData = _task.DataRD[Menuitem];
+                                key = Common.GetDicKey((ushort)(Com + jj), kk);
+                                sData = _task.DataRD[key];
                                 SendData = SendData + API.Right("0000" + API.ConvShortToHex(sData), 4);
                             }
                         }
@@ -204,11 +204,11 @@ namespace NORDATRO
         /// <summary>
         /// 設定不可・通信エラーの項目を通信エラーリストに登録する（ThreadWriteOneItemと共通）
         /// </summary>
-        internal static void RecordError(TaskMgr _task, ushort Com, ushort nH, Ecst erst)
+        internal static void RecordError(TaskMgr task, ushort Com, ushort nH, Ecst erst)
         {
-            _task.ComErrorLst.KmkIndex[_task.ComErrorNo] = Com;
-            _task.ComErrorLst.CHIndex[_task.ComErrorNo] = nH;
-            _task.ComErrorLst.ErrorIndex[_task.ComErrorNo] = erst;
+            task.ComErrorLst.KmkIndex[task.ComErrorNo] = Com;
+            task.ComErrorLst.CHIndex[task.ComErrorNo] = nH;
+            task.ComErrorLst.ErrorIndex[task.ComErrorNo] = erst;
             // An _ATStat reply is mapped to a reason code by item number; items not
             // listed keep whatever reason code is already in that slot.
             if (erst == Ecst._ATStat)
@@ -216,25 +216,25 @@ namespace NORDATRO
                 switch (Com)
                 {
                     case 5:
-                        _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 1; // OffSET 設定が不可のため
+                        task.ComErrorLst.MemoStrIndex[task.ComErrorNo] = 1; // OffSET 設定が不可のため
                         break;
                     case 56:
-                        _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 2; // Time Proportion 設定が不可のため
+                        task.ComErrorLst.MemoStrIndex[task.ComErrorNo] = 2; // Time Proportion 設定が不可のため
                         break;
                     case 59:
-                        _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 3; // Current Limiter 設定が不可のため
+                        task.ComErrorLst.MemoStrIndex[task.ComErrorNo] = 3; // Current Limiter 設定が不可のため
                         break;
                     case 62:
-                        _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 4; // Emission 設定が不可のため
+                        task.ComErrorLst.MemoStrIndex[task.ComErrorNo] = 4; // Emission 設定が不可のため
                         break;
                     case 72:
-                        _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 5; // Sensor Format 設定が不可のため
+                        task.ComErrorLst.MemoStrIndex[task.ComErrorNo] = 5; // Sensor Format 設定が不可のため
                         break;
                     case 89:
-                        _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 6; // PV Temp Unit Format 設定が不可のため
+                        task.ComErrorLst.MemoStrIndex[task.ComErrorNo] = 6; // PV Temp Unit Format 設定が不可のため
                         break;
                     case 7:
-                        _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 7; // Output-2 Assign 設定が不可のため
+                        task.ComErrorLst.MemoStrIndex[task.ComErrorNo] = 7; // Output-2 Assign 設定が不可のため
                         break;
                     default:
                         break;
@@ -242,25 +242,25 @@ namespace NORDATRO
             }
             else
             {
-                _task.ComErrorLst.MemoStrIndex[_task.ComErrorNo] = 0;
+                task.ComErrorLst.MemoStrIndex[task.ComErrorNo] = 0;
             }
-            _task.ComErrorNo++;
+            task.ComErrorNo++;
         }
 
         /// <summary>
         /// 書込み結果のメッセージ表示（ThreadWriteOneItemと共通）
         /// </summary>
-        internal static void ShowResult(TaskMgr _task, int nEqNo)
+        internal static void ShowResult(TaskMgr task, int nEqNo)
         {
             // The message shown depends on the error type: msg150 whenever any item was
             // rejected, msg144 for a communication error alone.
-            if (_task.ComunicationError[nEqNo])
+            if (task.ComunicationError[nEqNo])
             {
-                _task.DownloadloadComunicationError = true;
-                _task.FormErrorUpdateReq = true;
-                if (_task.Download_WriteError == true)
+                task.DownloadloadComunicationError = true;
+                task.FormErrorUpdateReq = true;
+                if (task.Download_WriteError == true)
                     {
-                        _task.FormErrorUpdateReq = true;
+                        task.FormErrorUpdateReq = true;
                         string mtxt
                               = String.Format(Properties.Resources.msg150);// 一部のデータ設定が不可のため
                         MessageBox.Show(mtxt, Properties.Resources.msg000, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -274,9 +274,9 @@ namespace NORDATRO
             }
             else
             {
-                if (_task.Download_WriteError == true)
+                if (task.Download_WriteError == true)
                 {
-                        _task.FormErrorUpdateReq = true;
+                        task.FormErrorUpdateReq = true;
                         string mtxt
                              = String.Format(Properties.Resources.msg150);  // 一部のデータ設定が不可のため
                         MessageBox.Show(mtxt, Properties.Resources.msg000, MessageBoxButtons.OK, MessageBoxIcon.Warning);
