@@ -362,7 +362,7 @@ namespace NORDATRO
                     // The bar maximum is 16 steps per hex record plus 100. The fixed steps and the
                     // one-per-block increments below are added onto progress_value against this
                     // limit.
-                    NowCounter.Maximum = ((Hex.HexData.Count * 16) + 100);
+                    NowCounter.Maximum = Hex.HexData.Count * 16 + 100;
                     NowCounter.Value = 0;
                     NowDataShow.Clear();
 
@@ -860,7 +860,7 @@ namespace NORDATRO
                     for (int i = 0; i < strListPorts_DataClearBefore.Length; i++)
                     {
                         //DataUpdate開始後増えたポートを対象とする
-                        if ((strListPorts_BootAfter.ToList().Contains(strListPorts_DataClearBefore[i]) == false))
+                        if (strListPorts_BootAfter.ToList().Contains(strListPorts_DataClearBefore[i]) == false)
                         {
                             //DataUpdate開始後増えたポートをオープンにする
                             if (_task.ComPortOpen == true)
@@ -898,7 +898,7 @@ namespace NORDATRO
                         {
                             // The last listed port is also tried even if it existed before,
                             // matching the rule used when searching for the boot port.
-                            if (strListPorts_BootAfter.ToList().Contains((strListPorts_DataClearBefore[i])) == true && i == strListPorts_DataClearBefore.Length - 1)
+                            if (strListPorts_BootAfter.ToList().Contains(strListPorts_DataClearBefore[i]) == true && i == strListPorts_DataClearBefore.Length - 1)
                             {
                                 if (_task.ComPortOpen == true)
                                 {
@@ -1115,7 +1115,7 @@ namespace NORDATRO
 
             // The formatted values here are computed but not sent in the frame below.
             num = string.Format("{0:x4}", Address_no + 1);
-            string WriteReq_Count_txt = string.Format("{0:x2}", (2 * (Address_no + 1)));
+            string WriteReq_Count_txt = string.Format("{0:x2}", 2 * (Address_no + 1));
 
             connectNo = _task.OCK.ConnectNo;
             PRSNo = _task.QTCPRSNo_Hex;
@@ -1196,7 +1196,7 @@ namespace NORDATRO
             short sendNo;
 
             num = string.Format("{0:x4}", Address_no + 1);
-            WriteReq_Count_txt = string.Format("{0:x2}", (2 * (Address_no + 1)));
+            WriteReq_Count_txt = string.Format("{0:x2}", 2 * (Address_no + 1));
 
             //送信文の作成
             Data_Start = "";
@@ -1314,8 +1314,8 @@ namespace NORDATRO
 
 
             connectNo = 0;
-            string num = string.Format("{0:x4}", (connectNo + 1));
-            string WriteReq_Count_txt = string.Format("{0:x2}", (2 * (connectNo + 1)));
+            string num = string.Format("{0:x4}", connectNo + 1);
+            string WriteReq_Count_txt = string.Format("{0:x2}", 2 * (connectNo + 1));
 
             //送信文の作成
             Data_Code = "0F";
@@ -1364,7 +1364,7 @@ namespace NORDATRO
                 }
 
                 // The joined text always has an even length, because each record adds whole bytes.
-                int DataOK_leng = Convert.ToInt32(DataOK_txt.Length);
+                int DataOK_leng = DataOK_txt.Length;
                 string Check_txt;
                 int DataOK_count = 0;
                 int i;
@@ -1393,7 +1393,7 @@ namespace NORDATRO
                         DataOK_count = DataOK_count + 32;
                         // Data_No follows the same rule as the short last block: data bytes plus
                         // 5. A full block of 16 bytes gives 21, sent as "15".
-                        Data_No = (21).ToString("X2");
+                        Data_No = 21.ToString("X2");
                     }
                     else
                     {
@@ -1468,8 +1468,8 @@ namespace NORDATRO
             checkSum &= 0xFF;
 
             connectNo = 0;
-            num = string.Format("{0:x4}", (connectNo + 1));
-            WriteReq_Count_txt = string.Format("{0:x2}", (2 * (connectNo + 1)));
+            num = string.Format("{0:x4}", connectNo + 1);
+            WriteReq_Count_txt = string.Format("{0:x2}", 2 * (connectNo + 1));
 
             Data_Code = "F0";
 
@@ -1478,7 +1478,7 @@ namespace NORDATRO
             Data_txt = "";
             Data_No_txt = "00";
             // X2 formatting relies on the mask above to keep the value at two characters.
-            Sendcommchecksum = (checkSum).ToString("X2");
+            Sendcommchecksum = checkSum.ToString("X2");
 
             try
             {
@@ -1740,7 +1740,7 @@ namespace NORDATRO
                 // The first two hex characters are the major version and the last two are the
                 // minor version, shown with two digits. For example, "0305" gives V3.05 and "010A"
                 // gives V1.10.
-                lblNowVerText.Text = ("V" + (API.ConvHexToInt(API.Mid(_QTC1Version, 1, 2)) + "." + API.Right("00" + API.ConvHexToInt(API.Right(_QTC1Version, 2)), 2)));
+                lblNowVerText.Text = "V" + API.ConvHexToInt(API.Mid(_QTC1Version, 1, 2)) + "." + API.Right("00" + API.ConvHexToInt(API.Right(_QTC1Version, 2)), 2);
             }
             else
             {
@@ -2126,13 +2126,13 @@ namespace NORDATRO
                 //バージョンアップの為値書き換え
                 if (QTC1VerDispFlgFW == true)
                 {
-                    lblNowVerText.Text = ("V" + (API.ConvHexToInt(API.Mid(_task.RD_VER_number_text, 1, 2)) + "." + API.Right("00" + API.ConvHexToInt(API.Right(_task.RD_VER_number_text, 2)), 2)));       //上位と下位を切り分けて整数で変換して、小数点以下２桁表示
+                    lblNowVerText.Text = "V" + API.ConvHexToInt(API.Mid(_task.RD_VER_number_text, 1, 2)) + "." + API.Right("00" + API.ConvHexToInt(API.Right(_task.RD_VER_number_text, 2)), 2);       //上位と下位を切り分けて整数で変換して、小数点以下２桁表示
                     _QTC1Version = _task.RD_VER_number_text;
                 }
                 else
                 {
                     _QTC1Version = null;
-                    lblNowVerText.Text = ("");
+                    lblNowVerText.Text = "";
                     this.WriteBtn.Enabled = false;
 
                     string strTitle = Resources.msg000;
