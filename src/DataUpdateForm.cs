@@ -1898,7 +1898,7 @@ namespace NORDATRO
                             ReadFileEndFlag = true;
                             WriteBtn.Enabled = false;
                             ReadFileOKFlag = false;
-                            AddMessage(ErrComment[20]);
+                            AddMessage(ErrComment[(int)Err.Hex_File_NoExist]);
                             return;
                         }
                         System.IO.File.Copy(UpdateFilePath, WriteFileName, true);               //最新のHEXファイルを置く
@@ -1908,7 +1908,7 @@ namespace NORDATRO
                             ReadFileEndFlag = true;
                             WriteBtn.Enabled = false;
                             ReadFileOKFlag = false;
-                            AddMessage(ErrComment[20]);
+                            AddMessage(ErrComment[(int)Err.Hex_File_NoExist]);
                             return;
                         }
 
@@ -1923,7 +1923,7 @@ namespace NORDATRO
                     ReadFileEndFlag = true;
                     WriteBtn.Enabled = false;
                     ReadFileOKFlag = false;
-                    AddMessage(ErrComment[20]);
+                    AddMessage(ErrComment[(int)Err.Hex_File_NoExist]);
                     return;
                 }
             }
@@ -2308,9 +2308,9 @@ namespace NORDATRO
                 savefileDialog1.Filter = "*.dat(Data file)|*.dat";                              //ファイルの種類
                 savefileDialog1.DefaultExt = "dat";
                 
-                // The file prefix is QTC1_2_ only when offline without the 4-channel flag, and
+                // The file prefix is QTC1_2_ only when online without the 4-channel flag, and
                 // QTC1_4_ otherwise.
-                if ((_task.OnlineStat == 0) && (_task.QTC1CH4Flg == false))
+                if ((_task.OnlineStat == OnlineStatus._Online) && (_task.QTC1CH4Flg == false))
                 {
                     LogFileName = "QTC1_2_";
                 }
