@@ -28,7 +28,7 @@ namespace NORDATRO
 
         private bool ReadNow = false;
 
-        private int HexStartAddr;
+        private int HexStartRecordIndex;
 
         //メッセージ表示の列挙型宣言
         private enum MBox : int
@@ -1049,15 +1049,15 @@ namespace NORDATRO
             try
             {
                 int connectNo;
-                string Address;
+                string ClearCode;
                 string EQAddr;
                 string sendcomm;
 
                 _task.ComPortOpen = false;
                 connectNo = _task.OCK.ConnectNo;
 
-                // Right(..., 4) keeps the address at exactly four characters.
-                Address = API.Right("3695", 4);
+                // Right(..., 4) keeps the code at exactly four characters.
+                ClearCode = API.Right("3695", 4);
 
                 sendcomm = "0000";
 
@@ -1076,7 +1076,7 @@ namespace NORDATRO
                 _task.QTCCom.TimeOut = 3000 + _task.DeviceTimeout;
 
                 //データクリアのコマンドを送信
-                sendcomm = _task.Sendcomm.WriteDT(EQAddr, sendcomm, Address, 3);
+                sendcomm = _task.Sendcomm.WriteDT(EQAddr, sendcomm, ClearCode, 3);
 
                 Ecst comErr = _task.ComErrMk(connectNo, sendcomm);
 
@@ -1180,7 +1180,7 @@ namespace NORDATRO
         /// <param name="RetryMore"></param>
         private Err UpdateStartGouzuSend(string ComNo, bool RetryMore)
         {
-            string EQAddr;
+            string PRSNo;
             int Address_no = 0;                     //設計上どのデバイスを呼び出すかを計算すための変数
             string num;
             string WriteReq_Count_txt;
@@ -1200,7 +1200,7 @@ namespace NORDATRO
 
             //送信文の作成
             Data_Start = "";
-            EQAddr = _task.QTCPRSNo_Hex;
+            PRSNo = _task.QTCPRSNo_Hex;
             Data_Code = "00";           //起動指示をヘッダーに置き換え
             Data_txt = "";
 
@@ -1235,9 +1235,9 @@ namespace NORDATRO
 
                 try
                 {
-                    EQAddr = EQAddr.ToUpper();
+                    PRSNo = PRSNo.ToUpper();
                     //更新関係は送信フレームが違う為、データ更新専用送信部を利用（DataUpdateSendDT）
-                    commtxt = _task.Sendcomm.DataUpdateSendDT(Data_Code, Data_No, Data_Start, EQAddr, Data_No_txt, Data_txt, sendNo, "", "");
+                    commtxt = _task.Sendcomm.DataUpdateSendDT(Data_Code, Data_No, Data_Start, PRSNo, Data_No_txt, Data_txt, sendNo, "", "");
                 }
                 catch (Exception ex)
                 {
@@ -1947,7 +1947,7 @@ namespace NORDATRO
             using (StreamReader sr = new StreamReader(WriteFileName))
             {
                 string Lineinfo;
-                int nReadAddr = 0;
+                int recordIndex = 0;
                 
 
                 for (; ; )
@@ -1961,26 +1961,26 @@ namespace NORDATRO
                         break;
                     }
 
-                    // nReadAddr is used as the index of the record the parser just added.
-                    Hex.parseLine(nReadAddr,Lineinfo);             //クラスデータに取得したデータを更新させる
+                    // recordIndex is used as the index of the record the parser just added.
+                    Hex.parseLine(recordIndex,Lineinfo);             //クラスデータに取得したデータを更新させる
 
-                    if (HexStartAddr == 0)
+                    if (HexStartRecordIndex == 0)
                     {
                         try
                         {
                             // The index of the first record whose offset equals the configured
                             // start address is kept. The search stops once a nonzero index is
                             // found.
-                            if (Hex.HexData[nReadAddr].Offset == _task.HexStartWriteAddrNo)
+                            if (Hex.HexData[recordIndex].Offset == _task.HexStartWriteAddrNo)
                             {
-                                HexStartAddr = nReadAddr;
+                                HexStartRecordIndex = recordIndex;
                             }
                         }
                         catch
                         {
                             // When the line added no record, the index goes back one so the
                             // increment below leaves it matching the record count.
-                            nReadAddr--;
+                            recordIndex--;
                         }
                     }
 
@@ -1994,7 +1994,7 @@ namespace NORDATRO
                         return;                                                //終了
                     }
 
-                    nReadAddr++;
+                    recordIndex++;
                 }
 
                 ReadFileOKFlag = true;           //読み込みOK
@@ -2244,12 +2244,12 @@ namespace NORDATRO
                     }
                 }
 
-                String strfilepath = Resources.msg000;
+                String strConfirmTitle = Resources.msg000;
 
-                String Caption = Resources.msg162;
+                String strConfirmMsg = Resources.msg162;
 
                 DialogResult result;
-                result = MessageBox.Show(Caption, strfilepath, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                result = MessageBox.Show(strConfirmMsg, strConfirmTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
                 if (result == DialogResult.No)
                 {
