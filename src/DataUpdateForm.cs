@@ -1873,8 +1873,7 @@ namespace NORDATRO
                         System.IO.Directory.CreateDirectory(LBDFilePath);
                     }
                     string UpdateFilePath;
-                    string LBDFilePath2 = Path.Combine(LBDFilePath, _task.UpdateVerHexFile);
-                    WriteFileName = LBDFilePath2;
+                    WriteFileName = Path.Combine(LBDFilePath, _task.UpdateVerHexFile);
 
                     // When the local copy is missing, it is copied from the QTC1 Software folder
                     // beside the executable, overwriting any existing copy.
