@@ -250,12 +250,10 @@ namespace NORDATRO
         {
             string fsSum;
             int sum = 0;
-            int n;
 
             try
             {
-                n = strSend.Length;
-                for (int j = 0; j < n; j++)
+                for (int j = 0; j < strSend.Length; j++)
                 {
                     if (j % 2 == 0)
                     {
@@ -281,17 +279,14 @@ namespace NORDATRO
 
 
             // 送信文字列テキスト-->送信バイト配列 変換ロジックここから
-            int Focus = strSend.Length;
             // A trailing odd character is ignored. A non-hex pair throws here, outside the try,
             // and reaches the caller.
-            int Count = Focus / 2;
+            int Count = strSend.Length / 2;
             str1 = new byte[Count];
             //
             for (int nn = 0; nn < Count; nn++)
             {
-                var wkStr2 = strSend.Substring(nn * 2, 2);
-                Byte wkBt1 = byte.Parse(wkStr2, System.Globalization.NumberStyles.HexNumber);
-                str1[nn] = wkBt1;
+                str1[nn] = byte.Parse(strSend.Substring(nn * 2, 2), System.Globalization.NumberStyles.HexNumber);
             }
             // 送信配列ここまで
 
@@ -312,7 +307,7 @@ namespace NORDATRO
             // 送信
             mcomm.WriteTimeout = _timeOut;
             // A write timeout throws out of this method, and RWComm turns it into an empty string.
-            mcomm.Write(str1, 0, (str1.GetUpperBound(0) + 1)); // 送信バイト配列を送る
+            mcomm.Write(str1, 0, str1.GetUpperBound(0) + 1); // 送信バイト配列を送る
 
             System.Diagnostics.Stopwatch stopWatch = new System.Diagnostics.Stopwatch();
             // 計測開始
