@@ -211,21 +211,21 @@ namespace NORDATRO
                 // A reply starts with FF, the same mark SendComm waits for.
                 if (StrRecv.Substring(0, 2) == "FF")
                 {
-                    string ReSt2;
+                    string strCompact;
                     switch (n)
                     {
                         case 0:
                             {
-                                ReSt2 = StrRecv.Replace(" ", "");
-                                return ReSt2.Substring(4, 2);
+                                strCompact = StrRecv.Replace(" ", "");
+                                return strCompact.Substring(4, 2);
                             }
                         default:
                             {
-                                ReSt2 = StrRecv.Replace(" ", "");
+                                strCompact = StrRecv.Replace(" ", "");
                                 // With n=1 the compacted reply needs at least 4 characters, and 4
                                 // characters are returned from offset 4.
-                                if (ReSt2.Length > n * 4 - 1)
-                                    return ReSt2.Substring(4, 4);
+                                if (strCompact.Length > n * 4 - 1)
+                                    return strCompact.Substring(4, 4);
                                 break;
                             }
                     }
@@ -275,24 +275,24 @@ namespace NORDATRO
         private string SendComm(string strSend) // SSF SEND通信型
         {
             // プロトコルを変更されるとハードウェアが動かなくなる！
-            byte[] str1;
+            byte[] sendBytes;
 
 
             // 送信文字列テキスト-->送信バイト配列 変換ロジックここから
             // A trailing odd character is ignored. A non-hex pair throws here, outside the try,
             // and reaches the caller.
             int Count = strSend.Length / 2;
-            str1 = new byte[Count];
+            sendBytes = new byte[Count];
             //
             for (int nn = 0; nn < Count; nn++)
             {
-                str1[nn] = byte.Parse(strSend.Substring(nn * 2, 2), System.Globalization.NumberStyles.HexNumber);
+                sendBytes[nn] = byte.Parse(strSend.Substring(nn * 2, 2), System.Globalization.NumberStyles.HexNumber);
             }
             // 送信配列ここまで
 
             int Rcv;
-            int n2;
-            string Fg3 = null;
+            int replyCount;
+            string rxCompact = null;
 
             // 通信にかかわるフラグをクリア
             BuffStat = BuffStat & ~0x3; // 受信完了フラグ，受信ありフラグ
@@ -307,7 +307,7 @@ namespace NORDATRO
             // 送信
             mcomm.WriteTimeout = _timeOut;
             // A write timeout throws out of this method, and RWComm turns it into an empty string.
-            mcomm.Write(str1, 0, str1.GetUpperBound(0) + 1); // 送信バイト配列を送る
+            mcomm.Write(sendBytes, 0, sendBytes.GetUpperBound(0) + 1); // 送信バイト配列を送る
 
             System.Diagnostics.Stopwatch stopWatch = new System.Diagnostics.Stopwatch();
             // 計測開始
@@ -358,17 +358,17 @@ namespace NORDATRO
                         // データ受信終了判定
                         if ((BuffStat & 0x1) == 0x1) // 受信バッファが初期化されたか
                         {
-                            Fg3 = _rxbff.Replace(" ", "");
+                            rxCompact = _rxbff.Replace(" ", "");
                             if (_rxbff.Length >= 4)
                             {
                                 if (_rxbff.Substring(0, 2) == "FF")
                                 {
                                     // The count byte is hex text, like the rest of the reply.
-                                    n2 = Convert.ToInt32(_rxbff.Substring(2, 2), 16);
+                                    replyCount = Convert.ToInt32(_rxbff.Substring(2, 2), 16);
                                     // The frame is complete when the count equals the byte total
                                     // minus the FF and count bytes. For example, "FF03AABBCC" is 5
                                     // bytes, and 3 equals 5 minus 2.
-                                    if (n2 > 0 & n2 == (_rxbff.Length / 2) - 2)
+                                    if (replyCount > 0 & replyCount == (_rxbff.Length / 2) - 2)
                                     {
                                         BuffStat = BuffStat | 0x2;
                                     }
@@ -408,38 +408,38 @@ namespace NORDATRO
                                                string strSum = "",
                                                int iRetry = 1)
         {
-            string strHeader2;
+            string strFrame;
             string strResult = null;
 
             try
             {
                 // 想定内 (00/0F/F0)
-                strHeader2 = strHeader;
+                strFrame = strHeader;
                 switch (strHeader)
                 {
 
                     // '「1Byte No00,2Byte データ,3Byte 追加データ」の場合. 
                     case "00":
                         {
-                            strHeader2 = ByteNo + strnData + strOther;
-                            strHeader2 = strHeader2 + Mkchecksum(strHeader2);
-                            strHeader2 = strHeader + strHeader2; // 先頭1Byte追加
+                            strFrame = ByteNo + strnData + strOther;
+                            strFrame = strFrame + Mkchecksum(strFrame);
+                            strFrame = strHeader + strFrame; // 先頭1Byte追加
                             break;
                         }
                     // '「1Byte No0F,2Byte・3Byte アドレス，4Byte データ」型
                     case "0F":
                         {
-                            strHeader2 = ByteNo + strAddress + strnData;
-                            strHeader2 = strHeader2 + Mkchecksum(strHeader2);
-                            strHeader2 = strHeader + strHeader2; // 先頭1Byte追加
+                            strFrame = ByteNo + strAddress + strnData;
+                            strFrame = strFrame + Mkchecksum(strFrame);
+                            strFrame = strHeader + strFrame; // 先頭1Byte追加
                             break;
                         }
                     // '「1Byte No.00,2Byte データ」型
                     case "F0":
                         {
-                            strHeader2 = ByteNo + strnData + strSum;
-                            strHeader2 = strHeader2 + Mkchecksum(strHeader2);
-                            strHeader2 = strHeader + strHeader2; // 先頭1Byte追加
+                            strFrame = ByteNo + strnData + strSum;
+                            strFrame = strFrame + Mkchecksum(strFrame);
+                            strFrame = strHeader + strFrame; // 先頭1Byte追加
                             break;
                         }
 
@@ -448,7 +448,7 @@ namespace NORDATRO
                         return "";
                 }
 
-                _strSend = strHeader2;
+                _strSend = strFrame;
 
                 // パケットトーク型通信　開始
                 while (iRetry >= 0)
