@@ -28,7 +28,7 @@ namespace NORDATRO
 
         private bool ReadNow = false;
 
-        private int HexStartAddr;
+        private int HexStartRecordIndex;
 
         //メッセージ表示の列挙型宣言
         private enum MBox : int
@@ -362,7 +362,7 @@ namespace NORDATRO
                     // The bar maximum is 16 steps per hex record plus 100. The fixed steps and the
                     // one-per-block increments below are added onto progress_value against this
                     // limit.
-                    NowCounter.Maximum = ((Hex.HexData.Count * 16) + 100);
+                    NowCounter.Maximum = Hex.HexData.Count * 16 + 100;
                     NowCounter.Value = 0;
                     NowDataShow.Clear();
 
@@ -860,7 +860,7 @@ namespace NORDATRO
                     for (int i = 0; i < strListPorts_DataClearBefore.Length; i++)
                     {
                         //DataUpdate開始後増えたポートを対象とする
-                        if ((strListPorts_BootAfter.ToList().Contains(strListPorts_DataClearBefore[i]) == false))
+                        if (strListPorts_BootAfter.ToList().Contains(strListPorts_DataClearBefore[i]) == false)
                         {
                             //DataUpdate開始後増えたポートをオープンにする
                             if (_task.ComPortOpen == true)
@@ -898,7 +898,7 @@ namespace NORDATRO
                         {
                             // The last listed port is also tried even if it existed before,
                             // matching the rule used when searching for the boot port.
-                            if (strListPorts_BootAfter.ToList().Contains((strListPorts_DataClearBefore[i])) == true && i == strListPorts_DataClearBefore.Length - 1)
+                            if (strListPorts_BootAfter.ToList().Contains(strListPorts_DataClearBefore[i]) == true && i == strListPorts_DataClearBefore.Length - 1)
                             {
                                 if (_task.ComPortOpen == true)
                                 {
@@ -1049,15 +1049,15 @@ namespace NORDATRO
             try
             {
                 int connectNo;
-                string Address;
+                string ClearCode;
                 string EQAddr;
                 string sendcomm;
 
                 _task.ComPortOpen = false;
                 connectNo = _task.OCK.ConnectNo;
 
-                // Right(..., 4) keeps the address at exactly four characters.
-                Address = API.Right("3695", 4);
+                // Right(..., 4) keeps the code at exactly four characters.
+                ClearCode = API.Right("3695", 4);
 
                 sendcomm = "0000";
 
@@ -1076,7 +1076,7 @@ namespace NORDATRO
                 _task.QTCCom.TimeOut = 3000 + _task.DeviceTimeout;
 
                 //データクリアのコマンドを送信
-                sendcomm = _task.Sendcomm.WriteDT(EQAddr, sendcomm, Address, 3);
+                sendcomm = _task.Sendcomm.WriteDT(EQAddr, sendcomm, ClearCode, 3);
 
                 Ecst comErr = _task.ComErrMk(connectNo, sendcomm);
 
@@ -1115,7 +1115,7 @@ namespace NORDATRO
 
             // The formatted values here are computed but not sent in the frame below.
             num = string.Format("{0:x4}", Address_no + 1);
-            string WriteReq_Count_txt = string.Format("{0:x2}", (2 * (Address_no + 1)));
+            string WriteReq_Count_txt = string.Format("{0:x2}", 2 * (Address_no + 1));
 
             connectNo = _task.OCK.ConnectNo;
             PRSNo = _task.QTCPRSNo_Hex;
@@ -1180,7 +1180,7 @@ namespace NORDATRO
         /// <param name="RetryMore"></param>
         private Err UpdateStartGouzuSend(string ComNo, bool RetryMore)
         {
-            string EQAddr;
+            string PRSNo;
             int Address_no = 0;                     //設計上どのデバイスを呼び出すかを計算すための変数
             string num;
             string WriteReq_Count_txt;
@@ -1196,11 +1196,11 @@ namespace NORDATRO
             short sendNo;
 
             num = string.Format("{0:x4}", Address_no + 1);
-            WriteReq_Count_txt = string.Format("{0:x2}", (2 * (Address_no + 1)));
+            WriteReq_Count_txt = string.Format("{0:x2}", 2 * (Address_no + 1));
 
             //送信文の作成
             Data_Start = "";
-            EQAddr = _task.QTCPRSNo_Hex;
+            PRSNo = _task.QTCPRSNo_Hex;
             Data_Code = "00";           //起動指示をヘッダーに置き換え
             Data_txt = "";
 
@@ -1235,9 +1235,9 @@ namespace NORDATRO
 
                 try
                 {
-                    EQAddr = EQAddr.ToUpper();
+                    PRSNo = PRSNo.ToUpper();
                     //更新関係は送信フレームが違う為、データ更新専用送信部を利用（DataUpdateSendDT）
-                    commtxt = _task.Sendcomm.DataUpdateSendDT(Data_Code, Data_No, Data_Start, EQAddr, Data_No_txt, Data_txt, sendNo, "", "");
+                    commtxt = _task.Sendcomm.DataUpdateSendDT(Data_Code, Data_No, Data_Start, PRSNo, Data_No_txt, Data_txt, sendNo, "", "");
                 }
                 catch (Exception ex)
                 {
@@ -1314,8 +1314,8 @@ namespace NORDATRO
 
 
             connectNo = 0;
-            string num = string.Format("{0:x4}", (connectNo + 1));
-            string WriteReq_Count_txt = string.Format("{0:x2}", (2 * (connectNo + 1)));
+            string num = string.Format("{0:x4}", connectNo + 1);
+            string WriteReq_Count_txt = string.Format("{0:x2}", 2 * (connectNo + 1));
 
             //送信文の作成
             Data_Code = "0F";
@@ -1364,7 +1364,7 @@ namespace NORDATRO
                 }
 
                 // The joined text always has an even length, because each record adds whole bytes.
-                int DataOK_leng = Convert.ToInt32(DataOK_txt.Length);
+                int DataOK_leng = DataOK_txt.Length;
                 string Check_txt;
                 int DataOK_count = 0;
                 int i;
@@ -1393,7 +1393,7 @@ namespace NORDATRO
                         DataOK_count = DataOK_count + 32;
                         // Data_No follows the same rule as the short last block: data bytes plus
                         // 5. A full block of 16 bytes gives 21, sent as "15".
-                        Data_No = (21).ToString("X2");
+                        Data_No = 21.ToString("X2");
                     }
                     else
                     {
@@ -1468,8 +1468,8 @@ namespace NORDATRO
             checkSum &= 0xFF;
 
             connectNo = 0;
-            num = string.Format("{0:x4}", (connectNo + 1));
-            WriteReq_Count_txt = string.Format("{0:x2}", (2 * (connectNo + 1)));
+            num = string.Format("{0:x4}", connectNo + 1);
+            WriteReq_Count_txt = string.Format("{0:x2}", 2 * (connectNo + 1));
 
             Data_Code = "F0";
 
@@ -1478,7 +1478,7 @@ namespace NORDATRO
             Data_txt = "";
             Data_No_txt = "00";
             // X2 formatting relies on the mask above to keep the value at two characters.
-            Sendcommchecksum = (checkSum).ToString("X2");
+            Sendcommchecksum = checkSum.ToString("X2");
 
             try
             {
@@ -1740,7 +1740,7 @@ namespace NORDATRO
                 // The first two hex characters are the major version and the last two are the
                 // minor version, shown with two digits. For example, "0305" gives V3.05 and "010A"
                 // gives V1.10.
-                lblNowVerText.Text = ("V" + (API.ConvHexToInt(API.Mid(_QTC1Version, 1, 2)) + "." + API.Right("00" + API.ConvHexToInt(API.Right(_QTC1Version, 2)), 2)));
+                lblNowVerText.Text = "V" + API.ConvHexToInt(API.Mid(_QTC1Version, 1, 2)) + "." + API.Right("00" + API.ConvHexToInt(API.Right(_QTC1Version, 2)), 2);
             }
             else
             {
@@ -1873,8 +1873,7 @@ namespace NORDATRO
                         System.IO.Directory.CreateDirectory(LBDFilePath);
                     }
                     string UpdateFilePath;
-                    string LBDFilePath2 = Path.Combine(LBDFilePath, _task.UpdateVerHexFile);
-                    WriteFileName = LBDFilePath2;
+                    WriteFileName = Path.Combine(LBDFilePath, _task.UpdateVerHexFile);
 
                     // When the local copy is missing, it is copied from the QTC1 Software folder
                     // beside the executable, overwriting any existing copy.
@@ -1898,7 +1897,7 @@ namespace NORDATRO
                             ReadFileEndFlag = true;
                             WriteBtn.Enabled = false;
                             ReadFileOKFlag = false;
-                            AddMessage(ErrComment[20]);
+                            AddMessage(ErrComment[(int)Err.Hex_File_NoExist]);
                             return;
                         }
                         System.IO.File.Copy(UpdateFilePath, WriteFileName, true);               //最新のHEXファイルを置く
@@ -1908,7 +1907,7 @@ namespace NORDATRO
                             ReadFileEndFlag = true;
                             WriteBtn.Enabled = false;
                             ReadFileOKFlag = false;
-                            AddMessage(ErrComment[20]);
+                            AddMessage(ErrComment[(int)Err.Hex_File_NoExist]);
                             return;
                         }
 
@@ -1923,7 +1922,7 @@ namespace NORDATRO
                     ReadFileEndFlag = true;
                     WriteBtn.Enabled = false;
                     ReadFileOKFlag = false;
-                    AddMessage(ErrComment[20]);
+                    AddMessage(ErrComment[(int)Err.Hex_File_NoExist]);
                     return;
                 }
             }
@@ -1947,7 +1946,7 @@ namespace NORDATRO
             using (StreamReader sr = new StreamReader(WriteFileName))
             {
                 string Lineinfo;
-                int nReadAddr = 0;
+                int recordIndex = 0;
                 
 
                 for (; ; )
@@ -1961,26 +1960,26 @@ namespace NORDATRO
                         break;
                     }
 
-                    // nReadAddr is used as the index of the record the parser just added.
-                    Hex.parseLine(nReadAddr,Lineinfo);             //クラスデータに取得したデータを更新させる
+                    // recordIndex is used as the index of the record the parser just added.
+                    Hex.parseLine(recordIndex,Lineinfo);             //クラスデータに取得したデータを更新させる
 
-                    if (HexStartAddr == 0)
+                    if (HexStartRecordIndex == 0)
                     {
                         try
                         {
                             // The index of the first record whose offset equals the configured
                             // start address is kept. The search stops once a nonzero index is
                             // found.
-                            if (Hex.HexData[nReadAddr].Offset == _task.HexStartWriteAddrNo)
+                            if (Hex.HexData[recordIndex].Offset == _task.HexStartWriteAddrNo)
                             {
-                                HexStartAddr = nReadAddr;
+                                HexStartRecordIndex = recordIndex;
                             }
                         }
                         catch
                         {
                             // When the line added no record, the index goes back one so the
                             // increment below leaves it matching the record count.
-                            nReadAddr--;
+                            recordIndex--;
                         }
                     }
 
@@ -1994,7 +1993,7 @@ namespace NORDATRO
                         return;                                                //終了
                     }
 
-                    nReadAddr++;
+                    recordIndex++;
                 }
 
                 ReadFileOKFlag = true;           //読み込みOK
@@ -2126,13 +2125,13 @@ namespace NORDATRO
                 //バージョンアップの為値書き換え
                 if (QTC1VerDispFlgFW == true)
                 {
-                    lblNowVerText.Text = ("V" + (API.ConvHexToInt(API.Mid(_task.RD_VER_number_text, 1, 2)) + "." + API.Right("00" + API.ConvHexToInt(API.Right(_task.RD_VER_number_text, 2)), 2)));       //上位と下位を切り分けて整数で変換して、小数点以下２桁表示
+                    lblNowVerText.Text = "V" + API.ConvHexToInt(API.Mid(_task.RD_VER_number_text, 1, 2)) + "." + API.Right("00" + API.ConvHexToInt(API.Right(_task.RD_VER_number_text, 2)), 2);       //上位と下位を切り分けて整数で変換して、小数点以下２桁表示
                     _QTC1Version = _task.RD_VER_number_text;
                 }
                 else
                 {
                     _QTC1Version = null;
-                    lblNowVerText.Text = ("");
+                    lblNowVerText.Text = "";
                     this.WriteBtn.Enabled = false;
 
                     string strTitle = Resources.msg000;
@@ -2244,12 +2243,12 @@ namespace NORDATRO
                     }
                 }
 
-                String strfilepath = Resources.msg000;
+                String strConfirmTitle = Resources.msg000;
 
-                String Caption = Resources.msg162;
+                String strConfirmMsg = Resources.msg162;
 
                 DialogResult result;
-                result = MessageBox.Show(Caption, strfilepath, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                result = MessageBox.Show(strConfirmMsg, strConfirmTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
                 if (result == DialogResult.No)
                 {
@@ -2308,9 +2307,9 @@ namespace NORDATRO
                 savefileDialog1.Filter = "*.dat(Data file)|*.dat";                              //ファイルの種類
                 savefileDialog1.DefaultExt = "dat";
                 
-                // The file prefix is QTC1_2_ only when offline without the 4-channel flag, and
+                // The file prefix is QTC1_2_ only when online without the 4-channel flag, and
                 // QTC1_4_ otherwise.
-                if ((_task.OnlineStat == 0) && (_task.QTC1CH4Flg == false))
+                if ((_task.OnlineStat == OnlineStatus._Online) && (_task.QTC1CH4Flg == false))
                 {
                     LogFileName = "QTC1_2_";
                 }
