@@ -1,8 +1,9 @@
 // Stand-in for the outside chart library ShinkoTechChart (Graph, LimitMode, GraphSystemInfor and its data
-// classes), which is not available here. Written from its callers in src/ (formMain.3.cs, formMain.7.cs,
-// formMain.8.cs): it keeps the settings and values it is given and draws nothing (formMain_Load removes the
-// graph tab). GraphSystemInfor is saved to and loaded from XML; while MyGraphSystemInfor.Online is true,
-// each round of channel values is appended to a CSV log file in the logging folder.
+// classes), which is not available here. Written from its callers in src/ (formMain.MenusAndRefresh.cs,
+// formMain.ResizeAndGraph.cs, formMain.MenusAndCellEdit.cs): it keeps the settings and values it is given
+// and draws nothing (formMain_Load removes the graph tab). GraphSystemInfor is saved to and loaded from XML;
+// while MyGraphSystemInfor.Online is true, each round of channel values is appended to a CSV log file in the
+// logging folder.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
