@@ -512,7 +512,7 @@ namespace NORDATRO
                                                     for (int k = 1; k <= (int)EFrameCount._4; k++)
                                                     {
                                                         //j オフセットで加算
-                                                        LoopDicIndex = Common.GetDicKey((ushort)(s_com + j), (ushort)k);
+                                                        LoopDicIndex = Common.GetDicKey((ushort)(s_com + j), k);
 
                                                         if (_task.RDFStat == ERDFs._CopyData)
                                                         {

@@ -449,7 +449,7 @@ namespace NORDATRO
                             {
                                 pNo = (ushort)_task.GetComNoFromDatagridviewcell(_task.SelectedNodeNo, i, j);
                                 ushort nHundredDigit = (ushort)_task.GetHundredDigitFromDatagridviewcell(pNo, j);
-                                dickey = Common.GetDicKey((ushort)(pNo), nHundredDigit);
+                                dickey = Common.GetDicKey(pNo, nHundredDigit);
 
                                 #region ハイリミット値、ローリミット値
                                 // Items 148 and 150 are the high and low limits, handled by
@@ -484,7 +484,7 @@ namespace NORDATRO
                                     short valueRD = _task.DataRD[dickey];
                                     // k selects the MakeText form: 0 for plain items, otherwise
                                     // the hundreds digit is passed as the third argument.
-                                    if ((short)nHundredDigit == 0)
+                                    if (nHundredDigit == 0)
                                     {
                                         k = 0;
                                     }
@@ -506,18 +506,18 @@ namespace NORDATRO
                                             // Unparseable text is rejected and the cell is
                                             // restored from the stored value. Nothing is written.
                                             System.Windows.Forms.MessageBox.Show(NORDATRO.Properties.Resources.msg_errorvalue, NORDATRO.Properties.Resources.msg000);
-                                            if ((short)k == 0)
+                                            if (k == 0)
                                             {
-                                                cell.Value = _task.MakeText((ushort)nHundredDigit, (ushort)pNo, (ushort)k);
+                                                cell.Value = _task.MakeText(nHundredDigit, pNo, k);
                                             }
                                             else
                                             {
-                                                cell.Value = _task.MakeText((ushort)nHundredDigit, (ushort)pNo, (ushort)nHundredDigit);
+                                                cell.Value = _task.MakeText(nHundredDigit, pNo, nHundredDigit);
                                             }
                                             return;
                                         }
 
-                                        RANGE head = _task.MakeRange(ch, (ushort)nHundredDigit, (ushort)pNo);
+                                        RANGE head = _task.MakeRange(ch, nHundredDigit, pNo);
                                         // The value is scaled to the device's integer form before
                                         // range checking. Example: with head.Digit 1, an input of
                                         // 12.3 becomes 123; with head.Digit 2, an input of 1.005
@@ -547,13 +547,13 @@ namespace NORDATRO
                                                 // Out-of-range input is rejected the same way and
                                                 // leaves the stored data unchanged.
                                                 System.Windows.Forms.MessageBox.Show(NORDATRO.Properties.Resources.msg_invalidvalue, NORDATRO.Properties.Resources.msg000);
-                                                if ((short)k == 0)
+                                                if (k == 0)
                                                 {
-                                                    cell.Value = _task.MakeText((ushort)nHundredDigit, (ushort)pNo, (ushort)k);
+                                                    cell.Value = _task.MakeText(nHundredDigit, pNo, k);
                                                 }
                                                 else
                                                 {
-                                                    cell.Value = _task.MakeText((ushort)nHundredDigit, (ushort)pNo, (ushort)nHundredDigit);
+                                                    cell.Value = _task.MakeText(nHundredDigit, pNo, nHundredDigit);
                                                 }
                                                 return;
                                             }
@@ -580,8 +580,8 @@ namespace NORDATRO
                                                     List<ComWriteInf> Comitems = new List<ComWriteInf>();
                                                     Comitems.Clear();
                                                     ComWriteInf Comitem;
-                                                    Comitem.nCom = (ushort)pNo;
-                                                    Comitem.hundredsDigit = (ushort)nHundredDigit;
+                                                    Comitem.nCom = pNo;
+                                                    Comitem.hundredsDigit = nHundredDigit;
                                                     Comitem.DataNo = 0;
                                                     // The timeout and item layout are handed to
                                                     // ThreadWriteOneItem as is. DataNo 0 marks a single
@@ -726,7 +726,7 @@ namespace NORDATRO
                                                         #endregion
                                                     }
                                                     string returnValue;
-                                                    returnValue = Common.GetDicKey((ushort)pNo, (ushort)nHundredDigit);
+                                                    returnValue = Common.GetDicKey(pNo, nHundredDigit);
                                                     // The edited value goes into the screen, read and
                                                     // temporary stores together, so the checks and
                                                     // copies below all see it.
@@ -736,20 +736,20 @@ namespace NORDATRO
                                                     // ParaCheck takes a zero-based group. hundredsDigit
                                                     // 0 is passed unchanged, and digits 1 and up are
                                                     // shifted down by one.
-                                                    if ((ushort)nHundredDigit == 0)
+                                                    if (nHundredDigit == 0)
                                                     {
-                                                        _task.ParaCheck((ushort)nHundredDigit);
+                                                        _task.ParaCheck(nHundredDigit);
                                                     }
                                                     else
                                                     {
-                                                        _task.ParaCheck((ushort)nHundredDigit - 1);
+                                                        _task.ParaCheck(nHundredDigit - 1);
                                                     }
 
                                                     // The offline data is recalculated after the
                                                     // parameter check. The result is then copied back
                                                     // from DataTemporary into DataRD, and from DataRD
                                                     // into the active source dictionary.
-                                                    _task.GetDataOffline(_task.GetEListType(pNo), (ushort)nHundredDigit, 0);
+                                                    _task.GetDataOffline(_task.GetEListType(pNo), nHundredDigit, 0);
 
                                                     _task.DictionaryCopy(_task.DataTemporary, _task.DataRD, _task.GetItemList(EListType._AllRD, 0));
 
@@ -771,50 +771,50 @@ namespace NORDATRO
 
                                                     // The check runs again because GetDataOffline and
                                                     // the copies may have changed dependent values.
-                                                    if ((ushort)nHundredDigit == 0)
+                                                    if (nHundredDigit == 0)
                                                     {
-                                                        _task.ParaCheck((ushort)nHundredDigit);
+                                                        _task.ParaCheck(nHundredDigit);
                                                     }
                                                     else
                                                     {
-                                                        _task.ParaCheck((ushort)nHundredDigit - 1);
+                                                        _task.ParaCheck(nHundredDigit - 1);
                                                     }
 
                                                     // The cell is rewritten from the stored data, so it
                                                     // shows the formatted device value rather than the
                                                     // raw text the user typed.
-                                                    if ((short)k == 0)
+                                                    if (k == 0)
                                                     {
-                                                        cell.Value = _task.MakeText((ushort)nHundredDigit, (ushort)pNo, (ushort)k);
+                                                        cell.Value = _task.MakeText(nHundredDigit, pNo, k);
                                                     }
                                                     else
                                                     {
-                                                        cell.Value = _task.MakeText((ushort)nHundredDigit, (ushort)pNo, (ushort)nHundredDigit);
+                                                        cell.Value = _task.MakeText(nHundredDigit, pNo, nHundredDigit);
                                                     }
                                                 }
                                             }
                                         }
                                         else
                                         {
-                                            if ((short)k == 0)
+                                            if (k == 0)
                                             {
-                                                cell.Value = _task.MakeText((ushort)nHundredDigit, (ushort)pNo, (ushort)k);
+                                                cell.Value = _task.MakeText(nHundredDigit, pNo, k);
                                             }
                                             else
                                             {
-                                                cell.Value = _task.MakeText((ushort)nHundredDigit, (ushort)pNo, (ushort)nHundredDigit);
+                                                cell.Value = _task.MakeText(nHundredDigit, pNo, nHundredDigit);
                                             }
                                         }
                                     }
                                     else
                                     {
-                                        if ((short)k == 0)
+                                        if (k == 0)
                                         {
-                                            cell.Value = _task.MakeText((ushort)nHundredDigit, (ushort)pNo, (ushort)k);
+                                            cell.Value = _task.MakeText(nHundredDigit, pNo, k);
                                         }
                                         else
                                         {
-                                            cell.Value = _task.MakeText((ushort)nHundredDigit, (ushort)pNo, (ushort)nHundredDigit);
+                                            cell.Value = _task.MakeText(nHundredDigit, pNo, nHundredDigit);
                                         }
                                     }
                                 }

@@ -49,7 +49,7 @@ namespace NORDATRO
                                     // keys are zero-based, so one is subtracted before building
                                     // the two-digit suffix; a stored 3 selects key ResourceText +
                                     // "02".
-                                    SetText = rm.GetString(string.Format(ResourceText + ((short)_task.DataRD[Common.GetDicKey(_nCom, i + 1)] - 1).ToString("00"))); //Add Ver1.0.19.0
+                                    SetText = rm.GetString(string.Format(ResourceText + (_task.DataRD[Common.GetDicKey(_nCom, i + 1)] - 1).ToString("00"))); //Add Ver1.0.19.0
                                     if(dgv[i + 1, RowIndex].Value.ToString() != SetText)
                                     {
                                         // ComboxUpdateDataFlg is raised around the programmatic
@@ -57,7 +57,7 @@ namespace NORDATRO
                                         // from a user edit; it must be cleared again on every path
                                         // that set it.
                                         _task.ComboxUpdateDataFlg = true;
-                                        SetTextBK = rm.GetString(string.Format(ResourceText + ((short)_task.DataRD[Common.GetDicKey(_nCom, i + 1)] - 1).ToString("00")));
+                                        SetTextBK = rm.GetString(string.Format(ResourceText + (_task.DataRD[Common.GetDicKey(_nCom, i + 1)] - 1).ToString("00")));
                                         if(SetTextBK != null)
                                         {
                                             // The list is rebuilt on each changed cell; ItemsNo
@@ -74,7 +74,7 @@ namespace NORDATRO
                                             // data error.
                                             if(MojiRestu.Contains(SetTextBK))
                                             {
-                                                dgv[i + 1, RowIndex].Value = rm.GetString(string.Format(ResourceText + ((short)_task.DataRD[Common.GetDicKey(_nCom, i + 1)] - 1).ToString("00"))); //Add Ver1.0.19.0
+                                                dgv[i + 1, RowIndex].Value = rm.GetString(string.Format(ResourceText + (_task.DataRD[Common.GetDicKey(_nCom, i + 1)] - 1).ToString("00"))); //Add Ver1.0.19.0
                                             }
                                         }
                                         dgv.EndEdit(DataGridViewDataErrorContexts.Commit);
@@ -132,14 +132,14 @@ namespace NORDATRO
                                 {
                                     if(_nCom == 86)
                                     {
-                                        SetText = rm.GetString(string.Format(ResourceText + ((short)_task.DataRD[Common.GetDicKey(_nCom, i + 1)] - 1).ToString("00")));	//Add Ver1.0.19.0
+                                        SetText = rm.GetString(string.Format(ResourceText + (_task.DataRD[Common.GetDicKey(_nCom, i + 1)] - 1).ToString("00")));	//Add Ver1.0.19.0
                                         if(dgv[i + 1, RowIndex].Value.ToString() != SetText)
                                         {
                                             // Unlike the other branches, this path assigns without
                                             // checking the value against the item list, so an
                                             // out-of-range device value reaches the cell directly.
                                             _task.ComboxUpdateDataFlg = true;
-                                            dgv[i + 1, RowIndex].Value = rm.GetString(string.Format(ResourceText + ((short)_task.DataRD[Common.GetDicKey(_nCom, i + 1)] - 1).ToString("00"))); //Add Ver1.0.19.0
+                                            dgv[i + 1, RowIndex].Value = rm.GetString(string.Format(ResourceText + (_task.DataRD[Common.GetDicKey(_nCom, i + 1)] - 1).ToString("00"))); //Add Ver1.0.19.0
                                             dgv.EndEdit(DataGridViewDataErrorContexts.Commit);
                                             _task.ComboxUpdateDataFlg = false;
                                         }

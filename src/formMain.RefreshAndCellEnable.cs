@@ -24,7 +24,7 @@ namespace NORDATRO
             switch (Nodenum)
             {
                 //モニター画面
-                case (int)NodeName._Monitor:
+                case NodeName._Monitor:
                     if (dataGridView1.Enabled != true)
                     {
                         dataGridView1.Enabled = true;
@@ -39,13 +39,13 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)NodeName._Monitor);
+                            SetDataGirdViewTextCellReadOnly(NodeName._Monitor);
                         }
                     }
                     break;
                 // Unlike the other pages, this case does not force Enabled on when offline. An
                 // offline grid that was disabled stays disabled.
-                case (int)NodeName._Unten:
+                case NodeName._Unten:
                     //状態がONLINEなら
                     if (_task.OnlineStat == OnlineStatus._Online)
                     {
@@ -54,11 +54,11 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)NodeName._Unten);
+                            SetDataGirdViewTextCellReadOnly(NodeName._Unten);
                         }
                     }
                     break;
-                case (int)NodeName._Control:
+                case NodeName._Control:
                     if (dataGridView1.Enabled != true)
                     {
                         dataGridView1.Enabled = true;
@@ -70,44 +70,11 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)NodeName._Control);
+                            SetDataGirdViewTextCellReadOnly(NodeName._Control);
                         }
                     }
                     break;
-                case (int)NodeName._Alarm:
-                    if (dataGridView1.Enabled != true)
-                    {
-                        dataGridView1.Enabled = true;
-                    }
-                    //状態がONLINEなら
-                    if (_task.OnlineStat == OnlineStatus._Online)
-                    {
-                        if (dataGridView1.ReadOnly == true)
-                        {
-                            dataGridView1.Enabled = true;
-                            dataGridView1.ReadOnly = false;
-                            //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)NodeName._Alarm);
-                        }
-                    }
-                    break;
-                case (int)NodeName._Input:
-                    if (dataGridView1.Enabled != true)
-                    {
-                        dataGridView1.Enabled = true;
-                    }
-                    if (_task.OnlineStat == OnlineStatus._Online)
-                    {
-                        if (dataGridView1.ReadOnly == true)
-                        {
-                            dataGridView1.Enabled = true;
-                            dataGridView1.ReadOnly = false;
-                            //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)NodeName._Input);
-                        }
-                    }
-                    break;
-                case (int)NodeName._Output:
+                case NodeName._Alarm:
                     if (dataGridView1.Enabled != true)
                     {
                         dataGridView1.Enabled = true;
@@ -120,11 +87,27 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)NodeName._Output);
+                            SetDataGirdViewTextCellReadOnly(NodeName._Alarm);
                         }
                     }
                     break;
-                case (int)NodeName._DetailSet:
+                case NodeName._Input:
+                    if (dataGridView1.Enabled != true)
+                    {
+                        dataGridView1.Enabled = true;
+                    }
+                    if (_task.OnlineStat == OnlineStatus._Online)
+                    {
+                        if (dataGridView1.ReadOnly == true)
+                        {
+                            dataGridView1.Enabled = true;
+                            dataGridView1.ReadOnly = false;
+                            //テキストセルにreadonly設定
+                            SetDataGirdViewTextCellReadOnly(NodeName._Input);
+                        }
+                    }
+                    break;
+                case NodeName._Output:
                     if (dataGridView1.Enabled != true)
                     {
                         dataGridView1.Enabled = true;
@@ -137,11 +120,11 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)NodeName._DetailSet);
+                            SetDataGirdViewTextCellReadOnly(NodeName._Output);
                         }
                     }
                     break;
-                case (int)NodeName._Option:
+                case NodeName._DetailSet:
                     if (dataGridView1.Enabled != true)
                     {
                         dataGridView1.Enabled = true;
@@ -154,11 +137,11 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)NodeName._Option);
+                            SetDataGirdViewTextCellReadOnly(NodeName._DetailSet);
                         }
                     }
                     break;
-                case (int)NodeName._BasicSet:
+                case NodeName._Option:
                     if (dataGridView1.Enabled != true)
                     {
                         dataGridView1.Enabled = true;
@@ -171,13 +154,30 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)NodeName._BasicSet);
+                            SetDataGirdViewTextCellReadOnly(NodeName._Option);
+                        }
+                    }
+                    break;
+                case NodeName._BasicSet:
+                    if (dataGridView1.Enabled != true)
+                    {
+                        dataGridView1.Enabled = true;
+                    }
+                    //状態がONLINEなら
+                    if (_task.OnlineStat == OnlineStatus._Online)
+                    {
+                        if (dataGridView1.ReadOnly == true)
+                        {
+                            dataGridView1.Enabled = true;
+                            dataGridView1.ReadOnly = false;
+                            //テキストセルにreadonly設定
+                            SetDataGirdViewTextCellReadOnly(NodeName._BasicSet);
                         }
                     }
                     break;
 
                 #region QTC1(拡張)
-                case (int)NodeName._Kakuchou:
+                case NodeName._Kakuchou:
                     if (dataGridView1.Enabled != true)
                     {
                         dataGridView1.Enabled = true;
@@ -190,20 +190,20 @@ namespace NORDATRO
                             dataGridView1.Enabled = true;
                             dataGridView1.ReadOnly = false;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)NodeName._Kakuchou);
+                            SetDataGirdViewTextCellReadOnly(NodeName._Kakuchou);
                         }
                     }
                     break;
                 #endregion
                 #region QTC1(エラー一覧)
                 // The error list page leaves both Enabled and ReadOnly untouched.
-                case (int)NodeName._ErrorHistory:
+                case NodeName._ErrorHistory:
                     break;
                 #endregion
                 // The about page stays read-only in both states. The online branch sets ReadOnly
                 // to true, not false, and the offline branch only re-asserts Enabled and ReadOnly
                 // when the grid is already enabled.
-                case (int)NodeName._ProductAbout:
+                case NodeName._ProductAbout:
                     //状態がONLINEなら
                     if (_task.OnlineStat == OnlineStatus._Online)
                     {
@@ -214,7 +214,7 @@ namespace NORDATRO
                             // here.
                             dataGridView1.ReadOnly = true;
                             //テキストセルにreadonly設定
-                            SetDataGirdViewTextCellReadOnly((int)NodeName._ProductAbout);
+                            SetDataGirdViewTextCellReadOnly(NodeName._ProductAbout);
                         }
                     }
                     else
@@ -315,10 +315,10 @@ namespace NORDATRO
                         _task.DispUpdateReq_CH2or4_TorD = false;
                         switch (_task.SelectedNodeNo)
                         {
-                            case (int)NodeName._DetailSet:
-                            case (int)NodeName._Input:
-                            case (int)NodeName._Unten:
-                            case (int)NodeName._Kakuchou:
+                            case NodeName._DetailSet:
+                            case NodeName._Input:
+                            case NodeName._Unten:
+                            case NodeName._Kakuchou:
                                 Datagridview1_koushin(_task.SelectedNodeNo);//2021/04/15
                                 break;
                         }
@@ -326,44 +326,44 @@ namespace NORDATRO
 
                     // The grid values are filled first and the cell enable rules are applied
                     // afterwards. The checks only restyle the cells and do not write values.
-                    Datagridview1_UpdateData((int)_task.SelectedNodeNo);
+                    Datagridview1_UpdateData(_task.SelectedNodeNo);
 
                     switch (_task.SelectedNodeNo)
                     {
-                        case (int)NodeName._Monitor:
+                        case NodeName._Monitor:
                             CheckCellEnableMonitor();
                             break;
-                        case (int)NodeName._Unten:
+                        case NodeName._Unten:
                             CheckCellEnableUnten();
                             break;
-                        case (int)NodeName._DetailSet:
+                        case NodeName._DetailSet:
                             CheckCellEnableCH24();
                             break;
-                        case (int)NodeName._Input:
+                        case NodeName._Input:
                             CheckCellEnableInputSample();
                             break;
-                        case (int)NodeName._Option:
+                        case NodeName._Option:
                             CheckCellEnableOptionKmk();
                             break;
                         // This page has no per-cell enable rule.
-                        case (int)NodeName._BasicSet:
+                        case NodeName._BasicSet:
                             break;
-                        case (int)NodeName._Alarm:
-                            CheckCellEnableAlarm((short)_task.SelectedNodeNo);
+                        case NodeName._Alarm:
+                            CheckCellEnableAlarm(_task.SelectedNodeNo);
                             break;
-                        case (int)NodeName._Output:
+                        case NodeName._Output:
                             CheckCellEnableOutput();
                             break;
-                        case (int)NodeName._Control:
+                        case NodeName._Control:
                             CheckCellEnableControl();
                             break;
-                        case (int)NodeName._Kakuchou:
+                        case NodeName._Kakuchou:
                             CheckCellEnableKakuchou();
                             break;
-                        case (int)NodeName._ProductAbout:
+                        case NodeName._ProductAbout:
                             CheckCellEnableQTCProAbout();
                             break;
-                        case (int)NodeName._ErrorHistory:
+                        case NodeName._ErrorHistory:
                             CheckCellEnableErrorHistory();
                             break;
                         default:
@@ -373,11 +373,11 @@ namespace NORDATRO
                     //2021/11/01 通信エラー対策
                     if (tabControl1.SelectedIndex == 0)
                     {
-                        if (_task.SelectedNodeNo == (int)NodeName._Kakuchou)
+                        if (_task.SelectedNodeNo == NodeName._Kakuchou)
                         {
                             if (_task.UpdateSIFModuleNoFlg == true)
                             {
-                                Datagridview1_UpdateData((int)_task.SelectedNodeNo);
+                                Datagridview1_UpdateData(_task.SelectedNodeNo);
                                 _task.UpdateSIFModuleNoFlg = false;
                             }
                         }
@@ -436,12 +436,12 @@ namespace NORDATRO
 
 
                 } //更新要求がある時
-                else if (_task.SelectedNodeNo == (int)NodeName._Monitor ||
-                    _task.SelectedNodeNo == (int)NodeName._Unten ||
-                    _task.SelectedNodeNo == (int)NodeName._Kakuchou ||
-                    _task.SelectedNodeNo == (int)NodeName._ErrorHistory ||
-                    _task.SelectedNodeNo == (int)NodeName._ProductAbout //2016/09/29 QTC PROバージョン情報
-                    || _task.SelectedNodeNo == (int)NodeName._Kakuchou //2021/11/01 オフラインでもバリデート
+                else if (_task.SelectedNodeNo == NodeName._Monitor ||
+                    _task.SelectedNodeNo == NodeName._Unten ||
+                    _task.SelectedNodeNo == NodeName._Kakuchou ||
+                    _task.SelectedNodeNo == NodeName._ErrorHistory ||
+                    _task.SelectedNodeNo == NodeName._ProductAbout //2016/09/29 QTC PROバージョン情報
+                    || _task.SelectedNodeNo == NodeName._Kakuchou //2021/11/01 オフラインでもバリデート
                     )
                 {
                     //更新条件なしで更新
@@ -456,11 +456,11 @@ namespace NORDATRO
                     if (tabControl1.SelectedIndex == 0)
                     {
                         //2021/11/01 通信エラー対策
-                        if (_task.SelectedNodeNo == (int)NodeName._Kakuchou)
+                        if (_task.SelectedNodeNo == NodeName._Kakuchou)
                         {
                             if (_task.UpdateSIFModuleNoFlg == true)
                             {
-                                Datagridview1_UpdateData((int)_task.SelectedNodeNo);
+                                Datagridview1_UpdateData(_task.SelectedNodeNo);
                                 _task.UpdateSIFModuleNoFlg = false;
                             }
                             else if (_task.UpdateDatagridViewReq == true)
@@ -474,50 +474,50 @@ namespace NORDATRO
                                 if (tabControl1.SelectedIndex == 0)
                                 {
                                     _task.UpdateDatagridViewReq = false;
-                                    Datagridview1_UpdateData((int)_task.SelectedNodeNo);
+                                    Datagridview1_UpdateData(_task.SelectedNodeNo);
                                 }
                             }
                         }
                         else
                         {
-                            Datagridview1_UpdateData((int)_task.SelectedNodeNo);
+                            Datagridview1_UpdateData(_task.SelectedNodeNo);
                         }
 
                         switch (_task.SelectedNodeNo)
                         {
-                            case (int)NodeName._Monitor:
+                            case NodeName._Monitor:
                                 CheckCellEnableMonitor();
                                 break;
-                            case (int)NodeName._Unten:
+                            case NodeName._Unten:
                                 CheckCellEnableUnten();
                                 break;
-                            case (int)NodeName._ProductAbout: //2016/09/29 QTC PROバージョン情報
+                            case NodeName._ProductAbout: //2016/09/29 QTC PROバージョン情報
                                 CheckCellEnableQTCProAbout();
                                 break;
-                            case (int)NodeName._Kakuchou:
+                            case NodeName._Kakuchou:
                                 CheckCellEnableKakuchou();
                                 break;
-                            case (int)NodeName._ErrorHistory:
+                            case NodeName._ErrorHistory:
                                 CheckCellEnableErrorHistory();
                                 break;
                             // These pages cannot reach this switch through this branch, so these
                             // cases do nothing.
-                            case (int)NodeName._Input:
+                            case NodeName._Input:
                                 break;
-                            case (int)NodeName._Option:
+                            case NodeName._Option:
                                 break;
-                            case (int)NodeName._BasicSet:
+                            case NodeName._BasicSet:
                                 break;
                         }
                     }
                 }
-                else if (_task.SelectedNodeNo == (int)NodeName._Control ||
-                         _task.SelectedNodeNo == (int)NodeName._Alarm ||
-                         _task.SelectedNodeNo == (int)NodeName._Input ||
-                         _task.SelectedNodeNo == (int)NodeName._Output ||
-                         _task.SelectedNodeNo == (int)NodeName._BasicSet ||
-                         _task.SelectedNodeNo == (int)NodeName._Option ||
-                         _task.SelectedNodeNo == (int)NodeName._DetailSet)
+                else if (_task.SelectedNodeNo == NodeName._Control ||
+                         _task.SelectedNodeNo == NodeName._Alarm ||
+                         _task.SelectedNodeNo == NodeName._Input ||
+                         _task.SelectedNodeNo == NodeName._Output ||
+                         _task.SelectedNodeNo == NodeName._BasicSet ||
+                         _task.SelectedNodeNo == NodeName._Option ||
+                         _task.SelectedNodeNo == NodeName._DetailSet)
                 {
                     //更新ゾーンで更新
                     if (_task.UpdateDatagridViewReq == true)
@@ -533,17 +533,17 @@ namespace NORDATRO
                         if (tabControl1.SelectedIndex == 0)
                         {
                             _task.UpdateDatagridViewReq = false;
-                            Datagridview1_UpdateData((int)_task.SelectedNodeNo);
+                            Datagridview1_UpdateData(_task.SelectedNodeNo);
                         }
 
                         // Enable rules are applied even when the grid was not filled because
                         // another tab is selected.
                         switch (_task.SelectedNodeNo)
                         {
-                            case (int)NodeName._DetailSet:
+                            case NodeName._DetailSet:
                                 CheckCellEnableCH24();
                                 break;
-                            case (int)NodeName._Input:
+                            case NodeName._Input:
                                 //2018/07/26
                                 for (j = 0; j < 4; j++)
                                 {
@@ -552,18 +552,18 @@ namespace NORDATRO
 
                                 CheckCellEnableInputSample();
                                 break;
-                            case (int)NodeName._Option:
+                            case NodeName._Option:
                                 CheckCellEnableOptionKmk();
                                 break;
-                            case (int)NodeName._BasicSet:
+                            case NodeName._BasicSet:
                                 break;
-                            case (int)NodeName._Alarm:
-                                CheckCellEnableAlarm((short)_task.SelectedNodeNo);
+                            case NodeName._Alarm:
+                                CheckCellEnableAlarm(_task.SelectedNodeNo);
                                 break;
-                            case (int)NodeName._Output:
+                            case NodeName._Output:
                                 CheckCellEnableOutput();
                                 break;
-                            case (int)NodeName._Control:
+                            case NodeName._Control:
                                 CheckCellEnableControl();
                                 break;
                         }
@@ -575,10 +575,10 @@ namespace NORDATRO
                         {
                             switch (_task.SelectedNodeNo)
                             {
-                                case (int)NodeName._DetailSet:
+                                case NodeName._DetailSet:
                                     CheckCellEnableCH24();
                                     break;
-                                case (int)NodeName._Input:
+                                case NodeName._Input:
                                     //2018/07/26
                                     for (j = 0; j < 4; j++)
                                     {
@@ -587,18 +587,18 @@ namespace NORDATRO
 
                                     CheckCellEnableInputSample();
                                     break;
-                                case (int)NodeName._Option:
+                                case NodeName._Option:
                                     CheckCellEnableOptionKmk();
                                     break;
-                                case (int)NodeName._BasicSet:
+                                case NodeName._BasicSet:
                                     break;
-                                case (int)NodeName._Alarm:
-                                    CheckCellEnableAlarm((short)_task.SelectedNodeNo);
+                                case NodeName._Alarm:
+                                    CheckCellEnableAlarm(_task.SelectedNodeNo);
                                     break;
-                                case (int)NodeName._Output:
+                                case NodeName._Output:
                                     CheckCellEnableOutput();
                                     break;
-                                case (int)NodeName._Control:
+                                case NodeName._Control:
                                     CheckCellEnableControl();
                                     break;
                             }
@@ -650,7 +650,7 @@ namespace NORDATRO
                 // The loop runs over the item count of the selected page, and only data columns 3
                 // and 4 are greyed. These appear to be channels 3 and 4, which a two-channel unit
                 // does not have. Columns 1 and 2 keep their current style.
-                for (short i = 0; i < _task.GroupNodekmkNo[(int)_task.SelectedNodeNo]; i++)
+                for (short i = 0; i < _task.GroupNodekmkNo[_task.SelectedNodeNo]; i++)
                 {
                     for (short j = 2; j < 4; j++)
                     {
@@ -688,7 +688,7 @@ namespace NORDATRO
             int ItemIndex86 = 0;
             int ItemIndex60 = 9;
 
-            for (short i = 0; i < _task.GroupNodekmkNo[(int)_task.SelectedNodeNo]; i++)
+            for (short i = 0; i < _task.GroupNodekmkNo[_task.SelectedNodeNo]; i++)
             {
                 for (short j = 0; j < 4; j++)
                 {
@@ -729,7 +729,7 @@ namespace NORDATRO
                 DataGridViewCell DgvCell;
                 // Online with two channels, this page locks channel columns 3 and 4 on every row.
                 // Columns 1 and 2 keep their previous state.
-                for (short i = 0; i < _task.GroupNodekmkNo[(int)_task.SelectedNodeNo]; i++)
+                for (short i = 0; i < _task.GroupNodekmkNo[_task.SelectedNodeNo]; i++)
                 {
                     for (short j = 2; j < 4; j++)
                     {
@@ -761,7 +761,7 @@ namespace NORDATRO
             #region 背景色の規定値での設定
             // Offline, or with four channels, every cell of all four channels is editable in
             // default colours.
-            for (short i = 0; i < _task.GroupNodekmkNo[(int)_task.SelectedNodeNo]; i++)
+            for (short i = 0; i < _task.GroupNodekmkNo[_task.SelectedNodeNo]; i++)
             {
                 for (short j = 0; j < 4; j++)
                 {
@@ -806,7 +806,7 @@ namespace NORDATRO
                 }
                 // Columns 3 and 4 are first locked on every row. The gated rows then decide
                 // channels 1 and 2 separately.
-                for (short i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                for (short i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                 {
                     for (short j = 2; j < 4; j++)
                     {
@@ -885,7 +885,7 @@ namespace NORDATRO
 
             // In the four-channel or offline layout, rows 9, 11, 13 and 15 are gated per channel
             // across all four channels.
-            for (short i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+            for (short i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
             {
                 switch (i)
                 {
@@ -990,7 +990,7 @@ namespace NORDATRO
             short index60 = 10;
             short index62 = 11;
 
-            for (short i = 0; i < _task.GroupNodekmkNo[(int)_task.SelectedNodeNo]; ++i)
+            for (short i = 0; i < _task.GroupNodekmkNo[_task.SelectedNodeNo]; ++i)
             {
                 for (short j = 0; j < 4; ++j)
                 {
@@ -1115,7 +1115,7 @@ namespace NORDATRO
                     SubForCheckCellEnableCH24();
                     return;//4チャンネルなら終了
                 }
-                for (short i = 0; i < _task.GroupNodekmkNo[(int)_task.SelectedNodeNo]; i++)
+                for (short i = 0; i < _task.GroupNodekmkNo[_task.SelectedNodeNo]; i++)
                 {
                     for (short j = 2; j < 4; j++)
                     {
@@ -1228,7 +1228,7 @@ namespace NORDATRO
 
 
             //1,17以外をEnable -> 編集可能で背景色変更
-            for (short i = (short)(index17 + 1); i < _task.GroupNodekmkNo[(int)_task.SelectedNodeNo]; ++i)
+            for (short i = (short)(index17 + 1); i < _task.GroupNodekmkNo[_task.SelectedNodeNo]; ++i)
             {
                 for (short j = 0; j < 4; ++j)
                 {

@@ -38,8 +38,8 @@ namespace NORDATRO
             // _frmWidth/_frmHeight, so at design size both are 1 and every control returns to its
             // recorded bounds. Example: a 1600-wide window designed at 800 gives xRatio 2, so a
             // control recorded at Left 100 moves to 200.
-            xRatio = (float)this.Width / _frmWidth;
-            yRatio = (float)this.Height / _frmHeight;
+            xRatio = this.Width / _frmWidth;
+            yRatio = this.Height / _frmHeight;
             // Layout is suspended while every control is moved and resized, and nothing in this
             // method resumes it.
             this.SuspendLayout();
@@ -56,10 +56,10 @@ namespace NORDATRO
                 // Positions and sizes always come from the recorded design values, never from the
                 // current ones, so repeated resizes do not pile up rounding errors from the int
                 // truncation.
-                ctrl.Left = (int)((float)xRatio * _frmF0[index].Left);
-                ctrl.Top = (int)((float)yRatio * _frmF0[index].Top);
-                iWidth = (int)((float)xRatio * _frmF0[index].Width);
-                iHeight = (int)((float)yRatio * _frmF0[index].Height);
+                ctrl.Left = (int)(xRatio * _frmF0[index].Left);
+                ctrl.Top = (int)(yRatio * _frmF0[index].Top);
+                iWidth = (int)(xRatio * _frmF0[index].Width);
+                iHeight = (int)(yRatio * _frmF0[index].Height);
                 ctrl.Size = new Size(iWidth, iHeight);
                 // The font scales by the smaller of the two ratios so text still fits when the
                 // window is stretched in one direction only. Example: a 9pt font with ratios 2.0
@@ -106,10 +106,10 @@ namespace NORDATRO
                         {
                             continue;   //見付からない
                         }
-                        ctrl1.Left = (int)((float)xRatio * _frmF1[index].Left);
-                        ctrl1.Top = (int)((float)yRatio * _frmF1[index].Top);
-                        iWidth = (int)((float)xRatio * _frmF1[index].Width);
-                        iHeight = (int)((float)yRatio * _frmF1[index].Height);
+                        ctrl1.Left = (int)(xRatio * _frmF1[index].Left);
+                        ctrl1.Top = (int)(yRatio * _frmF1[index].Top);
+                        iWidth = (int)(xRatio * _frmF1[index].Width);
+                        iHeight = (int)(yRatio * _frmF1[index].Height);
                         ctrl1.Size = new Size(iWidth, iHeight);
                         size = (float)Math.Round(_frmF1[index].FontSize * Math.Min(xRatio, yRatio), 2);
 
@@ -139,10 +139,10 @@ namespace NORDATRO
                                 {
                                     continue;   //見付からない
                                 }
-                                ctrl2.Left = (int)((float)xRatio * _frmF2[index].Left);
-                                ctrl2.Top = (int)((float)yRatio * _frmF2[index].Top);
-                                iWidth = (int)((float)xRatio * _frmF2[index].Width);
-                                iHeight = (int)((float)yRatio * _frmF2[index].Height);
+                                ctrl2.Left = (int)(xRatio * _frmF2[index].Left);
+                                ctrl2.Top = (int)(yRatio * _frmF2[index].Top);
+                                iWidth = (int)(xRatio * _frmF2[index].Width);
+                                iHeight = (int)(yRatio * _frmF2[index].Height);
                                 ctrl2.Size = new Size(iWidth, iHeight);
                                 size = (float)Math.Round(_frmF2[index].FontSize * Math.Min(xRatio, yRatio), 2);
 
@@ -169,10 +169,10 @@ namespace NORDATRO
                                         {
                                             continue;   //見付からない
                                         }
-                                        ctrl3.Left = (int)((float)xRatio * _frmF3[index].Left);
-                                        ctrl3.Top = (int)((float)yRatio * _frmF3[index].Top);
-                                        iWidth = (int)((float)xRatio * _frmF3[index].Width);
-                                        iHeight = (int)((float)yRatio * _frmF3[index].Height);
+                                        ctrl3.Left = (int)(xRatio * _frmF3[index].Left);
+                                        ctrl3.Top = (int)(yRatio * _frmF3[index].Top);
+                                        iWidth = (int)(xRatio * _frmF3[index].Width);
+                                        iHeight = (int)(yRatio * _frmF3[index].Height);
                                         ctrl3.Size = new Size(iWidth, iHeight);
                                         size = (float)Math.Round(_frmF3[index].FontSize * Math.Min(xRatio, yRatio), 2);
 
@@ -199,10 +199,10 @@ namespace NORDATRO
                                                 {
                                                     continue;   //見付からない
                                                 }
-                                                ctrl4.Left = (int)((float)xRatio * _frmF4[index].Left);
-                                                ctrl4.Top = (int)((float)yRatio * _frmF4[index].Top);
-                                                iWidth = (int)((float)xRatio * _frmF4[index].Width);
-                                                iHeight = (int)((float)yRatio * _frmF4[index].Height);
+                                                ctrl4.Left = (int)(xRatio * _frmF4[index].Left);
+                                                ctrl4.Top = (int)(yRatio * _frmF4[index].Top);
+                                                iWidth = (int)(xRatio * _frmF4[index].Width);
+                                                iHeight = (int)(yRatio * _frmF4[index].Height);
                                                 ctrl4.Size = new Size(iWidth, iHeight);
                                                 size = (float)Math.Round(_frmF4[index].FontSize * Math.Min(xRatio, yRatio), 2);
 
@@ -229,10 +229,10 @@ namespace NORDATRO
                                                         {
                                                             continue;   //見付からない
                                                         }
-                                                        ctrl5.Left = (int)((float)xRatio * _frmF5[index].Left);
-                                                        ctrl5.Top = (int)((float)yRatio * _frmF5[index].Top);
-                                                        iWidth = (int)((float)xRatio * _frmF5[index].Width);
-                                                        iHeight = (int)((float)yRatio * _frmF5[index].Height);
+                                                        ctrl5.Left = (int)(xRatio * _frmF5[index].Left);
+                                                        ctrl5.Top = (int)(yRatio * _frmF5[index].Top);
+                                                        iWidth = (int)(xRatio * _frmF5[index].Width);
+                                                        iHeight = (int)(yRatio * _frmF5[index].Height);
                                                         ctrl5.Size = new Size(iWidth, iHeight);
                                                         size = (float)Math.Round(_frmF5[index].FontSize * Math.Min(xRatio, yRatio), 2);
 
@@ -259,10 +259,10 @@ namespace NORDATRO
                                                                 {
                                                                     continue;   //見付からない
                                                                 }
-                                                                ctrl6.Left = (int)((float)xRatio * _frmF6[index].Left);
-                                                                ctrl6.Top = (int)((float)yRatio * _frmF6[index].Top);
-                                                                iWidth = (int)((float)xRatio * _frmF6[index].Width);
-                                                                iHeight = (int)((float)yRatio * _frmF6[index].Height);
+                                                                ctrl6.Left = (int)(xRatio * _frmF6[index].Left);
+                                                                ctrl6.Top = (int)(yRatio * _frmF6[index].Top);
+                                                                iWidth = (int)(xRatio * _frmF6[index].Width);
+                                                                iHeight = (int)(yRatio * _frmF6[index].Height);
                                                                 ctrl6.Size = new Size(iWidth, iHeight);
                                                                 size = (float)Math.Round(_frmF6[index].FontSize * Math.Min(xRatio, yRatio), 2);
                                                                 if (size < MenuFontMinSize) size = MenuFontMinSize;
@@ -288,10 +288,10 @@ namespace NORDATRO
                                                                         {
                                                                             continue;   //見付からない
                                                                         }
-                                                                        ctrl7.Left = (int)((float)xRatio * _frmF7[index].Left);
-                                                                        ctrl7.Top = (int)((float)yRatio * _frmF7[index].Top);
-                                                                        iWidth = (int)((float)xRatio * _frmF7[index].Width);
-                                                                        iHeight = (int)((float)yRatio * _frmF7[index].Height);
+                                                                        ctrl7.Left = (int)(xRatio * _frmF7[index].Left);
+                                                                        ctrl7.Top = (int)(yRatio * _frmF7[index].Top);
+                                                                        iWidth = (int)(xRatio * _frmF7[index].Width);
+                                                                        iHeight = (int)(yRatio * _frmF7[index].Height);
                                                                         ctrl7.Size = new Size(iWidth, iHeight);
                                                                         size = (float)Math.Round(_frmF7[index].FontSize * Math.Min(xRatio, yRatio), 2);
                                                                         if (size < MenuFontMinSize) size = MenuFontMinSize;
@@ -437,8 +437,8 @@ namespace NORDATRO
             float yRatio = 0f;
             // The same window-to-design ratios as ResizeControls are used, so text in the splitter
             // panels follows the rest of the form.
-            xRatio = (float)this.Width / _frmWidth;
-            yRatio = (float)this.Height / _frmHeight;
+            xRatio = this.Width / _frmWidth;
+            yRatio = this.Height / _frmHeight;
 
             float size = 10f;
             float MenuFontMinSize = 9.75F;
@@ -605,24 +605,24 @@ namespace NORDATRO
                 for (var rupt = 0; rupt < 4; rupt++)
                 {
                     //LDP
-                    asChanInfor1[rupt * 4].LowLimit = _task.OCK.UDS.DnShow[rupt] / Math.Pow(10.0, (double)_task.OCK.UDS.Digit[rupt]);
-                    asChanInfor1[rupt * 4].HighLimit = _task.OCK.UDS.UpShow[rupt] / Math.Pow(10.0, (double)_task.OCK.UDS.Digit[rupt]);
+                    asChanInfor1[rupt * 4].LowLimit = _task.OCK.UDS.DnShow[rupt] / Math.Pow(10.0, _task.OCK.UDS.Digit[rupt]);
+                    asChanInfor1[rupt * 4].HighLimit = _task.OCK.UDS.UpShow[rupt] / Math.Pow(10.0, _task.OCK.UDS.Digit[rupt]);
                     asChanInfor1[rupt * 4].DecimalPoint = (byte)_task.OCK.UDS.Digit[rupt];
 
                     //下SV
-                    asChanInfor1[rupt * 4 + 1].LowLimit = _task.OCK.UDS.DnShow[rupt] / Math.Pow(10.0, (double)_task.OCK.UDS.Digit[rupt]);
-                    asChanInfor1[rupt * 4 + 1].HighLimit = _task.OCK.UDS.UpShow[rupt] / Math.Pow(10.0, (double)_task.OCK.UDS.Digit[rupt]);
+                    asChanInfor1[rupt * 4 + 1].LowLimit = _task.OCK.UDS.DnShow[rupt] / Math.Pow(10.0, _task.OCK.UDS.Digit[rupt]);
+                    asChanInfor1[rupt * 4 + 1].HighLimit = _task.OCK.UDS.UpShow[rupt] / Math.Pow(10.0, _task.OCK.UDS.Digit[rupt]);
                     asChanInfor1[rupt * 4 + 1].DecimalPoint = (byte)_task.OCK.UDS.Digit[rupt];
 
                     //作接点
-                    asChanInfor1[rupt * 4 + 2].LowLimit = _task.OCK.UDS.DnShow[rupt] / Math.Pow(10.0, (double)_task.OCK.UDS.Digit[rupt]);
-                    asChanInfor1[rupt * 4 + 2].HighLimit = _task.OCK.UDS.UpShow[rupt] / Math.Pow(10.0, (double)_task.OCK.UDS.Digit[rupt]);
+                    asChanInfor1[rupt * 4 + 2].LowLimit = _task.OCK.UDS.DnShow[rupt] / Math.Pow(10.0, _task.OCK.UDS.Digit[rupt]);
+                    asChanInfor1[rupt * 4 + 2].HighLimit = _task.OCK.UDS.UpShow[rupt] / Math.Pow(10.0, _task.OCK.UDS.Digit[rupt]);
                     asChanInfor1[rupt * 4 + 2].DecimalPoint = (byte)_task.OCK.UDS.Digit[rupt];
 
                     //作出力
                     asChanInfor1[rupt * 4 + 3].LowLimit = -32768;
                     asChanInfor1[rupt * 4 + 3].HighLimit = 32767;
-                    asChanInfor1[rupt * 4 + 3].DecimalPoint = (byte)1;
+                    asChanInfor1[rupt * 4 + 3].DecimalPoint = 1;
                 }
 
                 DeviceInfor asDevice1 = new DeviceInfor(Properties.Resources.msg020 + "1", asChanInfor1);
@@ -729,7 +729,7 @@ namespace NORDATRO
                 {
                     // Each fourth trace is reset to -32768 to 32767 with one decimal place and
                     // unit "%", in case a saved XML file holds other limits.
-                    graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[0].ChanelInforList[i * 4 + 3].DecimalPoint = (byte)1;
+                    graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[0].ChanelInforList[i * 4 + 3].DecimalPoint = 1;
                     graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[0].ChanelInforList[i * 4 + 3].LowLimit = -32768;
                     graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[0].ChanelInforList[i * 4 + 3].HighLimit = 32767;
 

@@ -222,7 +222,7 @@ namespace NORDATRO
                         _openingDlg.cmbCommStopbit.Enabled = false;
                         _openingDlg.cmbValueRead.Enabled = false;
                     }
-                    _task.ThreadReadStart(eqNo, _task.GetItemList(EListType._OnlineRD, (UInt32)0), false, false);//通信（読込）開始
+                    _task.ThreadReadStart(eqNo, _task.GetItemList(EListType._OnlineRD, 0), false, false);//通信（読込）開始
                     _task.UploadComunicationError = false;
                     while (_task.ThreadReadState == EThreadState.Processing)
                     {//スレッド処理中
@@ -665,31 +665,31 @@ namespace NORDATRO
         {
             if ((_task.RDFStat != ERDFs._QTCFile))
             {
-                _task.DictionaryCopy(_task.DataRD, _task.DataTemporary1, _task.GetItemList(EListType._AllRD, (uint)0));
+                _task.DictionaryCopy(_task.DataRD, _task.DataTemporary1, _task.GetItemList(EListType._AllRD, 0));
                 switch (_task.RDFStat)
                 {
                     case ERDFs._CopyData:
-                        _task.DictionaryCopy(_task.DataCopy, _task.DataRD, _task.GetItemList(EListType._AllRD, (uint)0));
+                        _task.DictionaryCopy(_task.DataCopy, _task.DataRD, _task.GetItemList(EListType._AllRD, 0));
                         break;
                     case ERDFs._ReadFile:
-                        _task.DictionaryCopy(_task.DataRead, _task.DataRD, _task.GetItemList(EListType._AllRD, (uint)0));
+                        _task.DictionaryCopy(_task.DataRead, _task.DataRD, _task.GetItemList(EListType._AllRD, 0));
                         break;//パラメータ設定データ－表示用データに転送
                     case ERDFs._ScreenSettingValue:
-                        _task.DictionaryCopy(_task.DataScreenSetting, _task.DataRD, _task.GetItemList(EListType._AllRD, (uint)0));
+                        _task.DictionaryCopy(_task.DataScreenSetting, _task.DataRD, _task.GetItemList(EListType._AllRD, 0));
                         break;//パラメータ設定データ－表示用データに転送
                     case ERDFs._NoneFile:
-                        _task.DictionaryCopy(_task.DataDefaut, _task.DataRD, _task.GetItemList(EListType._AllRD, (uint)0));
+                        _task.DictionaryCopy(_task.DataDefaut, _task.DataRD, _task.GetItemList(EListType._AllRD, 0));
                         break;
                 }
             }
             //各種フラグ状態入手
-            _task.CommunnicationFlag.IntData = _task.DataRD[Common.GetDicKey((UInt32)138, (UInt32)0)];
-            _task.EventOptionFlag.IntData = _task.DataRD[Common.GetDicKey((UInt32)141, (UInt32)0)];
-            _task.HeaterTypeFlag = _task.DataRD[Common.GetDicKey((UInt32)140, (UInt32)0)];
+            _task.CommunnicationFlag.IntData = _task.DataRD[Common.GetDicKey(138, 0)];
+            _task.EventOptionFlag.IntData = _task.DataRD[Common.GetDicKey(141, 0)];
+            _task.HeaterTypeFlag = _task.DataRD[Common.GetDicKey(140, 0)];
             for (int i = 1; i <= 4; i++)
             {
-                _task.OutPutTypeFlag[(UInt16)(i - 1)] = _task.DataRD[Common.GetDicKey((UInt32)135, (UInt32)i)];
-                _task.InPutTypeFlag[(UInt16)(i - 1)] = _task.DataRD[Common.GetDicKey((UInt32)136, (UInt32)i)];
+                _task.OutPutTypeFlag[i - 1] = _task.DataRD[Common.GetDicKey(135, i)];
+                _task.InPutTypeFlag[i - 1] = _task.DataRD[Common.GetDicKey(136, i)];
             }
             for (UInt16 i = 0; i < 4; i++)
             {
@@ -702,16 +702,16 @@ namespace NORDATRO
         {
             if (_task.RDFStat != ERDFs._QTCFile)
             {
-                _task.DictionaryCopy(_task.DataTemporary1, _task.DataRD, _task.GetItemList(EListType._AllRD, (uint)0));
+                _task.DictionaryCopy(_task.DataTemporary1, _task.DataRD, _task.GetItemList(EListType._AllRD, 0));
             }
             //各種フラグ状態入手
-            _task.CommunnicationFlag.IntData = _task.DataRD[Common.GetDicKey((UInt32)138, (UInt32)0)];
-            _task.EventOptionFlag.IntData = _task.DataRD[Common.GetDicKey((UInt32)141, (UInt32)0)];
-            _task.HeaterTypeFlag = _task.DataRD[Common.GetDicKey((UInt32)140, (UInt32)0)];
+            _task.CommunnicationFlag.IntData = _task.DataRD[Common.GetDicKey(138, 0)];
+            _task.EventOptionFlag.IntData = _task.DataRD[Common.GetDicKey(141, 0)];
+            _task.HeaterTypeFlag = _task.DataRD[Common.GetDicKey(140, 0)];
             for (int i = 1; i <= 4; i++)
             {
-                _task.OutPutTypeFlag[(UInt16)(i - 1)] = _task.DataRD[Common.GetDicKey((UInt32)135, (UInt32)i)];
-                _task.InPutTypeFlag[(UInt16)(i - 1)] = _task.DataRD[Common.GetDicKey((UInt32)136, (UInt32)i)];
+                _task.OutPutTypeFlag[i - 1] = _task.DataRD[Common.GetDicKey(135, i)];
+                _task.InPutTypeFlag[i - 1] = _task.DataRD[Common.GetDicKey(136, i)];
             }
         }
         #endregion

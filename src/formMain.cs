@@ -55,7 +55,7 @@ namespace NORDATRO
                             {
                                 dataGridView1[0, i].Value = resouce.GetString(string.Format("formMain_kmk_" + i.ToString("000")));
 
-                                ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, (short)i, 0);
+                                ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, i, 0);
 
                                 dataGridView1[1, i].Value = _task.MakeText(1, ComNo, 1);
                                 dataGridView1[2, i].Value = _task.MakeText(2, ComNo, 2);
@@ -87,7 +87,7 @@ namespace NORDATRO
                             //初期化
                             CreateNewDataGridview();
                             //行の数分作成
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dgvr = new System.Windows.Forms.DataGridViewRow();
 
@@ -101,11 +101,11 @@ namespace NORDATRO
                             
                             // The label offset is the sum of the item counts of all earlier groups,
                             // as in the other groups, so row 0 reads the first name of this group.
-                            for (Int16 ou = 0; ou < (Int16)Nodenum; ou++)
+                            for (Int16 ou = 0; ou < Nodenum; ou++)
                             {
                                 outKmkNoMax += _task.GroupNodekmkNo[ou];
                             }
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 // The short row index and the ushort offset are both widened to
                                 // int before they are added, so the sum cannot wrap inside the
@@ -152,7 +152,7 @@ namespace NORDATRO
                             //初期化
                             CreateNewDataGridview();
                             //行の数分作成
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dgvr = new System.Windows.Forms.DataGridViewRow();
 
@@ -162,7 +162,7 @@ namespace NORDATRO
                             //項目の設定
                             ushort pulKmkNoMax = 0;
                             Int16 p = 0;
-                            for (p = 0; p < (Int16)Nodenum; p++)
+                            for (p = 0; p < Nodenum; p++)
                             {
                                 // This adds up the item counts of every group before this one,
                                 // giving the index of this group's first label in the shared
@@ -171,7 +171,7 @@ namespace NORDATRO
                                 // reads "formMain_kmk_045".
                                 pulKmkNoMax += _task.GroupNodekmkNo[p];
                             }
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 // The label key is the running offset plus the row index, padded
                                 // to three digits. With an offset of 45, row 3 reads
@@ -226,7 +226,7 @@ namespace NORDATRO
                             //初期化
                             CreateNewDataGridview();
                             //行の数分作成
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dgvr = new System.Windows.Forms.DataGridViewRow();
 
@@ -236,18 +236,18 @@ namespace NORDATRO
                             //項目の設定
                             ushort keiKmkNoMax = 0;
                             Int16 k = 0;
-                            for (k = 0; k < (Int16)Nodenum; k++)
+                            for (k = 0; k < Nodenum; k++)
                             {
                                 keiKmkNoMax += _task.GroupNodekmkNo[k];
                             }
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dataGridView1[0, i].Value = resouce.GetString(string.Format("formMain_kmk_" + (i + keiKmkNoMax).ToString("000")));
                                 // Rows 0 to 3 are alarm-type dropdowns that all use the same item
                                 // list. Only rows from 4 onward are filled as text.
                                 if (i > 3)
                                 {
-                                    ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, (short)i, 0);
+                                    ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, i, 0);
                                     dataGridView1[1, i].Value = _task.MakeText(1, ComNo, 1);
                                     dataGridView1[2, i].Value = _task.MakeText(2, ComNo, 2);
                                     dataGridView1[3, i].Value = _task.MakeText(3, ComNo, 3);
@@ -281,7 +281,7 @@ namespace NORDATRO
                             //初期化
                             CreateNewDataGridview();
                             //行の数分作成
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dgvr = new System.Windows.Forms.DataGridViewRow();
 
@@ -291,18 +291,18 @@ namespace NORDATRO
                             //項目の設定
                             ushort nyuKmkNoMax = 0;
                             Int16 n = 0;
-                            for (n = 0; n < (Int16)Nodenum; n++)
+                            for (n = 0; n < Nodenum; n++)
                             {
                                 nyuKmkNoMax += _task.GroupNodekmkNo[n];
                             }
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dataGridView1[0, i].Value = resouce.GetString(string.Format("formMain_kmk_" + (i + nyuKmkNoMax).ToString("000")));
                                 // Rows 0, 1 and 4 are dropdowns. Row 0 is built per channel below,
                                 // and rows 1 and 4 get shared lists.
                                 if (i != 0 && i != 1 && i != 4)
                                 {
-                                    ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, (short)i, 0);
+                                    ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, i, 0);
                                     dataGridView1[1, i].Value = _task.MakeText(1, ComNo, 1);
                                     dataGridView1[2, i].Value = _task.MakeText(2, ComNo, 2);
                                     dataGridView1[3, i].Value = _task.MakeText(3, ComNo, 3);
@@ -333,7 +333,7 @@ namespace NORDATRO
                             //初期化
                             CreateNewDataGridview();
                             //行の数分作成
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dgvr = new System.Windows.Forms.DataGridViewRow();
 
@@ -343,17 +343,17 @@ namespace NORDATRO
                             //項目の設定
                             ushort kreKmkNoMax = 0;
                             Int16 kr = 0;
-                            for (kr = 0; kr < (Int16)Nodenum; kr++)
+                            for (kr = 0; kr < Nodenum; kr++)
                             {
                                 kreKmkNoMax += _task.GroupNodekmkNo[kr];
                             }
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dataGridView1[0, i].Value = resouce.GetString(string.Format("formMain_kmk_" + (i + kreKmkNoMax).ToString("000")));
                                 // Row 0 holds the heat/cool mode dropdown and is skipped here.
                                 if (i != 0)
                                 {
-                                    ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, (short)i, 0);
+                                    ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, i, 0);
                                     //修正加熱出力下限値3（3）、修正冷却出力下限値4（4）は表示しない
                                     if ((i != 3) && (i != 4))
                                     {
@@ -387,7 +387,7 @@ namespace NORDATRO
                             //初期化
                             CreateNewDataGridview();
                             //行の数分作成
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dgvr = new System.Windows.Forms.DataGridViewRow();
 
@@ -397,11 +397,11 @@ namespace NORDATRO
                             //項目の設定
                             ushort sePIDKmkNoMax = 0;
                             Int16 se = 0;
-                            for (se = 0; se < (Int16)Nodenum; se++)
+                            for (se = 0; se < Nodenum; se++)
                             {
                                 sePIDKmkNoMax += _task.GroupNodekmkNo[se];
                             }
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dataGridView1[0, i].Value = resouce.GetString(string.Format("formMain_kmk_" + (i + sePIDKmkNoMax).ToString("000")));
 
@@ -423,7 +423,7 @@ namespace NORDATRO
                             //初期化
                             CreateNewDataGridview();
                             //行の数分作成
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dgvr = new System.Windows.Forms.DataGridViewRow();
 
@@ -433,11 +433,11 @@ namespace NORDATRO
                             //項目の設定
                             ushort opKmkNoMax = 0;
                             Int16 o = 0;
-                            for (o = 0; o < (Int16)Nodenum; o++)
+                            for (o = 0; o < Nodenum; o++)
                             {
                                 opKmkNoMax += _task.GroupNodekmkNo[o];
                             }
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dataGridView1[0, i].Value = resouce.GetString(string.Format("formMain_kmk_" + (i + opKmkNoMax).ToString("000")));
 
@@ -445,7 +445,7 @@ namespace NORDATRO
 								//4.外部温度上昇判定, 5.空きチャンネル利用
                                 if (i != 0 && i != 4 && i != 5 && i != 6)
                                 {
-                                    ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, (short)i, 0);
+                                    ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, i, 0);
                                     //外部温度上昇判定
                                     if (i == 2 || i == 7 || i == 8)
                                     {
@@ -501,7 +501,7 @@ namespace NORDATRO
                             //初期化
                             CreateNewDataGridview();
                             //行の数分作成
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dgvr = new System.Windows.Forms.DataGridViewRow();
 
@@ -511,14 +511,14 @@ namespace NORDATRO
                             //項目の設定
                             ushort expaKmkNoMax = 0;
                             Int16 exa = 0;
-                            for (exa = 0; exa < (Int16)Nodenum; exa++)
+                            for (exa = 0; exa < Nodenum; exa++)
                             {
                                 expaKmkNoMax += _task.GroupNodekmkNo[exa];
                             }
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dataGridView1[0, i].Value = resouce.GetString(string.Format("formMain_kmk_" + (i + expaKmkNoMax).ToString("000")));
-                                ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, (short)i, 0);
+                                ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, i, 0);
                                 // Every row of this group shows one value in column 1, with 0 as
                                 // the third argument. The other channel columns are read-only.
                                 dataGridView1[1, i].Value = _task.MakeText(1, ComNo, 0);
@@ -540,7 +540,7 @@ namespace NORDATRO
                             //初期化
                             CreateNewDataGridview();
                             //行の数分作成
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dgvr = new System.Windows.Forms.DataGridViewRow();
 
@@ -550,11 +550,11 @@ namespace NORDATRO
                             //項目の設定
                             ushort qamKmkNoMax = 0;
                             Int16 q = 0;
-                            for (q = 0; q < (Int16)Nodenum; q++)
+                            for (q = 0; q < Nodenum; q++)
                             {
                                 qamKmkNoMax += _task.GroupNodekmkNo[q];
                             }
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dataGridView1[0, i].Value = resouce.GetString(string.Format("formMain_kmk_" + (i + qamKmkNoMax).ToString("000")));
                                 //AT
@@ -562,7 +562,7 @@ namespace NORDATRO
                                 if (!(i == 4 || (i >= 7 && i <= 15)))
                                 {
                                     //QAM101特有設定
-                                    ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, (short)i, 0);
+                                    ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, i, 0);
                                     // Rows 2 and 3 fill only channels 1 and 3 and lock channels 2
                                     // and 4.
                                     if (i ==2 || i == 3)
@@ -635,7 +635,7 @@ namespace NORDATRO
                             CreateNewDataGridview();
 
                             //行の数分作成
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dgvr = new System.Windows.Forms.DataGridViewRow();
 
@@ -653,15 +653,15 @@ namespace NORDATRO
                             //項目の設定
                             ushort adjKmkNoMax = 0;
                             Int16 a = 0;
-                            for (a = 0; a < (Int16)Nodenum; a++)
+                            for (a = 0; a < Nodenum; a++)
                             {
                                 adjKmkNoMax += _task.GroupNodekmkNo[a];
                             }
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dataGridView1[0, i].Value = resouce.GetString(string.Format("formMain_kmk_" + (i + adjKmkNoMax).ToString("000")));
 
-                                ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, (short)i, 0);
+                                ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, i, 0);
                                 dataGridView1[1, i].Value = _task.MakeText(1, ComNo, 1);
                                 dataGridView1[2, i].Value = _task.MakeText(2, ComNo, 2);
                                 dataGridView1[3, i].Value = _task.MakeText(3, ComNo, 3);
@@ -674,7 +674,7 @@ namespace NORDATRO
                             //初期化
                             CreateNewDataGridview();
                             //行の数分作成
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 DataGridViewRow dgvr2 = new System.Windows.Forms.DataGridViewRow();
                                 dataGridView1.Rows.Add(dgvr2);
@@ -683,16 +683,16 @@ namespace NORDATRO
                             //項目の設定
                             ushort comKmkNoMax = 0;
                             Int16 c = 0;
-                            for (c = 0; c < (Int16)Nodenum; c++)
+                            for (c = 0; c < Nodenum; c++)
                             {
                                 comKmkNoMax += _task.GroupNodekmkNo[c];
                             }
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 dataGridView1[0, i].Value = resouce.GetString(string.Format("formMain_kmk_" + (i + comKmkNoMax).ToString("000")));
                                 // Only the labels are filled in this loop. The dropdowns below
                                 // supply the visible cell contents.
-                                ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, (short)i, 0);
+                                ComNo = (ushort)_task.GetComNoFromDatagridviewcell(Nodenum, i, 0);
                             }
 
                             ////ドロップダウンを登録
@@ -716,7 +716,7 @@ namespace NORDATRO
 
                             // After the dropdowns are placed, every channel cell in this group is
                             // locked, so these settings can be viewed but not edited here.
-                            for (i = 0; i < _task.GroupNodekmkNo[(int)Nodenum]; i++)
+                            for (i = 0; i < _task.GroupNodekmkNo[Nodenum]; i++)
                             {
                                 for (Int16 col = 1; col <= 4; col++)
                                 {
