@@ -597,8 +597,7 @@ namespace NORDATRO
                         {
                             // Errors during the edit are shown, with the handler's name as the
                             // caption. Dictionary updates that were already made stay in place.
-                            string errmsg = ex.Message;
-                            MessageBox.Show(errmsg, MethodBase.GetCurrentMethod().Name);
+                            MessageBox.Show(ex.Message, MethodBase.GetCurrentMethod().Name);
                         }
                     }
                 }

@@ -725,14 +725,12 @@ namespace NORDATRO
                                                         _task.RDFStat = ERDFs._ScreenSettingValue;
                                                         #endregion
                                                     }
-                                                    string returnValue;
-                                                    returnValue = Common.GetDicKey(pNo, nHundredDigit);
                                                     // The edited value goes into the screen, read and
                                                     // temporary stores together, so the checks and
                                                     // copies below all see it.
-                                                    _task.DataScreenSetting[returnValue] = DataValue;
-                                                    _task.DataRD[returnValue] = DataValue;
-                                                    _task.DataTemporary[returnValue] = DataValue;
+                                                    _task.DataScreenSetting[dickey] = DataValue;
+                                                    _task.DataRD[dickey] = DataValue;
+                                                    _task.DataTemporary[dickey] = DataValue;
                                                     // ParaCheck takes a zero-based group. hundredsDigit
                                                     // 0 is passed unchanged, and digits 1 and up are
                                                     // shifted down by one.

@@ -88,8 +88,7 @@ namespace NORDATRO
                 }
 
                 // A new Font object is created on every resize for every matched control.
-                Font ft = new Font(_frmF0[index].FontName, size, _frmF0[index].FontStyle);
-                ctrl.Font = ft;
+                ctrl.Font = new Font(_frmF0[index].FontName, size, _frmF0[index].FontStyle);
 
 
                 //UserControl以外
@@ -122,8 +121,7 @@ namespace NORDATRO
                             if (size > MenuFontMaxSize) size = MenuFontMaxSize;
                         }
 
-                        Font ft1 = new Font(_frmF1[index].FontName, size, _frmF1[index].FontStyle);
-                        ctrl1.Font = ft1;
+                        ctrl1.Font = new Font(_frmF1[index].FontName, size, _frmF1[index].FontStyle);
 
                         //UserControl以外
                         if (ctrl1 is UserControl)
@@ -152,8 +150,7 @@ namespace NORDATRO
                                     if (size > MenuFontMaxSize) size = MenuFontMaxSize;
                                 }
 
-                                Font ft2 = new Font(_frmF2[index].FontName, size, _frmF2[index].FontStyle);
-                                ctrl2.Font = ft2;
+                                ctrl2.Font = new Font(_frmF2[index].FontName, size, _frmF2[index].FontStyle);
 
                                 //UserControl以外
                                 if (ctrl2 is UserControl)
@@ -182,8 +179,7 @@ namespace NORDATRO
                                             if (size > MenuFontMaxSize) size = MenuFontMaxSize;
                                         }
 
-                                        Font ft3 = new Font(_frmF3[index].FontName, size, _frmF3[index].FontStyle);
-                                        ctrl3.Font = ft3;
+                                        ctrl3.Font = new Font(_frmF3[index].FontName, size, _frmF3[index].FontStyle);
 
                                         //UserControl以外
                                         if (ctrl3 is UserControl)
@@ -212,8 +208,7 @@ namespace NORDATRO
                                                     if (size > MenuFontMaxSize) size = MenuFontMaxSize;
                                                 }
 
-                                                Font ft4 = new Font(_frmF4[index].FontName, size, _frmF4[index].FontStyle);
-                                                ctrl4.Font = ft4;
+                                                ctrl4.Font = new Font(_frmF4[index].FontName, size, _frmF4[index].FontStyle);
 
                                                 //UserControl以外
                                                 if (ctrl4 is UserControl)
@@ -242,8 +237,7 @@ namespace NORDATRO
                                                             if (size > MenuFontMaxSize) size = MenuFontMaxSize;
                                                         }
 
-                                                        Font ft5 = new Font(_frmF5[index].FontName, size, _frmF5[index].FontStyle);
-                                                        ctrl5.Font = ft5;
+                                                        ctrl5.Font = new Font(_frmF5[index].FontName, size, _frmF5[index].FontStyle);
 
                                                         //UserControl以外
                                                         if (ctrl5 is UserControl)
@@ -271,8 +265,7 @@ namespace NORDATRO
                                                                     if (size > MenuFontMaxSize) size = MenuFontMaxSize;
                                                                 }
                                                                 
-                                                                Font ft6 = new Font(_frmF6[index].FontName, size, _frmF6[index].FontStyle);
-                                                                ctrl6.Font = ft6;
+                                                                ctrl6.Font = new Font(_frmF6[index].FontName, size, _frmF6[index].FontStyle);
 
                                                                 //UserControl以外
                                                                 if (ctrl6 is UserControl)
@@ -300,8 +293,7 @@ namespace NORDATRO
                                                                             if (size > MenuFontMaxSize) size = MenuFontMaxSize;
                                                                         }
 
-                                                                        Font ft7 = new Font(_frmF7[index].FontName, size, _frmF7[index].FontStyle);
-                                                                        ctrl7.Font = ft7;
+                                                                        ctrl7.Font = new Font(_frmF7[index].FontName, size, _frmF7[index].FontStyle);
                                                                     }
                                                                 }
                                                             }
@@ -460,8 +452,7 @@ namespace NORDATRO
 
             if (size < MenuFontMinSize) size = MenuFontMinSize;
 
-            Font ft = new Font(InSplitContainerFontName, size, InSplitContainerFontStyle);
-            ctl.Font = ft;
+            ctl.Font = new Font(InSplitContainerFontName, size, InSplitContainerFontStyle);
         }
 
         #endregion

@@ -347,8 +347,7 @@ namespace NORDATRO
             }
             catch (Exception ex)
             {
-                string strErrMsg = ex.Message;
-                MessageBox.Show(strErrMsg, System.Reflection.MethodBase.GetCurrentMethod().Name);
+                MessageBox.Show(ex.Message, System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
         }
 

@@ -756,8 +756,6 @@ namespace NORDATRO
                 System.Resources.ResourceManager resouce = Properties.Resources.ResourceManager;
                 string TextCode;
                 Int16 CreateNum;
-                System.Windows.Forms.DataGridView dgv;
-                 dgv = dataGridView1;
 
                 // The flag picks which resource list and how many items the combo offers. Flag
                 // values other than 1 or 2 fall back to the mV list, the same as 0.
@@ -852,7 +850,7 @@ namespace NORDATRO
 
                 // The pending edit is committed before the dropdown width is measured, so the new
                 // cell is the one that gets adjusted.
-                dgv.EndEdit(DataGridViewDataErrorContexts.Commit);
+                dataGridView1.EndEdit(DataGridViewDataErrorContexts.Commit);
                 //ドロップダウンリストの横を調整
                 adjDropDownWidth(dataGridView1[CHNo + 1, 0]);
 
