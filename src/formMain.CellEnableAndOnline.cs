@@ -705,7 +705,6 @@ namespace NORDATRO
                 // Header clicks report an index of -1 and are ignored.
                 if (e.RowIndex >= 0 && e.ColumnIndex >= 0)//header行の選択は無効
                 {
-                    const int CON_0 = 0, CON_3 = 3, CON_4 = 4, CON_5 = 5, CON_7 = 7, CON_8 = 8, CON_10 = 10, CON_11 = 11;
                     int connectNo = _task.OCK.ConnectNo;
 
                     int nRow = e.RowIndex;
@@ -753,7 +752,7 @@ namespace NORDATRO
                             {
                                 #region "パス"
 
-                                case CON_0:
+                                case NodeName._Monitor:
 
                                     // For node 0, rows 5 and above are editable. Lower rows are
                                     // display only, apart from the status window opened from rows
@@ -806,7 +805,7 @@ namespace NORDATRO
 
                                 #region "冷却コントローラ"
 
-                                case CON_10:
+                                case NodeName._Kakuchou:
                                     // Rows 2, 7 and 8 are editable in every column. Rows 1, 3 and
                                     // 9 are editable only in column 1. All other rows are not
                                     // editable.
@@ -829,7 +828,7 @@ namespace NORDATRO
 
                                 #region "ＰＶＢ－１４４Ｑ"
 
-                                case CON_3:
+                                case NodeName._Option:
                                     if (nCol == 1)
                                     {
                                         _task.SettingProc(connectNo, nRow, nCol, this);
@@ -839,7 +838,7 @@ namespace NORDATRO
 
                                 #region "外部電流－２２０/440Ａ"
 
-                                case CON_11:
+                                case NodeName._DetailSet:
 
                                     // Row 15 is tested before the rows-4-and-up branch, so it is
                                     // never edited.
@@ -890,7 +889,7 @@ namespace NORDATRO
 
                                 #region "冷却コントローラ"
 
-                                case CON_8:
+                                case NodeName._Alarm:
                                     if (nRow == 9 || nRow == 11 || nRow == 13 || nRow == 15)//Ｆ値校正
                                     {
                                         // Rows 9, 11, 13 and 15 map in pairs onto BitAdrNoList
@@ -918,20 +917,20 @@ namespace NORDATRO
 
                                 #region "ＱＴＣ－４８－ＨＦＣ"
 
-                                case CON_4:
+                                case NodeName._ErrorHistory:
                                     break;
                                 #endregion
 
                                 #region "ＱＴＣ－４８Ｒ"
 
-                                case CON_5:
+                                case NodeName._ProductAbout:
 
                                     break;
                                 #endregion
 
                                 #region "冷却コントローラ２"
 
-                                case CON_7:
+                                case NodeName._Control:
                                     // Rows 14 and 15 are never edited. Rows 8 to 11 are editable
                                     // except in columns 2 and 4.
                                     if (!(nRow == 8 || nRow == 9 || nRow == 10 || nRow == 11 || nRow == 14 || nRow == 15))
@@ -952,7 +951,7 @@ namespace NORDATRO
 
                                 #region "ＱＴＣ－１－ＣＨ４"
 
-                                case 1:
+                                case NodeName._Input:
                                     // Row 1 is never edited for this node.
                                     if (nRow != 1)//ユニット識別は編集不可
                                         _task.SettingProc(connectNo, nRow, nCol, this);
@@ -961,7 +960,7 @@ namespace NORDATRO
 
                                 #region "冷却コントローラ字形２－２２０－４４０Ａ"
 
-                                case 9:
+                                case NodeName._Output:
 
                                     // Rows 3 and 4 are editable except in columns 2 and 4. All
                                     // other rows are editable in every column.
@@ -982,7 +981,7 @@ namespace NORDATRO
 
                                 #region "冷却コントローラ（字紛２）－１２０－１４４Ｑ"
 
-                                case 2:
+                                case NodeName._BasicSet:
                                     _task.SettingProc(connectNo, nRow, nCol, this);
                                     break;
                                 #endregion
@@ -1002,7 +1001,7 @@ namespace NORDATRO
                             // node 6.
                             if (_task.OnlineStat != OnlineStatus._Offline)
                             {
-                                if (_task.SelectedNodeNo == 6)//　外部電流－２２０／４４０Ａの場合
+                                if (_task.SelectedNodeNo == NodeName._Unten)//　外部電流－２２０／４４０Ａの場合
                                 {
                                     MessageBox.Show(Properties.Resources.msgunten, Properties.Resources.msg000, MessageBoxButtons.OK);
 

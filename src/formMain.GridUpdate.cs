@@ -47,17 +47,17 @@ namespace NORDATRO
                                             // red colour from an earlier refresh can stay.
                                             if (!_task.QTC1CH4Flg && ii >= 2)//QTCは3ch
                                             {
-                                                // Bit 32 of Mon2 means the value is out of range.
-                                                // Bit 32 of Mon1 then means Down and bit 16 means
-                                                // Up. If Mon2 bit 32 is set but neither Mon1 bit is,
-                                                // the cell keeps its old text.
-                                                if (_task.Mon2_StateFlag[ii].BitONCheck(32)) //Up or Down か？
+                                                // B5 of Mon2 means the value is out of range. B5 of
+                                                // Mon1 then means Down and B4 means Up. If Mon2 B5
+                                                // is set but neither Mon1 bit is, the cell keeps
+                                                // its old text.
+                                                if (_task.Mon2_StateFlag[ii].BitONCheck(BIT.B5)) //Up or Down か？
                                                 {
-                                                    if (_task.Mon1_StateFlag[ii].BitONCheck(32)) //Down　か？
+                                                    if (_task.Mon1_StateFlag[ii].BitONCheck(BIT.B5)) //Down　か？
                                                     {
                                                         dataGridView1[ii + 1, i].Value = "----D";
                                                     }
-                                                    else if (_task.Mon1_StateFlag[ii].BitONCheck(16)) //Up　か？
+                                                    else if (_task.Mon1_StateFlag[ii].BitONCheck(BIT.B4)) //Up　か？
                                                     {
                                                         dataGridView1[ii + 1, i].Value = "----U"; 
                                                     }
@@ -72,16 +72,16 @@ namespace NORDATRO
                                             }
                                             else
                                             {
-                                                if (_task.Mon2_StateFlag[ii].BitONCheck(32)) //Up or Down か？
+                                                if (_task.Mon2_StateFlag[ii].BitONCheck(BIT.B5)) //Up or Down か？
                                                 {
-                                                    if (_task.Mon1_StateFlag[ii].BitONCheck(32)) //Down　か？
+                                                    if (_task.Mon1_StateFlag[ii].BitONCheck(BIT.B5)) //Down　か？
                                                     {
                                                         // An out-of-range reading is shown as a fixed dash
                                                         // string in red in place of a number.
                                                         dataGridView1[ii + 1, i].Value = "----D";
                                                         dataGridView1[ii + 1, i].Style.ForeColor = Color.Red;
                                                     }
-                                                    else if (_task.Mon1_StateFlag[ii].BitONCheck(16)) //Up　か？
+                                                    else if (_task.Mon1_StateFlag[ii].BitONCheck(BIT.B4)) //Up　か？
                                                     {
                                                         dataGridView1[ii + 1, i].Value = "----U";
                                                         dataGridView1[ii + 1, i].Style.ForeColor = Color.Red;

@@ -990,7 +990,7 @@ namespace NORDATRO
                         {
                             if (!_task.USBModeDisplayedFlg)
                             {
-                                if (_task.Mon1_StateFlag[0].BitONCheck(Bit[14]))
+                                if (_task.Mon1_StateFlag[0].BitONCheck(BIT.B14))
                                 {
                                     _task.USBModeDisplayedFlg = true;
                                     MessageBox.Show(Resources.msgUSB, Resources.msg000, MessageBoxButtons.OK);

@@ -834,7 +834,7 @@ namespace NORDATRO
                     graph1.SetScalHigh(Idx, ch * 4 + 2, (int)_task.OCK.UDS.UpShow[chStart - 1]);
 
                     //グラフにおけるチャネルの表示
-                    if (_task.OnlineStat == 0 && !_task.QTC1CH4Flg && ch >= 2)
+                    if (_task.OnlineStat == OnlineStatus._Online && !_task.QTC1CH4Flg && ch >= 2)
                     {
                         if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[Idx].ChanelInforList[ch * 4 + 0].GetOnline())
                         {

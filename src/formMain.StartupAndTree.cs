@@ -79,7 +79,7 @@ namespace NORDATRO
             //同時アクセス数
             _task.OCK.ConnectCnt = _task._systemXML.Paramater.MaxConnect;
             //機種名を通信番号に対応づけて登録
-            for (int i = 0; i < 96; i++)
+            for (int i = 0; i < Common.MaxEqCount; i++)
             {
                 if (i < _task._systemXML.Paramater.EqNameList.Count)
                 {
@@ -619,39 +619,39 @@ namespace NORDATRO
         {
             switch (_task.SelectedNodeNo)
             {
-                case 0:
+                case NodeName._Monitor:
                     CheckCellEnableMonitor();
                     break;
-                case 6:
+                case NodeName._Unten:
                     CheckCellEnableUnten();
                     break;
-                case 11:
+                case NodeName._DetailSet:
                     CheckCellEnableCH24();
                     break;
-                case 1:
+                case NodeName._Input:
                     CheckCellEnableInputSample();
                     break;
-                case 3:
+                case NodeName._Option:
                     CheckCellEnableOptionKmk();
                     break;
-                case 2:
+                case NodeName._BasicSet:
                     break;
-                case 8:
+                case NodeName._Alarm:
                     CheckCellEnableAlarm(_task.SelectedNodeNo);
                     break;
-                case 9:
+                case NodeName._Output:
                     CheckCellEnableOutput();
                     break;
-                case 7:
+                case NodeName._Control:
                     CheckCellEnableControl();
                     break;
-                case 10:
+                case NodeName._Kakuchou:
                     CheckCellEnableKakuchou();
                     break;
-                case 5:
+                case NodeName._ProductAbout:
                     CheckCellEnableQTCProAbout();
                     break;
-                case 4:
+                case NodeName._ErrorHistory:
                     CheckCellEnableErrorHistory();
                     break;
                 default:
