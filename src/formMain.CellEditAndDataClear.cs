@@ -21,29 +21,28 @@ namespace NORDATRO
                 ushort nCom = _sznCom;
                 DataGridViewCell dgvc = dataGridView1[ColNo, RowNo];
                 int  ConnectNo = _task.OCK.ConnectNo;
-                double key;
-                uint MAX_R;
+                double inputValue;
+                uint newValue;
                 ushort szHigh;
                 ushort szLow;
-                uint lowdata;
+                uint storedValue;
                 int hundredsDicitNo = _CHNo;
-                // Ckey is the register for nCom and szHigh_key is the register for nCom + 1. The
-                // names do not match the order of the words.
-                string Ckey = Common.GetDicKey(nCom, hundredsDicitNo);
-                string szHigh_key = Common.GetDicKey((ushort)(nCom + 1), hundredsDicitNo);
+                // szHigh_key is the register for nCom and szLow_key the register for nCom + 1.
+                string szHigh_key = Common.GetDicKey(nCom, hundredsDicitNo);
+                string szLow_key = Common.GetDicKey((ushort)(nCom + 1), hundredsDicitNo);
                 //低位は下の桁、上位は上の桁
-                szHigh = (ushort)_task.DataRD[Ckey];
-                szLow = (ushort)_task.DataRD[szHigh_key];
+                szHigh = (ushort)_task.DataRD[szHigh_key];
+                szLow = (ushort)_task.DataRD[szLow_key];
                 // The word at nCom is the upper half. For example, 0x0001 and 0x1170 give 65536 +
                 // 4464 = 70000.
-                lowdata = (uint)(szHigh * 65536 + szLow);
+                storedValue = (uint)(szHigh * 65536 + szLow);
 
                 //入力データを判定
                 try
                 {
                     // Text that does not parse shows a message and redraws the cell from the
                     // stored registers, so the bad text is not left in the grid.
-                    key = double.Parse(_szData);
+                    inputValue = double.Parse(_szData);
                 }
                 catch (Exception err)
                 {
@@ -53,13 +52,13 @@ namespace NORDATRO
                 }
 
                 // The cast drops any fraction, so 12.7 is compared and written as 12.
-                MAX_R = (uint)key;
+                newValue = (uint)inputValue;
                 // If the value equals what is already stored, the method returns with no device
                 // traffic and no cell redraw.
-                if (MAX_R == lowdata) return;
+                if (newValue == storedValue) return;
                 // The accepted range is 0 to 0xFFFFFFFF (4294967295), the largest value two 16-bit
                 // registers can hold.
-                if ((key > 0xFFFFFFFF) || (key < 0x0))
+                if ((inputValue > 0xFFFFFFFF) || (inputValue < 0x0))
                 {
                     System.Windows.Forms.MessageBox.Show(NORDATRO.Properties.Resources.msg_invalidvalue, NORDATRO.Properties.Resources.msg000);
                     dgvc.Value = _task.MakeTextForHighLowByte(_CHNo, nCom, _CHNo);
@@ -71,8 +70,8 @@ namespace NORDATRO
                     // not reset here.
                     if ((_task.RDFStat == ERDFs._QTCFile) && (_task.OnlineStat == OnlineStatus._Online))
                     {
-                        uint lowSide;
-                        uint highSide;
+                        uint upperWord;
+                        uint lowerWord;
 
                         string szData;
                         List<ComWriteInf> DatList;
@@ -81,13 +80,12 @@ namespace NORDATRO
                         // the redraw with no write.
                         if (nCom == 148)
                         {
-                            if (MAX_R > 65535)
+                            if (newValue > 65535)
                             {
-                                // lowSide gets the upper word and highSide gets the lower word.
-                                // For example, 70000 gives lowSide = 1 and highSide = 4464
+                                // For example, 70000 gives upperWord = 1 and lowerWord = 4464
                                 // (0x1170).
-                                lowSide = MAX_R / 65536;
-                                highSide = MAX_R % 65536;
+                                upperWord = newValue / 65536;
+                                lowerWord = newValue % 65536;
 
                                 if (_writeOneItemThread != null)
                                 {
@@ -106,7 +104,7 @@ namespace NORDATRO
 
                                 // Each word is zero-padded to a four-character field. The upper
                                 // word goes to register nCom.
-                                szData = API.Right("0000" + API.ToHex(lowSide, 4), 4);
+                                szData = API.Right("0000" + API.ToHex(upperWord, 4), 4);
                                 // ComWriteInf is a value type, since it is filled without new.
                                 // Each Add stores a copy, so reusing RegData for the second
                                 // register does not change the first entry.
@@ -119,7 +117,7 @@ namespace NORDATRO
 
                                 // The lower word goes to the paired register 149, in the same
                                 // order the values are read back.
-                                szData = API.Right("0000" + API.ToHex(highSide, 4), 4);
+                                szData = API.Right("0000" + API.ToHex(lowerWord, 4), 4);
                                 RegData.nCom = 149;
                                 RegData.hundredsDigit = _CHNo;
                                 RegData.DataNo = 0;
@@ -135,7 +133,7 @@ namespace NORDATRO
                                 // A value of 65535 or less fits in one word. The upper register
                                 // gets 0 and the value goes to 149. For example, 500 gives "0000"
                                 // then "01F4".
-                                lowSide = 0;
+                                upperWord = 0;
                                 if (_writeOneItemThread != null)
                                 {
                                     _writeOneItemThread.OnComplete -= new EventHandler(_writeOneItemThread_OnComplete);
@@ -147,7 +145,7 @@ namespace NORDATRO
                                 _writeOneItemThread.LoadingDisp = true;
                                 DatList = new List<ComWriteInf>();
                                 DatList.Clear();
-                                szData = API.Right("0000" + API.ToHex(lowSide, 4), 4);
+                                szData = API.Right("0000" + API.ToHex(upperWord, 4), 4);
                                 RegData.nCom = nCom;
                                 RegData.hundredsDigit = _CHNo;
                                 RegData.DataNo = 0;
@@ -155,7 +153,7 @@ namespace NORDATRO
                                 RegData.szData = szData;
                                 DatList.Add(RegData);
 
-                                szData = API.Right("0000" + API.ToHex(MAX_R, 4), 4);
+                                szData = API.Right("0000" + API.ToHex(newValue, 4), 4);
                                 RegData.nCom = 149;
                                 RegData.hundredsDigit = _CHNo;
                                 RegData.DataNo = 0;
@@ -171,10 +169,10 @@ namespace NORDATRO
                         {
                             if (nCom == 150)
                             {
-                                if (MAX_R > 65535)
+                                if (newValue > 65535)
                                 {
-                                    lowSide = MAX_R / 65536;
-                                    highSide = MAX_R % 65536;
+                                    upperWord = newValue / 65536;
+                                    lowerWord = newValue % 65536;
 
                                     if (_writeOneItemThread != null)
                                     {
@@ -187,7 +185,7 @@ namespace NORDATRO
                                     DatList = new List<ComWriteInf>();
                                     DatList.Clear();
 
-                                    szData = API.Right("0000" + API.ToHex(lowSide, 4), 4);
+                                    szData = API.Right("0000" + API.ToHex(upperWord, 4), 4);
                                     RegData.nCom = nCom;
                                     RegData.hundredsDigit = _CHNo;
                                     RegData.DataNo = 0;
@@ -195,7 +193,7 @@ namespace NORDATRO
                                     RegData.szData = szData;
                                     DatList.Add(RegData);
 
-                                    szData = API.Right("0000" + API.ToHex(highSide, 4), 4);
+                                    szData = API.Right("0000" + API.ToHex(lowerWord, 4), 4);
                                     RegData.nCom = 151;
                                     RegData.hundredsDigit = _CHNo;
                                     RegData.DataNo = 0;
@@ -208,7 +206,7 @@ namespace NORDATRO
                                 }
                                 else
                                 {
-                                    lowSide = 0;
+                                    upperWord = 0;
                                     if (_writeOneItemThread != null)
                                     {
                                         _writeOneItemThread.OnComplete -= new EventHandler(_writeOneItemThread_OnComplete);
@@ -219,7 +217,7 @@ namespace NORDATRO
                                     _writeOneItemThread.LoadingDisp = true;
                                     DatList = new List<ComWriteInf>();
                                     DatList.Clear();
-                                    szData = API.Right("0000" + API.ToHex(lowSide, 4), 4);
+                                    szData = API.Right("0000" + API.ToHex(upperWord, 4), 4);
                                     RegData.nCom = nCom;
                                     RegData.hundredsDigit = _CHNo;
                                     RegData.DataNo = 0;
@@ -227,7 +225,7 @@ namespace NORDATRO
                                     RegData.szData = szData;
                                     DatList.Add(RegData);
 
-                                    szData = API.Right("0000" + API.ToHex(MAX_R, 4), 4);
+                                    szData = API.Right("0000" + API.ToHex(newValue, 4), 4);
                                     RegData.nCom = 151;
                                     RegData.hundredsDigit = _CHNo;
                                     RegData.DataNo = 0;

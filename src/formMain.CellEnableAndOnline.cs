@@ -410,7 +410,7 @@ namespace NORDATRO
             }
             catch (System.Exception ex)
             {
-                string a = ex.Message;
+                string msg = ex.Message;
             }
         }
 

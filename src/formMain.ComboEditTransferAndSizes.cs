@@ -404,12 +404,13 @@ namespace NORDATRO
                                     datanum = (int)EFrameCount._4;
                                     // データ読み取り位置
                                     hd = 1;
-                                    string ss = ChgValue;
-                                    // The loop runs datanum − 1 times and appends the original ss,
-                                    // not the growing ChgValue, so the length grows linearly.
+                                    string oneValue = ChgValue;
+                                    // The loop runs datanum − 1 times and appends the original
+                                    // oneValue, not the growing ChgValue, so the length grows
+                                    // linearly.
                                     for (int x = 0; x < datanum - 1; x++)
                                     {
-                                        ChgValue += ss;
+                                        ChgValue += oneValue;
                                     }
                                     _task.Sendcomm.OneItemWrite(connectno, comno, target, hd, datanum, ChgValue, true);
                                 }

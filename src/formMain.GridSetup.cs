@@ -36,7 +36,7 @@ namespace NORDATRO
                             // below corrects it.
                             comboboxCell.Value = myResources.GetString(string.Format(ResourceText + _task.DataRD[Common.GetDicKey(_nCom, dCH + 1)].ToString("00")));
 
-                            String nn = myResources.GetString(string.Format(ResourceText + _task.DataRD[Common.GetDicKey(_nCom, dCH + 1)].ToString("00")));
+                            String nowText = myResources.GetString(string.Format(ResourceText + _task.DataRD[Common.GetDicKey(_nCom, dCH + 1)].ToString("00")));
                             // Corrects a value that matches no choice. If the looked-up text
                             // equals none of the ItemsNo choices, choice 00 is shown and the
                             // stored DataRD value for this channel is reset to 0, so the grid and
@@ -45,9 +45,9 @@ namespace NORDATRO
                             for (short j = 0; j < ItemsNo; j++)	//0からitems_noまで選択肢を表示	
                             {
                                 string myString = myResources.GetString(string.Format(ResourceText + j.ToString("00")));	//リソースから選択肢の値を作る
-                                if (nn == myString)
+                                if (nowText == myString)
                                 {
-                                    comboboxCell.Value = nn;
+                                    comboboxCell.Value = nowText;
                                     break;
                                 }
                                 else
@@ -57,9 +57,9 @@ namespace NORDATRO
                                     // through the break.
                                     if (j == ItemsNo - 1)
                                     {
-                                        nn = myResources.GetString(string.Format(ResourceText + 0.ToString("00")));
+                                        nowText = myResources.GetString(string.Format(ResourceText + 0.ToString("00")));
                                         _task.DataRD[Common.GetDicKey(_nCom, dCH + 1)] = 0;
-                                        comboboxCell.Value = nn;
+                                        comboboxCell.Value = nowText;
                                     }
                                 }
                             }
@@ -130,22 +130,22 @@ namespace NORDATRO
                     comboboxCell.Value = myResources.GetString(string.Format(ResourceText + _task.DataRD[Common.GetDicKey(_nCom, 0)].ToString("00")));
 
                     //---リソースデータがGUIデータに合わない場合----//
-                    String nn = myResources.GetString(string.Format(ResourceText + _task.DataRD[Common.GetDicKey(_nCom, 0)].ToString("00")));
+                    String nowText = myResources.GetString(string.Format(ResourceText + _task.DataRD[Common.GetDicKey(_nCom, 0)].ToString("00")));
                     for (short j = 0; j < ItemsNo; j++)	//0からitems_noまで選択肢を表示	
                     {
                         string myString = myResources.GetString(string.Format(ResourceText + j.ToString("00")));	//リソースから選択肢の値を作る
-                        if (nn == myString)
+                        if (nowText == myString)
                         {
-                            comboboxCell.Value = nn;
+                            comboboxCell.Value = nowText;
                             break;
                         }
                         else
                         {
                             if (j == ItemsNo - 1)
                             {
-                                nn = myResources.GetString(string.Format(ResourceText + 0.ToString("00")));
+                                nowText = myResources.GetString(string.Format(ResourceText + 0.ToString("00")));
                                 _task.DataRD[Common.GetDicKey(_nCom, 0)] = 0;
-                                comboboxCell.Value = nn;
+                                comboboxCell.Value = nowText;
                             }
                         }
                     }
@@ -263,73 +263,73 @@ namespace NORDATRO
 
             dataGridView1.Columns.Clear();
 
-            DataGridViewColumn a_temp = new DataGridViewColumn();
-            DataGridViewCell b_temp = new DataGridViewTextBoxCell();
+            DataGridViewColumn column = new DataGridViewColumn();
+            DataGridViewCell cellTemplate = new DataGridViewTextBoxCell();
 
-            a_temp.HeaderText = Properties.Resources.Main_036_kmk;
-            a_temp.Name = ("column" + 0);
-            a_temp.Visible = true;
+            column.HeaderText = Properties.Resources.Main_036_kmk;
+            column.Name = ("column" + 0);
+            column.Visible = true;
             // These widths are design-size values. They are copied into _datagrid1Width and act as
             // the base for every later resize.
-            a_temp.Width = 331;
-            a_temp.SortMode = DataGridViewColumnSortMode.NotSortable;
-            a_temp.ReadOnly = true;
+            column.Width = 331;
+            column.SortMode = DataGridViewColumnSortMode.NotSortable;
+            column.ReadOnly = true;
 
-            b_temp.Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
-            a_temp.CellTemplate = b_temp;
-            dataGridView1.Columns.Add(a_temp);
+            cellTemplate.Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            column.CellTemplate = cellTemplate;
+            dataGridView1.Columns.Add(column);
 
-            a_temp = new DataGridViewColumn();
-            b_temp = new DataGridViewTextBoxCell();
+            column = new DataGridViewColumn();
+            cellTemplate = new DataGridViewTextBoxCell();
 
-            a_temp.HeaderText = Properties.Resources.Main_037_CH1;
-            a_temp.Name = ("column" + 1);
-            a_temp.Visible = true;
-            a_temp.Width = 90;
-            a_temp.SortMode = DataGridViewColumnSortMode.NotSortable;
+            column.HeaderText = Properties.Resources.Main_037_CH1;
+            column.Name = ("column" + 1);
+            column.Visible = true;
+            column.Width = 90;
+            column.SortMode = DataGridViewColumnSortMode.NotSortable;
 
-            b_temp.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
-            a_temp.CellTemplate = b_temp;
-            dataGridView1.Columns.Add(a_temp);
+            cellTemplate.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
+            column.CellTemplate = cellTemplate;
+            dataGridView1.Columns.Add(column);
 
-            a_temp = new DataGridViewColumn();
-            b_temp = new DataGridViewTextBoxCell();
+            column = new DataGridViewColumn();
+            cellTemplate = new DataGridViewTextBoxCell();
 
-            a_temp.HeaderText = Properties.Resources.Main_038_CH2;
-            a_temp.Name = ("column" + 2);
-            a_temp.Visible = true;
-            a_temp.Width = 90;
-            a_temp.SortMode = DataGridViewColumnSortMode.NotSortable;
+            column.HeaderText = Properties.Resources.Main_038_CH2;
+            column.Name = ("column" + 2);
+            column.Visible = true;
+            column.Width = 90;
+            column.SortMode = DataGridViewColumnSortMode.NotSortable;
 
-            b_temp.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
-            a_temp.CellTemplate = b_temp;
-            dataGridView1.Columns.Add(a_temp);
+            cellTemplate.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
+            column.CellTemplate = cellTemplate;
+            dataGridView1.Columns.Add(column);
 
-            a_temp = new DataGridViewColumn();
-            b_temp = new DataGridViewTextBoxCell();
+            column = new DataGridViewColumn();
+            cellTemplate = new DataGridViewTextBoxCell();
 
-            a_temp.HeaderText = Properties.Resources.Main_039_CH3;
-            a_temp.Name = ("column" + 3);
-            a_temp.Visible = true;
-            a_temp.Width = 90;
-            a_temp.SortMode = DataGridViewColumnSortMode.NotSortable;
+            column.HeaderText = Properties.Resources.Main_039_CH3;
+            column.Name = ("column" + 3);
+            column.Visible = true;
+            column.Width = 90;
+            column.SortMode = DataGridViewColumnSortMode.NotSortable;
 
-            b_temp.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
-            a_temp.CellTemplate = b_temp;
-            dataGridView1.Columns.Add(a_temp);
+            cellTemplate.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
+            column.CellTemplate = cellTemplate;
+            dataGridView1.Columns.Add(column);
 
-            a_temp = new DataGridViewColumn();
-            b_temp = new DataGridViewTextBoxCell();
+            column = new DataGridViewColumn();
+            cellTemplate = new DataGridViewTextBoxCell();
 
-            a_temp.HeaderText = Properties.Resources.Main_040_CH4;
-            a_temp.Name = ("column" + 4);
-            a_temp.Visible = true;
-            a_temp.Width = 90;
-            a_temp.SortMode = DataGridViewColumnSortMode.NotSortable;
+            column.HeaderText = Properties.Resources.Main_040_CH4;
+            column.Name = ("column" + 4);
+            column.Visible = true;
+            column.Width = 90;
+            column.SortMode = DataGridViewColumnSortMode.NotSortable;
 
-            b_temp.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
-            a_temp.CellTemplate = b_temp;
-            dataGridView1.Columns.Add(a_temp);
+            cellTemplate.Style.Alignment = DataGridViewContentAlignment.MiddleRight;
+            column.CellTemplate = cellTemplate;
+            dataGridView1.Columns.Add(column);
 
             dataGridView1.DefaultCellStyle.BackColor = Color.White;
             dataGridView1.DefaultCellStyle.ForeColor = SystemColors.ControlText;

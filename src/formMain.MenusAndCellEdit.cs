@@ -203,8 +203,8 @@ namespace NORDATRO
             {
                 readfileFlg = false;
             }
-            formSubDisp_About formSubName = new formSubDisp_About(_task.MonitorVer, _task.RD_VER_number_text, readfileFlg);
-            formSubName.ShowDialog(this);
+            formSubDisp_About aboutDlg = new formSubDisp_About(_task.MonitorVer, _task.RD_VER_number_text, readfileFlg);
+            aboutDlg.ShowDialog(this);
         }
         /*------------------
         Enabled
@@ -426,7 +426,7 @@ namespace NORDATRO
                 if (!TenkeySetFlg)
                 {
                     DataGridView datagridview = (DataGridView)sender;
-                    int ch = _task.OCK.ConnectNo;
+                    int connectNo = _task.OCK.ConnectNo;
                     ushort pNo;
                     double value = 0;
                     int k = 0;
@@ -517,7 +517,7 @@ namespace NORDATRO
                                             return;
                                         }
 
-                                        RANGE head = _task.MakeRange(ch, nHundredDigit, pNo);
+                                        RANGE head = _task.MakeRange(connectNo, nHundredDigit, pNo);
                                         // The value is scaled to the device's integer form before
                                         // range checking. Example: with head.Digit 1, an input of
                                         // 12.3 becomes 123; with head.Digit 2, an input of 1.005
@@ -590,7 +590,7 @@ namespace NORDATRO
                                                     Comitem.szData = szValue;
                                                     Comitems.Add(Comitem);
 
-                                                    _writeOneItemThread.SetParameter(ch, Comitems);
+                                                    _writeOneItemThread.SetParameter(connectNo, Comitems);
 
                                                     // The completion handler is attached after
                                                     // SetParameter and before WriteStart, so the
@@ -610,7 +610,7 @@ namespace NORDATRO
                                                     {
                                                         #region オフライン
                                                         string dicKey;
-                                                        int But_Item;
+                                                        int frmCount;
                                                         ushort First_Com;
                                                         ushort HundredDigitInitial;
                                                         int Loop = 0;
@@ -625,7 +625,7 @@ namespace NORDATRO
                                                         {
                                                             First_Com = Items[i2].nCom;
                                                             HundredDigitInitial = Items[i2].hundredsDigit;
-                                                            But_Item = Items[i2].DataNo;
+                                                            frmCount = Items[i2].DataNo;
 
                                                             // For items with hundredsDigit 0, DataNo is the
                                                             // count of consecutive command numbers. Otherwise
@@ -635,17 +635,17 @@ namespace NORDATRO
                                                             // keys.
                                                             if (Items[i2].hundredsDigit == 0)
                                                             {
-                                                                Loop = But_Item;
+                                                                Loop = frmCount;
                                                             }
                                                             else
                                                             {
-                                                                Loop = But_Item / 4;
+                                                                Loop = frmCount / 4;
                                                             }
 
                                                             // DataNo 0 is a single entry under its own key.
                                                             // Without this branch the loop below would run zero
                                                             // times and the entry would not be copied.
-                                                            if (But_Item == 0)
+                                                            if (frmCount == 0)
                                                             {
                                                                 dicKey = Common.GetDicKey((First_Com), HundredDigitInitial);
                                                                 switch (_task.RDFStat)

@@ -785,7 +785,7 @@ namespace NORDATRO
 
             // These are the dictionary item numbers that gate grid rows 9, 11, 13 and 15 in that
             // order: absolute upper, absolute lower, MV upper and MV lower.
-            ushort[] _s50 = new ushort[]
+            ushort[] BitAdrNoList = new ushort[]
             {
                 17, 
                 18, 
@@ -827,7 +827,7 @@ namespace NORDATRO
                         case 11://絶対下限
                         case 13://　・MV上限
                         case 15://　・MV下限
-                            // Maps the rows to _s50 slots. Rows 9, 11, 13 and 15 give 0, 1, 2 and
+                            // Maps the rows to BitAdrNoList slots. Rows 9, 11, 13 and 15 give 0, 1, 2 and
                             // 3. For example, (13 - 9) / 2 = 2 selects 19.
                             ushort index = (ushort)((i - 9) / 2);
                             // Only channels 1 and 2 are gated here, which keeps the two-channel
@@ -836,7 +836,7 @@ namespace NORDATRO
                             {
                                 // The cell is editable only when the gating item for that channel
                                 // is 10 or more. Below 10 it is locked and greyed.
-                                if (_task.DataRD[Common.GetDicKey(_s50[index], j + 1)] >= 10)
+                                if (_task.DataRD[Common.GetDicKey(BitAdrNoList[index], j + 1)] >= 10)
                                 {
                                     #region 絶対上限値・下限値設定
                                     DgvCell = DataG[j + 1, i];
@@ -875,7 +875,7 @@ namespace NORDATRO
             DataGridView DataG = dataGridView1;
             DataGridViewCell DgvCell;
 
-            ushort[] _s50 = new ushort[]
+            ushort[] BitAdrNoList = new ushort[]
             {
                 17, 
                 18, 
@@ -896,7 +896,7 @@ namespace NORDATRO
                         ushort index = (ushort)((i - 9) / 2);
                         for (int j = 0; j < 4; j++)
                         {
-                            if (_task.DataRD[Common.GetDicKey(_s50[index], j + 1)] >= 10)
+                            if (_task.DataRD[Common.GetDicKey(BitAdrNoList[index], j + 1)] >= 10)
                             {
                                 #region 絶対上限値・下限値設定
                                 DgvCell = DataG[j + 1, i];

@@ -593,27 +593,27 @@ namespace NORDATRO
                 }
 
 
-                for (var rupt = 0; rupt < 4; rupt++)
+                for (var Ch = 0; Ch < 4; Ch++)
                 {
                     //LDP
-                    asChanInfor1[rupt * 4].LowLimit = _task.OCK.UDS.DnShow[rupt] / Math.Pow(10.0, _task.OCK.UDS.Digit[rupt]);
-                    asChanInfor1[rupt * 4].HighLimit = _task.OCK.UDS.UpShow[rupt] / Math.Pow(10.0, _task.OCK.UDS.Digit[rupt]);
-                    asChanInfor1[rupt * 4].DecimalPoint = (byte)_task.OCK.UDS.Digit[rupt];
+                    asChanInfor1[Ch * 4].LowLimit = _task.OCK.UDS.DnShow[Ch] / Math.Pow(10.0, _task.OCK.UDS.Digit[Ch]);
+                    asChanInfor1[Ch * 4].HighLimit = _task.OCK.UDS.UpShow[Ch] / Math.Pow(10.0, _task.OCK.UDS.Digit[Ch]);
+                    asChanInfor1[Ch * 4].DecimalPoint = (byte)_task.OCK.UDS.Digit[Ch];
 
                     //下SV
-                    asChanInfor1[rupt * 4 + 1].LowLimit = _task.OCK.UDS.DnShow[rupt] / Math.Pow(10.0, _task.OCK.UDS.Digit[rupt]);
-                    asChanInfor1[rupt * 4 + 1].HighLimit = _task.OCK.UDS.UpShow[rupt] / Math.Pow(10.0, _task.OCK.UDS.Digit[rupt]);
-                    asChanInfor1[rupt * 4 + 1].DecimalPoint = (byte)_task.OCK.UDS.Digit[rupt];
+                    asChanInfor1[Ch * 4 + 1].LowLimit = _task.OCK.UDS.DnShow[Ch] / Math.Pow(10.0, _task.OCK.UDS.Digit[Ch]);
+                    asChanInfor1[Ch * 4 + 1].HighLimit = _task.OCK.UDS.UpShow[Ch] / Math.Pow(10.0, _task.OCK.UDS.Digit[Ch]);
+                    asChanInfor1[Ch * 4 + 1].DecimalPoint = (byte)_task.OCK.UDS.Digit[Ch];
 
                     //作接点
-                    asChanInfor1[rupt * 4 + 2].LowLimit = _task.OCK.UDS.DnShow[rupt] / Math.Pow(10.0, _task.OCK.UDS.Digit[rupt]);
-                    asChanInfor1[rupt * 4 + 2].HighLimit = _task.OCK.UDS.UpShow[rupt] / Math.Pow(10.0, _task.OCK.UDS.Digit[rupt]);
-                    asChanInfor1[rupt * 4 + 2].DecimalPoint = (byte)_task.OCK.UDS.Digit[rupt];
+                    asChanInfor1[Ch * 4 + 2].LowLimit = _task.OCK.UDS.DnShow[Ch] / Math.Pow(10.0, _task.OCK.UDS.Digit[Ch]);
+                    asChanInfor1[Ch * 4 + 2].HighLimit = _task.OCK.UDS.UpShow[Ch] / Math.Pow(10.0, _task.OCK.UDS.Digit[Ch]);
+                    asChanInfor1[Ch * 4 + 2].DecimalPoint = (byte)_task.OCK.UDS.Digit[Ch];
 
                     //作出力
-                    asChanInfor1[rupt * 4 + 3].LowLimit = -32768;
-                    asChanInfor1[rupt * 4 + 3].HighLimit = 32767;
-                    asChanInfor1[rupt * 4 + 3].DecimalPoint = 1;
+                    asChanInfor1[Ch * 4 + 3].LowLimit = -32768;
+                    asChanInfor1[Ch * 4 + 3].HighLimit = 32767;
+                    asChanInfor1[Ch * 4 + 3].DecimalPoint = 1;
                 }
 
                 DeviceInfor asDevice1 = new DeviceInfor(Properties.Resources.msg020 + "1", asChanInfor1);
@@ -625,11 +625,11 @@ namespace NORDATRO
 
                 // The defaults map graph slot n to chart channel n of device 0. A device may be
                 // read here only after it has been added.
-                for (var scl = 0; scl < 16; scl++)
+                for (var slot = 0; slot < 16; slot++)
                 {
                     GraphChanelInfor defGraphChanel = new GraphChanelInfor();
                     defGraphChanel.DeviceSelected = 0;
-                    defGraphChanel.ChanelSelected = (scl % 16);
+                    defGraphChanel.ChanelSelected = (slot % 16);
                     ChanelInfor defChanlInfor = _task._graphSystemInfor.MySystemParamater.DeviceInforList[defGraphChanel.DeviceSelected].ChanelInforList[defGraphChanel.ChanelSelected];
                     defGraphChanel.LowAxis = defChanlInfor.LowLimit;
                     defGraphChanel.HighAxis = defChanlInfor.HighLimit;
@@ -659,23 +659,23 @@ namespace NORDATRO
             //グラフ表示用
             for (var Idx = 0; Idx < _task.OCK.ConnectCnt; Idx++)
             {
-                int qi = Idx + 1;
+                int DeviceNo = Idx + 1;
                 int UnitNo = 1;
                 // The empty-data key is always unit 1 at register 100, whatever the value of Idx.
                 var key = Common.GetDicKey(100, UnitNo);
 
                 if (_task.DataEmpty[key] || !_task.ComPortOpen)
                 {
-                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].GetOnline() == true)//オフラインのとき
+                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].GetOnline() == true)//オフラインのとき
                     {
-                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].SetOnlineAll(false);
+                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].SetOnlineAll(false);
                     }
                 }
                 else
                 {
-                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].GetOnline() == false)//オフラインのとき
+                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].GetOnline() == false)//オフラインのとき
                     {
-                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].SetOnlineAll(true);
+                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].SetOnlineAll(true);
                     }
                 }
             }
@@ -749,22 +749,22 @@ namespace NORDATRO
             for (var Idx = 0; Idx < _task.OCK.ConnectCnt; Idx++)
             {
 
-                int qi = Idx + 1;
+                int DeviceNo = Idx + 1;
                 int UnitNo = 1;
                 var key = Common.GetDicKey(100, UnitNo);
 
                 if (_task.DataEmpty[key] || !_task.ComPortOpen)
                 {
-                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].GetOnline() == true)//オフラインのとき
+                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].GetOnline() == true)//オフラインのとき
                     {
-                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].SetOnlineAll(false);
+                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].SetOnlineAll(false);
                     }
                 }
                 else
                 {
-                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].GetOnline() == false)//オフラインのとき
+                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].GetOnline() == false)//オフラインのとき
                     {
-                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].SetOnlineAll(true);
+                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].SetOnlineAll(true);
                     }
                 }
                 var allKey = Common.GetDicKey(100, UnitNo);

@@ -815,16 +815,16 @@ namespace NORDATRO
                 }
 
                 //text=nowのデータ取得
-                string str1 = resouce.GetString(string.Format(TextCode + _task.DataRD[Common.GetDicKey(KmkNo, CHNo + 1)].ToString("00")));
+                string nowText = resouce.GetString(string.Format(TextCode + _task.DataRD[Common.GetDicKey(KmkNo, CHNo + 1)].ToString("00")));
 
                 //アイテムと同じものを同じにする
                 for (Int16 i = 0; i < CreateNum; i++)
                 {
                     str = resouce.GetString(string.Format(TextCode + i.ToString("00")));
                     //同じ 
-                    if (str1 == str)
+                    if (nowText == str)
                     {
-                        cb.Value = str1;
+                        cb.Value = nowText;
                         break;
                     }
                     else
@@ -833,9 +833,9 @@ namespace NORDATRO
 
                         if (i == (CreateNum - 1))
                         {
-                            str1 = resouce.GetString(string.Format(TextCode + 0.ToString("00")));
+                            nowText = resouce.GetString(string.Format(TextCode + 0.ToString("00")));
                             _task.DataRD[Common.GetDicKey(KmkNo, CHNo + 1)] = 0;
-                            cb.Value = str1;
+                            cb.Value = nowText;
                         }
                     }
                 }
