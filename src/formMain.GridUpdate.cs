@@ -515,7 +515,7 @@ namespace NORDATRO
                                     com = (ushort)(_task.GetComNoFromDatagridviewcell(Nodenum, i, 0));
 
                                     // Row 15 never passes the filter above, so this check is
-                                    // always true and line 454 is never reached.
+                                    // always true and its else branch is never reached.
                                     if (i != 15)
                                     {
                                         if ((i != 2) && (i != 3))
