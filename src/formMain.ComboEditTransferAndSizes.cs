@@ -404,12 +404,13 @@ namespace NORDATRO
                                     datanum = (int)EFrameCount._4;
                                     // データ読み取り位置
                                     hd = 1;
-                                    string ss = ChgValue;
-                                    // The loop runs datanum − 1 times and appends the original ss,
-                                    // not the growing ChgValue, so the length grows linearly.
+                                    string oneValue = ChgValue;
+                                    // The loop runs datanum − 1 times and appends the original
+                                    // oneValue, not the growing ChgValue, so the length grows
+                                    // linearly.
                                     for (int x = 0; x < datanum - 1; x++)
                                     {
-                                        ChgValue += ss;
+                                        ChgValue += oneValue;
                                     }
                                     _task.Sendcomm.OneItemWrite(connectno, comno, target, hd, datanum, ChgValue, true);
                                 }
@@ -512,7 +513,7 @@ namespace NORDATRO
                                                     for (int k = 1; k <= (int)EFrameCount._4; k++)
                                                     {
                                                         //j オフセットで加算
-                                                        LoopDicIndex = Common.GetDicKey((ushort)(s_com + j), (ushort)k);
+                                                        LoopDicIndex = Common.GetDicKey((ushort)(s_com + j), k);
 
                                                         if (_task.RDFStat == ERDFs._CopyData)
                                                         {
@@ -597,8 +598,7 @@ namespace NORDATRO
                         {
                             // Errors during the edit are shown, with the handler's name as the
                             // caption. Dictionary updates that were already made stay in place.
-                            string errmsg = ex.Message;
-                            MessageBox.Show(errmsg, MethodBase.GetCurrentMethod().Name);
+                            MessageBox.Show(ex.Message, MethodBase.GetCurrentMethod().Name);
                         }
                     }
                 }

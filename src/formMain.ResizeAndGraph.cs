@@ -38,8 +38,8 @@ namespace NORDATRO
             // _frmWidth/_frmHeight, so at design size both are 1 and every control returns to its
             // recorded bounds. Example: a 1600-wide window designed at 800 gives xRatio 2, so a
             // control recorded at Left 100 moves to 200.
-            xRatio = (float)this.Width / _frmWidth;
-            yRatio = (float)this.Height / _frmHeight;
+            xRatio = this.Width / _frmWidth;
+            yRatio = this.Height / _frmHeight;
             // Layout is suspended while every control is moved and resized, and nothing in this
             // method resumes it.
             this.SuspendLayout();
@@ -56,10 +56,10 @@ namespace NORDATRO
                 // Positions and sizes always come from the recorded design values, never from the
                 // current ones, so repeated resizes do not pile up rounding errors from the int
                 // truncation.
-                ctrl.Left = (int)((float)xRatio * _frmF0[index].Left);
-                ctrl.Top = (int)((float)yRatio * _frmF0[index].Top);
-                iWidth = (int)((float)xRatio * _frmF0[index].Width);
-                iHeight = (int)((float)yRatio * _frmF0[index].Height);
+                ctrl.Left = (int)(xRatio * _frmF0[index].Left);
+                ctrl.Top = (int)(yRatio * _frmF0[index].Top);
+                iWidth = (int)(xRatio * _frmF0[index].Width);
+                iHeight = (int)(yRatio * _frmF0[index].Height);
                 ctrl.Size = new Size(iWidth, iHeight);
                 // The font scales by the smaller of the two ratios so text still fits when the
                 // window is stretched in one direction only. Example: a 9pt font with ratios 2.0
@@ -88,8 +88,7 @@ namespace NORDATRO
                 }
 
                 // A new Font object is created on every resize for every matched control.
-                Font ft = new Font(_frmF0[index].FontName, size, _frmF0[index].FontStyle);
-                ctrl.Font = ft;
+                ctrl.Font = new Font(_frmF0[index].FontName, size, _frmF0[index].FontStyle);
 
 
                 //UserControl以外
@@ -106,10 +105,10 @@ namespace NORDATRO
                         {
                             continue;   //見付からない
                         }
-                        ctrl1.Left = (int)((float)xRatio * _frmF1[index].Left);
-                        ctrl1.Top = (int)((float)yRatio * _frmF1[index].Top);
-                        iWidth = (int)((float)xRatio * _frmF1[index].Width);
-                        iHeight = (int)((float)yRatio * _frmF1[index].Height);
+                        ctrl1.Left = (int)(xRatio * _frmF1[index].Left);
+                        ctrl1.Top = (int)(yRatio * _frmF1[index].Top);
+                        iWidth = (int)(xRatio * _frmF1[index].Width);
+                        iHeight = (int)(yRatio * _frmF1[index].Height);
                         ctrl1.Size = new Size(iWidth, iHeight);
                         size = (float)Math.Round(_frmF1[index].FontSize * Math.Min(xRatio, yRatio), 2);
 
@@ -122,8 +121,7 @@ namespace NORDATRO
                             if (size > MenuFontMaxSize) size = MenuFontMaxSize;
                         }
 
-                        Font ft1 = new Font(_frmF1[index].FontName, size, _frmF1[index].FontStyle);
-                        ctrl1.Font = ft1;
+                        ctrl1.Font = new Font(_frmF1[index].FontName, size, _frmF1[index].FontStyle);
 
                         //UserControl以外
                         if (ctrl1 is UserControl)
@@ -139,10 +137,10 @@ namespace NORDATRO
                                 {
                                     continue;   //見付からない
                                 }
-                                ctrl2.Left = (int)((float)xRatio * _frmF2[index].Left);
-                                ctrl2.Top = (int)((float)yRatio * _frmF2[index].Top);
-                                iWidth = (int)((float)xRatio * _frmF2[index].Width);
-                                iHeight = (int)((float)yRatio * _frmF2[index].Height);
+                                ctrl2.Left = (int)(xRatio * _frmF2[index].Left);
+                                ctrl2.Top = (int)(yRatio * _frmF2[index].Top);
+                                iWidth = (int)(xRatio * _frmF2[index].Width);
+                                iHeight = (int)(yRatio * _frmF2[index].Height);
                                 ctrl2.Size = new Size(iWidth, iHeight);
                                 size = (float)Math.Round(_frmF2[index].FontSize * Math.Min(xRatio, yRatio), 2);
 
@@ -152,8 +150,7 @@ namespace NORDATRO
                                     if (size > MenuFontMaxSize) size = MenuFontMaxSize;
                                 }
 
-                                Font ft2 = new Font(_frmF2[index].FontName, size, _frmF2[index].FontStyle);
-                                ctrl2.Font = ft2;
+                                ctrl2.Font = new Font(_frmF2[index].FontName, size, _frmF2[index].FontStyle);
 
                                 //UserControl以外
                                 if (ctrl2 is UserControl)
@@ -169,10 +166,10 @@ namespace NORDATRO
                                         {
                                             continue;   //見付からない
                                         }
-                                        ctrl3.Left = (int)((float)xRatio * _frmF3[index].Left);
-                                        ctrl3.Top = (int)((float)yRatio * _frmF3[index].Top);
-                                        iWidth = (int)((float)xRatio * _frmF3[index].Width);
-                                        iHeight = (int)((float)yRatio * _frmF3[index].Height);
+                                        ctrl3.Left = (int)(xRatio * _frmF3[index].Left);
+                                        ctrl3.Top = (int)(yRatio * _frmF3[index].Top);
+                                        iWidth = (int)(xRatio * _frmF3[index].Width);
+                                        iHeight = (int)(yRatio * _frmF3[index].Height);
                                         ctrl3.Size = new Size(iWidth, iHeight);
                                         size = (float)Math.Round(_frmF3[index].FontSize * Math.Min(xRatio, yRatio), 2);
 
@@ -182,8 +179,7 @@ namespace NORDATRO
                                             if (size > MenuFontMaxSize) size = MenuFontMaxSize;
                                         }
 
-                                        Font ft3 = new Font(_frmF3[index].FontName, size, _frmF3[index].FontStyle);
-                                        ctrl3.Font = ft3;
+                                        ctrl3.Font = new Font(_frmF3[index].FontName, size, _frmF3[index].FontStyle);
 
                                         //UserControl以外
                                         if (ctrl3 is UserControl)
@@ -199,10 +195,10 @@ namespace NORDATRO
                                                 {
                                                     continue;   //見付からない
                                                 }
-                                                ctrl4.Left = (int)((float)xRatio * _frmF4[index].Left);
-                                                ctrl4.Top = (int)((float)yRatio * _frmF4[index].Top);
-                                                iWidth = (int)((float)xRatio * _frmF4[index].Width);
-                                                iHeight = (int)((float)yRatio * _frmF4[index].Height);
+                                                ctrl4.Left = (int)(xRatio * _frmF4[index].Left);
+                                                ctrl4.Top = (int)(yRatio * _frmF4[index].Top);
+                                                iWidth = (int)(xRatio * _frmF4[index].Width);
+                                                iHeight = (int)(yRatio * _frmF4[index].Height);
                                                 ctrl4.Size = new Size(iWidth, iHeight);
                                                 size = (float)Math.Round(_frmF4[index].FontSize * Math.Min(xRatio, yRatio), 2);
 
@@ -212,8 +208,7 @@ namespace NORDATRO
                                                     if (size > MenuFontMaxSize) size = MenuFontMaxSize;
                                                 }
 
-                                                Font ft4 = new Font(_frmF4[index].FontName, size, _frmF4[index].FontStyle);
-                                                ctrl4.Font = ft4;
+                                                ctrl4.Font = new Font(_frmF4[index].FontName, size, _frmF4[index].FontStyle);
 
                                                 //UserControl以外
                                                 if (ctrl4 is UserControl)
@@ -229,10 +224,10 @@ namespace NORDATRO
                                                         {
                                                             continue;   //見付からない
                                                         }
-                                                        ctrl5.Left = (int)((float)xRatio * _frmF5[index].Left);
-                                                        ctrl5.Top = (int)((float)yRatio * _frmF5[index].Top);
-                                                        iWidth = (int)((float)xRatio * _frmF5[index].Width);
-                                                        iHeight = (int)((float)yRatio * _frmF5[index].Height);
+                                                        ctrl5.Left = (int)(xRatio * _frmF5[index].Left);
+                                                        ctrl5.Top = (int)(yRatio * _frmF5[index].Top);
+                                                        iWidth = (int)(xRatio * _frmF5[index].Width);
+                                                        iHeight = (int)(yRatio * _frmF5[index].Height);
                                                         ctrl5.Size = new Size(iWidth, iHeight);
                                                         size = (float)Math.Round(_frmF5[index].FontSize * Math.Min(xRatio, yRatio), 2);
 
@@ -242,8 +237,7 @@ namespace NORDATRO
                                                             if (size > MenuFontMaxSize) size = MenuFontMaxSize;
                                                         }
 
-                                                        Font ft5 = new Font(_frmF5[index].FontName, size, _frmF5[index].FontStyle);
-                                                        ctrl5.Font = ft5;
+                                                        ctrl5.Font = new Font(_frmF5[index].FontName, size, _frmF5[index].FontStyle);
 
                                                         //UserControl以外
                                                         if (ctrl5 is UserControl)
@@ -259,10 +253,10 @@ namespace NORDATRO
                                                                 {
                                                                     continue;   //見付からない
                                                                 }
-                                                                ctrl6.Left = (int)((float)xRatio * _frmF6[index].Left);
-                                                                ctrl6.Top = (int)((float)yRatio * _frmF6[index].Top);
-                                                                iWidth = (int)((float)xRatio * _frmF6[index].Width);
-                                                                iHeight = (int)((float)yRatio * _frmF6[index].Height);
+                                                                ctrl6.Left = (int)(xRatio * _frmF6[index].Left);
+                                                                ctrl6.Top = (int)(yRatio * _frmF6[index].Top);
+                                                                iWidth = (int)(xRatio * _frmF6[index].Width);
+                                                                iHeight = (int)(yRatio * _frmF6[index].Height);
                                                                 ctrl6.Size = new Size(iWidth, iHeight);
                                                                 size = (float)Math.Round(_frmF6[index].FontSize * Math.Min(xRatio, yRatio), 2);
                                                                 if (size < MenuFontMinSize) size = MenuFontMinSize;
@@ -271,8 +265,7 @@ namespace NORDATRO
                                                                     if (size > MenuFontMaxSize) size = MenuFontMaxSize;
                                                                 }
                                                                 
-                                                                Font ft6 = new Font(_frmF6[index].FontName, size, _frmF6[index].FontStyle);
-                                                                ctrl6.Font = ft6;
+                                                                ctrl6.Font = new Font(_frmF6[index].FontName, size, _frmF6[index].FontStyle);
 
                                                                 //UserControl以外
                                                                 if (ctrl6 is UserControl)
@@ -288,10 +281,10 @@ namespace NORDATRO
                                                                         {
                                                                             continue;   //見付からない
                                                                         }
-                                                                        ctrl7.Left = (int)((float)xRatio * _frmF7[index].Left);
-                                                                        ctrl7.Top = (int)((float)yRatio * _frmF7[index].Top);
-                                                                        iWidth = (int)((float)xRatio * _frmF7[index].Width);
-                                                                        iHeight = (int)((float)yRatio * _frmF7[index].Height);
+                                                                        ctrl7.Left = (int)(xRatio * _frmF7[index].Left);
+                                                                        ctrl7.Top = (int)(yRatio * _frmF7[index].Top);
+                                                                        iWidth = (int)(xRatio * _frmF7[index].Width);
+                                                                        iHeight = (int)(yRatio * _frmF7[index].Height);
                                                                         ctrl7.Size = new Size(iWidth, iHeight);
                                                                         size = (float)Math.Round(_frmF7[index].FontSize * Math.Min(xRatio, yRatio), 2);
                                                                         if (size < MenuFontMinSize) size = MenuFontMinSize;
@@ -300,8 +293,7 @@ namespace NORDATRO
                                                                             if (size > MenuFontMaxSize) size = MenuFontMaxSize;
                                                                         }
 
-                                                                        Font ft7 = new Font(_frmF7[index].FontName, size, _frmF7[index].FontStyle);
-                                                                        ctrl7.Font = ft7;
+                                                                        ctrl7.Font = new Font(_frmF7[index].FontName, size, _frmF7[index].FontStyle);
                                                                     }
                                                                 }
                                                             }
@@ -437,8 +429,8 @@ namespace NORDATRO
             float yRatio = 0f;
             // The same window-to-design ratios as ResizeControls are used, so text in the splitter
             // panels follows the rest of the form.
-            xRatio = (float)this.Width / _frmWidth;
-            yRatio = (float)this.Height / _frmHeight;
+            xRatio = this.Width / _frmWidth;
+            yRatio = this.Height / _frmHeight;
 
             float size = 10f;
             float MenuFontMinSize = 9.75F;
@@ -460,8 +452,7 @@ namespace NORDATRO
 
             if (size < MenuFontMinSize) size = MenuFontMinSize;
 
-            Font ft = new Font(InSplitContainerFontName, size, InSplitContainerFontStyle);
-            ctl.Font = ft;
+            ctl.Font = new Font(InSplitContainerFontName, size, InSplitContainerFontStyle);
         }
 
         #endregion
@@ -602,27 +593,27 @@ namespace NORDATRO
                 }
 
 
-                for (var rupt = 0; rupt < 4; rupt++)
+                for (var Ch = 0; Ch < 4; Ch++)
                 {
                     //LDP
-                    asChanInfor1[rupt * 4].LowLimit = _task.OCK.UDS.DnShow[rupt] / Math.Pow(10.0, (double)_task.OCK.UDS.Digit[rupt]);
-                    asChanInfor1[rupt * 4].HighLimit = _task.OCK.UDS.UpShow[rupt] / Math.Pow(10.0, (double)_task.OCK.UDS.Digit[rupt]);
-                    asChanInfor1[rupt * 4].DecimalPoint = (byte)_task.OCK.UDS.Digit[rupt];
+                    asChanInfor1[Ch * 4].LowLimit = _task.OCK.UDS.DnShow[Ch] / Math.Pow(10.0, _task.OCK.UDS.Digit[Ch]);
+                    asChanInfor1[Ch * 4].HighLimit = _task.OCK.UDS.UpShow[Ch] / Math.Pow(10.0, _task.OCK.UDS.Digit[Ch]);
+                    asChanInfor1[Ch * 4].DecimalPoint = (byte)_task.OCK.UDS.Digit[Ch];
 
                     //下SV
-                    asChanInfor1[rupt * 4 + 1].LowLimit = _task.OCK.UDS.DnShow[rupt] / Math.Pow(10.0, (double)_task.OCK.UDS.Digit[rupt]);
-                    asChanInfor1[rupt * 4 + 1].HighLimit = _task.OCK.UDS.UpShow[rupt] / Math.Pow(10.0, (double)_task.OCK.UDS.Digit[rupt]);
-                    asChanInfor1[rupt * 4 + 1].DecimalPoint = (byte)_task.OCK.UDS.Digit[rupt];
+                    asChanInfor1[Ch * 4 + 1].LowLimit = _task.OCK.UDS.DnShow[Ch] / Math.Pow(10.0, _task.OCK.UDS.Digit[Ch]);
+                    asChanInfor1[Ch * 4 + 1].HighLimit = _task.OCK.UDS.UpShow[Ch] / Math.Pow(10.0, _task.OCK.UDS.Digit[Ch]);
+                    asChanInfor1[Ch * 4 + 1].DecimalPoint = (byte)_task.OCK.UDS.Digit[Ch];
 
                     //作接点
-                    asChanInfor1[rupt * 4 + 2].LowLimit = _task.OCK.UDS.DnShow[rupt] / Math.Pow(10.0, (double)_task.OCK.UDS.Digit[rupt]);
-                    asChanInfor1[rupt * 4 + 2].HighLimit = _task.OCK.UDS.UpShow[rupt] / Math.Pow(10.0, (double)_task.OCK.UDS.Digit[rupt]);
-                    asChanInfor1[rupt * 4 + 2].DecimalPoint = (byte)_task.OCK.UDS.Digit[rupt];
+                    asChanInfor1[Ch * 4 + 2].LowLimit = _task.OCK.UDS.DnShow[Ch] / Math.Pow(10.0, _task.OCK.UDS.Digit[Ch]);
+                    asChanInfor1[Ch * 4 + 2].HighLimit = _task.OCK.UDS.UpShow[Ch] / Math.Pow(10.0, _task.OCK.UDS.Digit[Ch]);
+                    asChanInfor1[Ch * 4 + 2].DecimalPoint = (byte)_task.OCK.UDS.Digit[Ch];
 
                     //作出力
-                    asChanInfor1[rupt * 4 + 3].LowLimit = -32768;
-                    asChanInfor1[rupt * 4 + 3].HighLimit = 32767;
-                    asChanInfor1[rupt * 4 + 3].DecimalPoint = (byte)1;
+                    asChanInfor1[Ch * 4 + 3].LowLimit = -32768;
+                    asChanInfor1[Ch * 4 + 3].HighLimit = 32767;
+                    asChanInfor1[Ch * 4 + 3].DecimalPoint = 1;
                 }
 
                 DeviceInfor asDevice1 = new DeviceInfor(Properties.Resources.msg020 + "1", asChanInfor1);
@@ -634,11 +625,11 @@ namespace NORDATRO
 
                 // The defaults map graph slot n to chart channel n of device 0. A device may be
                 // read here only after it has been added.
-                for (var scl = 0; scl < 16; scl++)
+                for (var slot = 0; slot < 16; slot++)
                 {
                     GraphChanelInfor defGraphChanel = new GraphChanelInfor();
                     defGraphChanel.DeviceSelected = 0;
-                    defGraphChanel.ChanelSelected = (scl % 16);
+                    defGraphChanel.ChanelSelected = (slot % 16);
                     ChanelInfor defChanlInfor = _task._graphSystemInfor.MySystemParamater.DeviceInforList[defGraphChanel.DeviceSelected].ChanelInforList[defGraphChanel.ChanelSelected];
                     defGraphChanel.LowAxis = defChanlInfor.LowLimit;
                     defGraphChanel.HighAxis = defChanlInfor.HighLimit;
@@ -668,23 +659,23 @@ namespace NORDATRO
             //グラフ表示用
             for (var Idx = 0; Idx < _task.OCK.ConnectCnt; Idx++)
             {
-                int qi = Idx + 1;
+                int DeviceNo = Idx + 1;
                 int UnitNo = 1;
                 // The empty-data key is always unit 1 at register 100, whatever the value of Idx.
                 var key = Common.GetDicKey(100, UnitNo);
 
                 if (_task.DataEmpty[key] || !_task.ComPortOpen)
                 {
-                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].GetOnline() == true)//オフラインのとき
+                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].GetOnline() == true)//オフラインのとき
                     {
-                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].SetOnlineAll(false);
+                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].SetOnlineAll(false);
                     }
                 }
                 else
                 {
-                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].GetOnline() == false)//オフラインのとき
+                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].GetOnline() == false)//オフラインのとき
                     {
-                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].SetOnlineAll(true);
+                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].SetOnlineAll(true);
                     }
                 }
             }
@@ -729,7 +720,7 @@ namespace NORDATRO
                 {
                     // Each fourth trace is reset to -32768 to 32767 with one decimal place and
                     // unit "%", in case a saved XML file holds other limits.
-                    graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[0].ChanelInforList[i * 4 + 3].DecimalPoint = (byte)1;
+                    graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[0].ChanelInforList[i * 4 + 3].DecimalPoint = 1;
                     graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[0].ChanelInforList[i * 4 + 3].LowLimit = -32768;
                     graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[0].ChanelInforList[i * 4 + 3].HighLimit = 32767;
 
@@ -758,22 +749,22 @@ namespace NORDATRO
             for (var Idx = 0; Idx < _task.OCK.ConnectCnt; Idx++)
             {
 
-                int qi = Idx + 1;
+                int DeviceNo = Idx + 1;
                 int UnitNo = 1;
                 var key = Common.GetDicKey(100, UnitNo);
 
                 if (_task.DataEmpty[key] || !_task.ComPortOpen)
                 {
-                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].GetOnline() == true)//オフラインのとき
+                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].GetOnline() == true)//オフラインのとき
                     {
-                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].SetOnlineAll(false);
+                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].SetOnlineAll(false);
                     }
                 }
                 else
                 {
-                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].GetOnline() == false)//オフラインのとき
+                    if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].GetOnline() == false)//オフラインのとき
                     {
-                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[qi - 1].SetOnlineAll(true);
+                        graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[DeviceNo - 1].SetOnlineAll(true);
                     }
                 }
                 var allKey = Common.GetDicKey(100, UnitNo);
@@ -843,7 +834,7 @@ namespace NORDATRO
                     graph1.SetScalHigh(Idx, ch * 4 + 2, (int)_task.OCK.UDS.UpShow[chStart - 1]);
 
                     //グラフにおけるチャネルの表示
-                    if (_task.OnlineStat == 0 && !_task.QTC1CH4Flg && ch >= 2)
+                    if (_task.OnlineStat == OnlineStatus._Online && !_task.QTC1CH4Flg && ch >= 2)
                     {
                         if (graph1.MyGraphSystemInfor.MySystemParamater.DeviceInforList[Idx].ChanelInforList[ch * 4 + 0].GetOnline())
                         {

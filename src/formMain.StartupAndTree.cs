@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.IO.Ports;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.InteropServices;
@@ -79,7 +78,7 @@ namespace NORDATRO
             //同時アクセス数
             _task.OCK.ConnectCnt = _task.SystemXML.Paramater.MaxConnect;
             //機種名を通信番号に対応づけて登録
-            for (int i = 0; i < 96; i++)
+            for (int i = 0; i < Common.MaxEqCount; i++)
             {
                 if (i < _task.SystemXML.Paramater.EqNameList.Count)
                 {
@@ -222,7 +221,7 @@ namespace NORDATRO
                         _openingDlg.cmbCommStopbit.Enabled = false;
                         _openingDlg.cmbValueRead.Enabled = false;
                     }
-                    _task.ThreadReadStart(eqNo, _task.GetItemList(EListType._OnlineRD, (UInt32)0), false, false);//通信（読込）開始
+                    _task.ThreadReadStart(eqNo, _task.GetItemList(EListType._OnlineRD, 0), false, false);//通信（読込）開始
                     _task.UploadComunicationError = false;
                     while (_task.ThreadReadState == EThreadState.Processing)
                     {//スレッド処理中
@@ -347,8 +346,7 @@ namespace NORDATRO
             }
             catch (Exception ex)
             {
-                string strErrMsg = ex.Message;
-                MessageBox.Show(strErrMsg, System.Reflection.MethodBase.GetCurrentMethod().Name);
+                MessageBox.Show(ex.Message, System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
         }
 
@@ -620,39 +618,39 @@ namespace NORDATRO
         {
             switch (_task.SelectedNodeNo)
             {
-                case 0:
+                case NodeName._Monitor:
                     CheckCellEnableMonitor();
                     break;
-                case 6:
+                case NodeName._Unten:
                     CheckCellEnableUnten();
                     break;
-                case 11:
+                case NodeName._DetailSet:
                     CheckCellEnableCH24();
                     break;
-                case 1:
+                case NodeName._Input:
                     CheckCellEnableInputSample();
                     break;
-                case 3:
+                case NodeName._Option:
                     CheckCellEnableOptionKmk();
                     break;
-                case 2:
+                case NodeName._BasicSet:
                     break;
-                case 8:
+                case NodeName._Alarm:
                     CheckCellEnableAlarm(_task.SelectedNodeNo);
                     break;
-                case 9:
+                case NodeName._Output:
                     CheckCellEnableOutput();
                     break;
-                case 7:
+                case NodeName._Control:
                     CheckCellEnableControl();
                     break;
-                case 10:
+                case NodeName._Kakuchou:
                     CheckCellEnableKakuchou();
                     break;
-                case 5:
+                case NodeName._ProductAbout:
                     CheckCellEnableQTCProAbout();
                     break;
-                case 4:
+                case NodeName._ErrorHistory:
                     CheckCellEnableErrorHistory();
                     break;
                 default:
@@ -665,31 +663,31 @@ namespace NORDATRO
         {
             if ((_task.RDFStat != ERDFs._QTCFile))
             {
-                _task.DictionaryCopy(_task.DataRD, _task.DataTemporary1, _task.GetItemList(EListType._AllRD, (uint)0));
+                _task.DictionaryCopy(_task.DataRD, _task.DataTemporary1, _task.GetItemList(EListType._AllRD, 0));
                 switch (_task.RDFStat)
                 {
                     case ERDFs._CopyData:
-                        _task.DictionaryCopy(_task.DataCopy, _task.DataRD, _task.GetItemList(EListType._AllRD, (uint)0));
+                        _task.DictionaryCopy(_task.DataCopy, _task.DataRD, _task.GetItemList(EListType._AllRD, 0));
                         break;
                     case ERDFs._ReadFile:
-                        _task.DictionaryCopy(_task.DataRead, _task.DataRD, _task.GetItemList(EListType._AllRD, (uint)0));
+                        _task.DictionaryCopy(_task.DataRead, _task.DataRD, _task.GetItemList(EListType._AllRD, 0));
                         break;//パラメータ設定データ－表示用データに転送
                     case ERDFs._ScreenSettingValue:
-                        _task.DictionaryCopy(_task.DataScreenSetting, _task.DataRD, _task.GetItemList(EListType._AllRD, (uint)0));
+                        _task.DictionaryCopy(_task.DataScreenSetting, _task.DataRD, _task.GetItemList(EListType._AllRD, 0));
                         break;//パラメータ設定データ－表示用データに転送
                     case ERDFs._NoneFile:
-                        _task.DictionaryCopy(_task.DataDefaut, _task.DataRD, _task.GetItemList(EListType._AllRD, (uint)0));
+                        _task.DictionaryCopy(_task.DataDefaut, _task.DataRD, _task.GetItemList(EListType._AllRD, 0));
                         break;
                 }
             }
             //各種フラグ状態入手
-            _task.CommunnicationFlag.IntData = _task.DataRD[Common.GetDicKey((UInt32)138, (UInt32)0)];
-            _task.EventOptionFlag.IntData = _task.DataRD[Common.GetDicKey((UInt32)141, (UInt32)0)];
-            _task.HeaterTypeFlag = _task.DataRD[Common.GetDicKey((UInt32)140, (UInt32)0)];
+            _task.CommunnicationFlag.IntData = _task.DataRD[Common.GetDicKey(138, 0)];
+            _task.EventOptionFlag.IntData = _task.DataRD[Common.GetDicKey(141, 0)];
+            _task.HeaterTypeFlag = _task.DataRD[Common.GetDicKey(140, 0)];
             for (int i = 1; i <= 4; i++)
             {
-                _task.OutPutTypeFlag[(UInt16)(i - 1)] = _task.DataRD[Common.GetDicKey((UInt32)135, (UInt32)i)];
-                _task.InPutTypeFlag[(UInt16)(i - 1)] = _task.DataRD[Common.GetDicKey((UInt32)136, (UInt32)i)];
+                _task.OutPutTypeFlag[i - 1] = _task.DataRD[Common.GetDicKey(135, i)];
+                _task.InPutTypeFlag[i - 1] = _task.DataRD[Common.GetDicKey(136, i)];
             }
             for (UInt16 i = 0; i < 4; i++)
             {
@@ -702,16 +700,16 @@ namespace NORDATRO
         {
             if (_task.RDFStat != ERDFs._QTCFile)
             {
-                _task.DictionaryCopy(_task.DataTemporary1, _task.DataRD, _task.GetItemList(EListType._AllRD, (uint)0));
+                _task.DictionaryCopy(_task.DataTemporary1, _task.DataRD, _task.GetItemList(EListType._AllRD, 0));
             }
             //各種フラグ状態入手
-            _task.CommunnicationFlag.IntData = _task.DataRD[Common.GetDicKey((UInt32)138, (UInt32)0)];
-            _task.EventOptionFlag.IntData = _task.DataRD[Common.GetDicKey((UInt32)141, (UInt32)0)];
-            _task.HeaterTypeFlag = _task.DataRD[Common.GetDicKey((UInt32)140, (UInt32)0)];
+            _task.CommunnicationFlag.IntData = _task.DataRD[Common.GetDicKey(138, 0)];
+            _task.EventOptionFlag.IntData = _task.DataRD[Common.GetDicKey(141, 0)];
+            _task.HeaterTypeFlag = _task.DataRD[Common.GetDicKey(140, 0)];
             for (int i = 1; i <= 4; i++)
             {
-                _task.OutPutTypeFlag[(UInt16)(i - 1)] = _task.DataRD[Common.GetDicKey((UInt32)135, (UInt32)i)];
-                _task.InPutTypeFlag[(UInt16)(i - 1)] = _task.DataRD[Common.GetDicKey((UInt32)136, (UInt32)i)];
+                _task.OutPutTypeFlag[i - 1] = _task.DataRD[Common.GetDicKey(135, i)];
+                _task.InPutTypeFlag[i - 1] = _task.DataRD[Common.GetDicKey(136, i)];
             }
         }
         #endregion
