@@ -194,8 +194,7 @@ namespace NORDATRO
             }
             catch (Exception err)
             {
-                string msg = err.Message;
-                MessageBox.Show(msg, System.Reflection.MethodBase.GetCurrentMethod().Name);
+                MessageBox.Show(err.Message, System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
 
             try
@@ -210,8 +209,7 @@ namespace NORDATRO
             }
             catch (Exception err)
             {
-                string msg = err.Message;
-                MessageBox.Show(msg, System.Reflection.MethodBase.GetCurrentMethod().Name);
+                MessageBox.Show(err.Message, System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
 
             BeginInvoke(new Action<bool>(SearchEnd), bFound);

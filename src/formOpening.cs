@@ -30,11 +30,7 @@ namespace NORDATRO
         {
             set
             {
-                double p;
-                int inew;
-                p = value * 10;
-                inew = (int)p;
-                progressBar1.Value = inew;
+                progressBar1.Value = (int)(value * 10);
                 // Repaints now, because the UI thread may stay busy loading and never get to
                 // paint.
                 progressBar1.Refresh();
@@ -170,9 +166,7 @@ namespace NORDATRO
             }
             catch (Exception ex)
             {
-                string msg;
-                msg = ex.Message;
-                MessageBox.Show(msg, MethodBase.GetCurrentMethod().Name);
+                MessageBox.Show(ex.Message, MethodBase.GetCurrentMethod().Name);
             }
 
         }

@@ -40,9 +40,7 @@ namespace NORDATRO
                 // The bar's Maximum is 1000, so a percentage is scaled by ten and truncated: 42.57
                 // gives 425. A value outside 0 to 100 lands outside the bar's range, and the
                 // setter throws.
-                double m = (value * 10.0);
-                int t = (int)m;
-                pgrWaitBar.Value = t;
+                pgrWaitBar.Value = (int)(value * 10.0);
                 pgrWaitBar.Refresh();
             }
         }
