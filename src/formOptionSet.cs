@@ -254,7 +254,7 @@ namespace NORDATRO
             int nOption;
 
             nOption = _task.OCK.ConnectNo;
-            if (_task.OnlineStat == EOLS.Offline_NoFile && _task.QTC1CH4Flg == false)
+            if (_task.OnlineStat == OnlineStatus._Offline && _task.QTC1CH4Flg == false)
             {
                 ModelSelectCmb.SelectedIndex = 1;        //QTC1-2
             }
