@@ -529,7 +529,7 @@ namespace NORDATRO
 
             foreach (var rButton in RadioButtons.ToList())
             {
-                rButton.CheckedChanged += RadioButtons_Click;
+                rButton.CheckedChanged += RadioButtons_CheckedChanged;
             }
 
             ComboBoxs = new List<ComboBox>();
@@ -550,7 +550,7 @@ namespace NORDATRO
             Refresh();
         }
 
-        private void RadioButtons_Click(object sender, EventArgs e)
+        private void RadioButtons_CheckedChanged(object sender, EventArgs e)
         {
             make_inform();
         }
@@ -747,9 +747,9 @@ namespace NORDATRO
 
             if (isChanged)
             {
-                for (int dataNo = 0; dataNo < 4; dataNo++)
+                for (int ch = 0; ch < 4; ch++)
                 {
-                    _task.ParaCheck(dataNo);
+                    _task.ParaCheck(ch);
                 }
 
                 CopyDataToDataSetting();
@@ -777,9 +777,9 @@ namespace NORDATRO
 
                 _task.DictionaryCopy(_task.DataTemporary, _task.DataRD, _task.GetItemList(EListType._AllRD));
 
-                for (int dataNo = 0; dataNo < 4; dataNo++)
+                for (int ch = 0; ch < 4; ch++)
                 {
-                    _task.ParaCheck(dataNo);
+                    _task.ParaCheck(ch);
                 }
             }
         }
@@ -792,27 +792,27 @@ namespace NORDATRO
             string key = string.Empty;
             if (_task.RDFStat != ERDFs._ScreenSettingValue)
             {
-                int NUM;
-                ushort CHID, CHADD;
-                int No;
-                List<ComRWInf> CI = _task.GetItemList(EListType._AllRD);
-                for (int i = 0; i < CI.Count; i++)
+                int comCount;
+                ushort nCom, hundredsDigit;
+                int dataNo;
+                List<ComRWInf> itemList = _task.GetItemList(EListType._AllRD);
+                for (int i = 0; i < itemList.Count; i++)
                 {
-                    CHID = CI[i].nCom;
-                    CHADD = CI[i].hundredsDigit;
-                    No = CI[i].DataNo;
-                    if (CI[i].hundredsDigit == 0)
+                    nCom = itemList[i].nCom;
+                    hundredsDigit = itemList[i].hundredsDigit;
+                    dataNo = itemList[i].DataNo;
+                    if (itemList[i].hundredsDigit == 0)
                     {
-                        NUM = No;
+                        comCount = dataNo;
                     }
                     else
                     {
-                        NUM = No / 4;
+                        comCount = dataNo / 4;
                     }
 
-                    if (No == 0)
+                    if (dataNo == 0)
                     {
-                        key = Common.GetDicKey(CHID, CHADD);
+                        key = Common.GetDicKey(nCom, hundredsDigit);
                         if (_task.RDFStat == ERDFs._CopyData)
                         {
                             _task.DataScreenSetting[key] = _task.DataCopy[key];
@@ -832,11 +832,11 @@ namespace NORDATRO
                     }
                     else
                     {
-                        for (ushort j = 0; j < NUM; j++)
+                        for (ushort j = 0; j < comCount; j++)
                         {
-                            if (CI[i].hundredsDigit == 0)
+                            if (itemList[i].hundredsDigit == 0)
                             {
-                                key = Common.GetDicKey((ushort)(CHID + j), CHADD);
+                                key = Common.GetDicKey((ushort)(nCom + j), hundredsDigit);
                                 if (_task.RDFStat == ERDFs._CopyData)
                                 {
                                     _task.DataScreenSetting[key] = _task.DataCopy[key];
@@ -860,7 +860,7 @@ namespace NORDATRO
                                 //user設定値の数は仕様書の通り“4”
                                 for (int j2 = 1; j2 <= 4; j2++)
                                 {
-                                    key = Common.GetDicKey((ushort)(CHID + j), j2);
+                                    key = Common.GetDicKey((ushort)(nCom + j), j2);
                                     if (_task.RDFStat == ERDFs._CopyData)
                                     {
                                         _task.DataScreenSetting[key] = _task.DataCopy[key];
@@ -1060,28 +1060,28 @@ namespace NORDATRO
         {
             if (_task.RDFStat != ERDFs._ScreenSettingValue)
             {
-                int NUM;
+                int comCount;
                 string key = "";
-                ushort CHID, CHADD;
-                int No;
-                List<ComRWInf> CI = _task.GetItemList(EListType._AllRD);
-                for (int i = 0; i < CI.Count; i++)
+                ushort nCom, hundredsDigit;
+                int dataNo;
+                List<ComRWInf> itemList = _task.GetItemList(EListType._AllRD);
+                for (int i = 0; i < itemList.Count; i++)
                 {
-                    CHID = CI[i].nCom;
-                    CHADD = CI[i].hundredsDigit;
-                    No = CI[i].DataNo;
-                    if (CI[i].hundredsDigit == 0)
+                    nCom = itemList[i].nCom;
+                    hundredsDigit = itemList[i].hundredsDigit;
+                    dataNo = itemList[i].DataNo;
+                    if (itemList[i].hundredsDigit == 0)
                     {
-                        NUM = No;
+                        comCount = dataNo;
                     }
                     else
                     {
-                        NUM = No / 4;
+                        comCount = dataNo / 4;
                     }
 
-                    if (No == 0)
+                    if (dataNo == 0)
                     {
-                        key = Common.GetDicKey(CHID, CHADD);
+                        key = Common.GetDicKey(nCom, hundredsDigit);
                         if (_task.RDFStat == ERDFs._CopyData)
                         {
                             _task.DataScreenSetting[key] = _task.DataCopy[key];
@@ -1101,11 +1101,11 @@ namespace NORDATRO
                     }
                     else
                     {
-                        for (ushort j = 0; j < NUM; j++)
+                        for (ushort j = 0; j < comCount; j++)
                         {
-                            if (CI[i].hundredsDigit == 0)
+                            if (itemList[i].hundredsDigit == 0)
                             {
-                                key = Common.GetDicKey((ushort)(CHID + j), CHADD);
+                                key = Common.GetDicKey((ushort)(nCom + j), hundredsDigit);
                                 if (_task.RDFStat == ERDFs._CopyData)
                                 {
                                     _task.DataScreenSetting[key] = _task.DataCopy[key];
@@ -1128,7 +1128,7 @@ namespace NORDATRO
                             {
                                 for (int j2 = 1; j2 <= 4; j2++)
                                 {
-                                    key = Common.GetDicKey((ushort)(CHID + j), j2);
+                                    key = Common.GetDicKey((ushort)(nCom + j), j2);
                                     if (_task.RDFStat == ERDFs._CopyData)
                                     {
                                         _task.DataScreenSetting[key] = _task.DataCopy[key];
