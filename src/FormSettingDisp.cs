@@ -268,14 +268,14 @@ namespace NORDATRO
             {
                 // The setting value becomes a hex string, left-padded with zeros and cut to its
                 // last four characters. For example, 90 gives "5A", which becomes "005A".
-                string val000 = API.Right("0000" + API.ConvShortToHex(_sSettingValue), 4);
+                string szHexValue = API.Right("0000" + API.ConvShortToHex(_sSettingValue), 4);
 
                 // 変更パターン１(オンラインONでCOM8以外)
                 if (_task.RDFStat == ERDFs._QTCFile && _task.OnlineStat == OnlineStatus._Online)
                 {
                     // Online with the RD data as source, the value goes straight to the device and
                     // no offline dictionary is touched.
-                    _task.Sendcomm.OneItemWrite(_nEqNo, _sznCom, _szhundredsDigit, _nCHNo, 0, val000, true);
+                    _task.Sendcomm.OneItemWrite(_nEqNo, _sznCom, _szhundredsDigit, _nCHNo, 0, szHexValue, true);
                 }
                 else
                 {
@@ -494,15 +494,15 @@ namespace NORDATRO
                 // 時間の場合
                 if (sender.Equals(txtSec))
                 {
-                    short sTmp0;
-                    ret = Int16.TryParse(txtMin.Text, out sTmp0);
-                    if (!ret) sTmp0 = 0;
+                    short sMin;
+                    ret = Int16.TryParse(txtMin.Text, out sMin);
+                    if (!ret) sMin = 0;
 
-                    short sTmp1;
-                    ret = Int16.TryParse(txtSec.Text, out sTmp1);
+                    short sSec;
+                    ret = Int16.TryParse(txtSec.Text, out sSec);
                     if (!ret)
                     {
-                        sTmp1 = 0;
+                        sSec = 0;
                         bForce = true;
                     }
 
@@ -523,7 +523,7 @@ namespace NORDATRO
                     {
                         // Seconds must be 0 to 59. Minutes above 99 are allowed only when the
                         // seconds are 0.
-                        if (sTmp1 < 00 || sTmp1 > 59 || 99 < sTmp0 && sTmp1 != 0)
+                        if (sSec < 00 || sSec > 59 || 99 < sMin && sSec != 0)
                         {
                             MessageBox.Show(Properties.Resources.msg040, Properties.Resources.msg000);
                             e.Cancel = true;
@@ -533,17 +533,17 @@ namespace NORDATRO
                 }
                 if (sender.Equals(txtMin))
                 {
-                    short sTmp0;
-                    ret = Int16.TryParse(txtMin.Text, out sTmp0);
+                    short sMin;
+                    ret = Int16.TryParse(txtMin.Text, out sMin);
                     if (!ret)
                     {
-                        sTmp0 = 0;
+                        sMin = 0;
                         bForce = true;
                     }
 
-                    short sTmp1;
-                    ret = Int16.TryParse(txtSec.Text, out sTmp1);
-                    if (!ret) sTmp1 = 0;
+                    short sSec;
+                    ret = Int16.TryParse(txtSec.Text, out sSec);
+                    if (!ret) sSec = 0;
 
                     if (bForce)
                     {
@@ -559,7 +559,7 @@ namespace NORDATRO
                     {
                         // Minutes must be 0 to 99. The last clause can only be true when the
                         // earlier range test already failed.
-                        if (sTmp0 < 00 || sTmp0 > 99 || 99 < sTmp0 && 0 < sTmp1)
+                        if (sMin < 00 || sMin > 99 || 99 < sMin && 0 < sSec)
                         {
                             MessageBox.Show(Properties.Resources.msg040, Properties.Resources.msg000);
                             e.Cancel = true;
@@ -575,19 +575,19 @@ namespace NORDATRO
                     // decimal places. "-10.0 ~ 99.9" gives 1, and a label with no point gives -1.
                     int rangeIndex = lblRange.Text.LastIndexOf(".");
                     int lblRangeCount = (rangeIndex > -1) ? lblRange.Text.Length - 1 - rangeIndex : -1;
-                    int tmpIndex = txtSetDisp.Text.LastIndexOf(".");
+                    int txtSetDispIndex = txtSetDisp.Text.LastIndexOf(".");
                     // Typed decimals counted the same way: "12.34" gives 2. An input with more
                     // decimals than the range allows is rejected.
-                    int txtSetDispCount = (tmpIndex > -1) ? txtSetDisp.Text.Length - 1 - tmpIndex : -1;
+                    int txtSetDispCount = (txtSetDispIndex > -1) ? txtSetDisp.Text.Length - 1 - txtSetDispIndex : -1;
 
-                    float fTmp;
-                    ret = float.TryParse(txtSetDisp.Text, out fTmp);
+                    float fValue;
+                    ret = float.TryParse(txtSetDisp.Text, out fValue);
                     // Text that cannot be parsed is checked as 0.
-                    if (!ret) fTmp = 0;
+                    if (!ret) fValue = 0;
 
                     //入力値が設定範囲外かそれとも小数点以下の桁数がオーバーするかの判定
-                    if ((fTmp < float.Parse(MakeText((short)_range.Lower, _range.Digit))) ||
-                        (fTmp > float.Parse(MakeText((short)_range.Upper, _range.Digit))) ||
+                    if ((fValue < float.Parse(MakeText((short)_range.Lower, _range.Digit))) ||
+                        (fValue > float.Parse(MakeText((short)_range.Upper, _range.Digit))) ||
                         (txtSetDispCount > lblRangeCount))
                     {
                         MessageBox.Show(Properties.Resources.msg040, Properties.Resources.msg000);
@@ -619,50 +619,50 @@ namespace NORDATRO
             // 時間の場合
             if (sender.Equals(txtSec) || sender.Equals(txtMin))
             {
-                short sTmp0;
-                ret = Int16.TryParse(txtMin.Text, out sTmp0);
+                short sMin;
+                ret = Int16.TryParse(txtMin.Text, out sMin);
                 if (!ret)
                 {
-                    sTmp0 = 0;
+                    sMin = 0;
                     bForce = true;
                 }
 
-                short sTmp1;
-                ret = Int16.TryParse(txtSec.Text, out sTmp1);
+                short sSec;
+                ret = Int16.TryParse(txtSec.Text, out sSec);
                 if (!ret)
                 {
-                    sTmp1 = 0;
+                    sSec = 0;
                     bForce = true;
                 }
 
                 // Only when both boxes show "--" is the value -1. This is the same negative value
                 // that Load shows as "--". Otherwise, unparsable parts count as 0.
                 if (bForce && txtSec.Text == "--" && txtMin.Text == "--") _sSettingValue = -1;
-                else _sSettingValue = (short)(sTmp0 * 60 + sTmp1);
+                else _sSettingValue = (short)(sMin * 60 + sSec);
             }
 
             // 数値の場合
             if (sender.Equals(txtSetDisp))
             {
-                float fTmp;
-                ret = float.TryParse(txtSetDisp.Text, out fTmp);
-                if (!ret) fTmp = 0;
+                float fValue;
+                ret = float.TryParse(txtSetDisp.Text, out fValue);
+                if (!ret) fValue = 0;
                 else
                 {
                     // The displayed value is scaled to the device integer. With Digit 1, "12.5"
                     // gives 125.
-                    fTmp *= (float)Math.Pow(10, _range.Digit);
+                    fValue *= (float)Math.Pow(10, _range.Digit);
                     // With three or more decimals, float products can land just below the integer,
                     // such as 1233.9999 for 1.234 × 1000. Truncating that would lose one, so it is
                     // rounded first.
                     if (_range.Digit >= 3) // 浮動小数点数の精度による
                     {
-                        fTmp = (float)Math.Round(fTmp);
+                        fValue = (float)Math.Round(fValue);
                     }
                 }
 
                 // The cast truncates toward zero. Values that could not be parsed are stored as 0.
-                _sSettingValue = (short)(fTmp);
+                _sSettingValue = (short)(fValue);
             }
         }
 
@@ -696,12 +696,12 @@ namespace NORDATRO
             if (sender.Equals(txtSetDisp)) _nIndex = 2;
             TextIchi();
 
-            string sTmp = string.Empty;
-            // sTmp is the text with the current selection removed. "1234" with start 1 and
+            string szNewText = string.Empty;
+            // szNewText is the text with the current selection removed. "1234" with start 1 and
             // selection 2 gives "14". An empty or unparsable text starts from "".
             if (_nTextLen != 0)
             {
-                sTmp = string.Format("{0}{1}", _szTextSet.Substring(0, _nStart),
+                szNewText = string.Format("{0}{1}", _szTextSet.Substring(0, _nStart),
                                            _szTextSet.Substring(_nStart + _nSel, _nTextLen - (_nStart + _nSel)));
             }
 
@@ -720,7 +720,7 @@ namespace NORDATRO
                     // 桁数入力チェック
                     if(_lstTexts[_nIndex].Text.Length >= _lstTexts[_nIndex].MaxLength && _nSel == 0){
                         _nStart--;
-                    }else sTmp = sTmp.Insert(_nStart, string.Format("{0}", e.KeyChar));
+                    }else szNewText = szNewText.Insert(_nStart, string.Format("{0}", e.KeyChar));
                     break;
 
                 case '-':
@@ -731,7 +731,7 @@ namespace NORDATRO
                         e.Handled = true;
                         return;
                     }
-                    sTmp = sTmp.Insert(_nStart, string.Format("{0}", e.KeyChar));
+                    szNewText = szNewText.Insert(_nStart, string.Format("{0}", e.KeyChar));
                     break;
 
                 case '.':
@@ -746,17 +746,17 @@ namespace NORDATRO
                     {
                         _nStart--;
                     }
-                    else if (sTmp.IndexOf(".") >= 0 && _nSel == 0)
+                    else if (szNewText.IndexOf(".") >= 0 && _nSel == 0)
                     {
                         _nStart--;
                     }
-                    else sTmp = sTmp.Insert(_nStart, string.Format("{0}", e.KeyChar));
+                    else szNewText = szNewText.Insert(_nStart, string.Format("{0}", e.KeyChar));
                     break;
 
                 case '\b':
                     // Backspace on an empty text or over a selection only removes the selection,
-                    // which sTmp already did.
-                    if (sTmp == string.Empty || _nSel != 0)
+                    // which szNewText already did.
+                    if (szNewText == string.Empty || _nSel != 0)
                     {
                         _nStart--;
                     }
@@ -766,15 +766,15 @@ namespace NORDATRO
                         // the first character, and position _nTextLen drops the last one.
                         if (_nStart == 0)
                         {
-                            sTmp = sTmp.Substring(1);
+                            szNewText = szNewText.Substring(1);
                         }
                         else if (_nStart == _nTextLen)
                         {
-                            sTmp = sTmp.Substring(0, _nTextLen - 1);
+                            szNewText = szNewText.Substring(0, _nTextLen - 1);
                         }
                         else
                         {
-                            sTmp = string.Format("{0}{1}", sTmp.Substring(0, _nStart - 1),sTmp.Substring(_nStart));
+                            szNewText = string.Format("{0}{1}", szNewText.Substring(0, _nStart - 1),szNewText.Substring(_nStart));
                         }
                         // Lowering the start by 2 makes _nStart + 1 land one place left of the old
                         // caret. The lower bound of -1 keeps the caret at 0 or later.
@@ -811,7 +811,7 @@ namespace NORDATRO
 
             // The text box is rewritten with the result built here. e.Handled stops the TextBox
             // from inserting the key a second time.
-            _lstTexts[_nIndex].Text = sTmp;
+            _lstTexts[_nIndex].Text = szNewText;
             _lstTexts[_nIndex].SelectionStart = _nStart + 1;
             TextIchi();
             _lstTexts[_nIndex].Modified = true;
@@ -846,10 +846,10 @@ namespace NORDATRO
             // before the edit below.
             TopLevelControl.SelectNextControl(this, _bInMs, true, true, true);
 
-            string sTmp = string.Empty;
+            string szNewText = string.Empty;
             if (_nTextLen != 0)
             {
-                sTmp = string.Format("{0}{1}", _szTextSet.Substring(0, _nStart), 
+                szNewText = string.Format("{0}{1}", _szTextSet.Substring(0, _nStart), 
                                            _szTextSet.Substring(_nStart + _nSel, _nTextLen - (_nStart + _nSel)));
             }
 
@@ -873,7 +873,7 @@ namespace NORDATRO
                     // 桁数入力チェック
                     if(_lstTexts[_nIndex].Text.Length >= _lstTexts[_nIndex].MaxLength && _nSel == 0){
                         _nStart--;
-                    }else sTmp = sTmp.Insert(_nStart, szChar[nButton]);
+                    }else szNewText = szNewText.Insert(_nStart, szChar[nButton]);
                     break;
 
                 case 10:
@@ -882,9 +882,9 @@ namespace NORDATRO
                     // 桁数入力チェック
                     if (_lstTexts[_nIndex].TextLength >= _lstTexts[_nIndex].MaxLength && _nSel == 0){
                         _nStart--;
-                    }else if (sTmp.IndexOf(".") >= 0 && _nSel == 0){
+                    }else if (szNewText.IndexOf(".") >= 0 && _nSel == 0){
                         _nStart--;
-                    }else sTmp = sTmp.Insert(_nStart, szChar[nButton]);
+                    }else szNewText = szNewText.Insert(_nStart, szChar[nButton]);
                     break;
 
                 case 11:
@@ -894,17 +894,17 @@ namespace NORDATRO
                          && _nSel == 0)
                     {
                         _nStart--;
-                    }else if (sTmp.IndexOf("-") >= 0){
-                        sTmp = sTmp.Substring(1);
+                    }else if (szNewText.IndexOf("-") >= 0){
+                        szNewText = szNewText.Substring(1);
                         _nStart = Math.Max(-1, _nStart - 2);
                     }else{
                         // The minus sign always goes at the front, wherever the caret is.
-                        sTmp = sTmp.Insert(0, szChar[nButton]);
+                        szNewText = szNewText.Insert(0, szChar[nButton]);
                     }
                     break;
 
                 case 12:
-                    if (sTmp == string.Empty || _nSel != 0)
+                    if (szNewText == string.Empty || _nSel != 0)
                     {
                         _nStart--;
                     }
@@ -912,15 +912,15 @@ namespace NORDATRO
                     {
                         if (_nStart == 0)
                         {
-                            sTmp = sTmp.Substring(1);
+                            szNewText = szNewText.Substring(1);
                         }
                         else if (_nStart == _nTextLen)
                         {
-                            sTmp = sTmp.Substring(0, _nTextLen - 1);
+                            szNewText = szNewText.Substring(0, _nTextLen - 1);
                         }
                         else
                         {
-                            sTmp = string.Format("{0}{1}", sTmp.Substring(0, _nStart - 1), sTmp.Substring(_nStart));
+                            szNewText = string.Format("{0}{1}", szNewText.Substring(0, _nStart - 1), szNewText.Substring(_nStart));
                         }
                         _nStart = Math.Max(-1, _nStart - 2);
                     }
@@ -928,7 +928,7 @@ namespace NORDATRO
 
                 case 13:
                     // Clearing leaves an empty box with the caret at 0.
-                    sTmp = string.Empty;
+                    szNewText = string.Empty;
                     _nStart--;
                     break;
 
@@ -937,7 +937,7 @@ namespace NORDATRO
             }
 
 
-            _lstTexts[_nIndex].Text = sTmp;
+            _lstTexts[_nIndex].Text = szNewText;
             _lstTexts[_nIndex].SelectionStart = _nStart + 1;
             // Any selection is dropped so the next key inserts at the caret.
             _lstTexts[_nIndex].SelectionLength = 0;
@@ -955,12 +955,12 @@ namespace NORDATRO
         {
             _szTextSet = _lstTexts[_nIndex].Text;
 
-            double dTmp;
-            bool bTmp = Double.TryParse(_szTextSet, out dTmp);
+            double dValue;
+            bool bNumber = Double.TryParse(_szTextSet, out dValue);
             // The partial inputs "-", "." and "-." keep their caret state so a number can be typed
             // after them. Any other unparsable text resets the state to empty, and the next key
             // starts over.
-            if (!bTmp && _szTextSet != "-" && _szTextSet != "-." && _szTextSet != ".")
+            if (!bNumber && _szTextSet != "-" && _szTextSet != "-." && _szTextSet != ".")
             {
                 _nStart = 0;
                 _nSel = 0;
@@ -990,34 +990,34 @@ namespace NORDATRO
 
         private string MakeRangeText(float fValue)
         {
-            string szTemp = string.Empty;
+            string szText = string.Empty;
 
             // The format follows _range.Digit, not the digit passed to MakeText. A Digit outside 0
             // to 4 gives an empty string.
             switch (_range.Digit)
             {
                 case 0: // デジット0
-                    szTemp = string.Format("{0:F0}",fValue);
+                    szText = string.Format("{0:F0}",fValue);
                     break;
 
                 case 1: // デジット1
-                    szTemp = string.Format("{0:F1}", fValue);
+                    szText = string.Format("{0:F1}", fValue);
                     break;
 
                 case 2: // デジット2
-                    szTemp = string.Format("{0:F2}", fValue);
+                    szText = string.Format("{0:F2}", fValue);
                     break;
 
                 case 3: // デジット3
-                    szTemp = string.Format("{0:F3}", fValue);
+                    szText = string.Format("{0:F3}", fValue);
                     break;
 
                 case 4: // デジット4
-                    szTemp = string.Format("{0:F4}", fValue);
+                    szText = string.Format("{0:F4}", fValue);
                     break;
             }
 
-            return szTemp;
+            return szText;
         }
     }
 }
