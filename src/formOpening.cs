@@ -176,11 +176,11 @@ namespace NORDATRO
             if (_bEndFlag == false)
             {
                 DialogResult ret;
-                string str;
+                string message;
                 string caption;
-                str = Properties.Resources.msg001;
+                message = Properties.Resources.msg001;
                 caption = Properties.Resources.msg002;
-                ret = MessageBox.Show(str, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                ret = MessageBox.Show(message, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (ret == DialogResult.Yes)
                 {
                     _task.ForceEnd = true;
