@@ -747,7 +747,7 @@ namespace NORDATRO
 
             if (isChanged)
             {
-                for (int ch = 0; ch < 4; ch++)
+                for (int ch = 0; ch < Common.MaxCHCount; ch++)
                 {
                     _task.ParaCheck(ch);
                 }
@@ -777,7 +777,7 @@ namespace NORDATRO
 
                 _task.DictionaryCopy(_task.DataTemporary, _task.DataRD, _task.GetItemList(EListType._AllRD));
 
-                for (int ch = 0; ch < 4; ch++)
+                for (int ch = 0; ch < Common.MaxCHCount; ch++)
                 {
                     _task.ParaCheck(ch);
                 }

@@ -118,7 +118,7 @@ namespace NORDATRO
             dgvNo.Columns[3].Visible = _task.QTC1CH4Flg;
             dgvNo.Columns[4].Visible = _task.QTC1CH4Flg;
 
-            for (int ch = 0; ch < 4; ch++)
+            for (int ch = 0; ch < Common.MaxCHCount; ch++)
             {
                 for (int n = 0; n < BitCount * 2; n++)
                 {

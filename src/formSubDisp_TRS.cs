@@ -373,10 +373,10 @@ namespace NORDATRO
                 {
                     //パラメータ変更すると0は残る
                     string _key = Common.GetDicKey(103, 0);
-                    for (int i = 0; i < 4; i++)
+                    for (int i = 0; i < Common.MaxCHCount; i++)
                         _task.Mon1_StateFlag[i].IntData = 0;
                     _key = Common.GetDicKey(104, 0);
-                    for (int i = 0; i < 4; i++)
+                    for (int i = 0; i < Common.MaxCHCount; i++)
                         _task.Mon2_StateFlag[i].IntData = 0;
                 }
             }
