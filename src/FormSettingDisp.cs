@@ -983,7 +983,7 @@ namespace NORDATRO
         /// </summary>
         private string MakeText(short sValue , short sDigit)            
         {
-            double fValue = (double)sValue / Math.Pow(10, sDigit);
+            double fValue = sValue / Math.Pow(10, sDigit);
             return MakeRangeText((float)fValue);
         }
 
