@@ -24,14 +24,6 @@ namespace NORDATRO
     }
 
     /// <summary>
-    /// オフライン状態（ファイルなし）
-    /// </summary>
-    public static class EOLS
-    {
-        public const OnlineStatus Offline_NoFile = OnlineStatus._Offline;
-    }
-
-    /// <summary>
     /// 通信プロトコル（OCK.Com.Protocol）
     /// </summary>
     public static class CProtocol
