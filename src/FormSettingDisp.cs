@@ -843,7 +843,7 @@ namespace NORDATRO
 
             // Focus moves off the keypad button, forward or backward depending on _bInMs. A text
             // box leaving focus fires LostFocus, which refreshes _nIndex and the caret state
-            // before the edit below.
+            // (under Mono it can come late, so the end of this handler refreshes them too).
             TopLevelControl.SelectNextControl(this, _bInMs, true, true, true);
 
             string szNewText = string.Empty;
@@ -941,6 +941,7 @@ namespace NORDATRO
             _lstTexts[_nIndex].SelectionStart = _nStart + 1;
             // Any selection is dropped so the next key inserts at the caret.
             _lstTexts[_nIndex].SelectionLength = 0;
+            TextIchi();
             _lstTexts[_nIndex].Modified = true;
         }
 

@@ -127,6 +127,51 @@ namespace NORDATRO.Tests
         }
 
         [Fact]
+        public void TenKey_KeypadButtonsClickedInARowMakeTheValueThatOKTakes()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            {
+                formMain main = OpenMain(1);
+                try
+                {
+                    TaskMgr task = Field<TaskMgr>(main, "_task");
+                    Assert.True(Dialogs.WaitFor(() => task.OnlineStat == OnlineStatus._Online, 20000), "not online");
+                    string shown = null;
+                    Timer keypad = new Timer { Interval = 100 };
+                    keypad.Tick += (sender, e) =>
+                    {
+                        formSettingDisp dlg = Application.OpenForms.OfType<formSettingDisp>().FirstOrDefault();
+                        if (dlg == null || !dlg.Visible) return;
+                        keypad.Stop();
+                        // the first click takes the focus from the box; the others come before Mono hands it on
+                        Field<Button>(dlg, "cmdCe").Focus();
+                        try
+                        {
+                            foreach (string key in new[] { "cmdCe", "cmd2", "cmd5", "cmd0" }) Field<Button>(dlg, key).PerformClick();
+                            shown = Field<TextBox>(dlg, "txtSetDisp").Text;
+                        }
+                        catch (Exception ex)
+                        {
+                            shown = ex.Message;
+                        }
+                        Assert.True(dlg.ValidateChildren());
+                        Field<Button>(dlg, "cmdOk").PerformClick();
+                    };
+                    keypad.Start();
+                    typeof(formMain).GetMethod("dataGridView1_CellClick", Inst).Invoke(main, new object[] { null, new DataGridViewCellEventArgs(1, 5) });   // SV CH1
+                    keypad.Dispose();
+                    Assert.Equal("250", shown);
+                    Assert.Equal(250, task.DataRD[Common.GetDicKey(10, 1)]);
+                    Assert.Empty(dialogs.Texts);
+                }
+                finally
+                {
+                    main.Close();
+                }
+            }
+        }
+
+        [Fact]
         public void UploadAndDownload_GoOnOnlyWhenTheConnectedModelMatches()
         {
             try
