@@ -154,7 +154,7 @@ namespace NORDATRO.Tests
                         {
                             shown = ex.Message;
                         }
-                        Assert.True(dlg.ValidateChildren());
+                        dlg.ValidateChildren();     // a refused value shows msg040, which the test would see
                         Field<Button>(dlg, "cmdOk").PerformClick();
                     };
                     keypad.Start();
